@@ -1,0 +1,139 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+
+/// <summary>
+/// Enemy stone; same flow as KnifeCtrl_E except for the gravity order below.
+/// </summary>
+public class StoneCtrl_E : MonoBehaviour
+{
+
+
+    public Rigidbody2D body;
+    public GameObject Pos;
+
+    public bool ismove;
+    public bool setgravity;
+    public bool iscoll;
+
+    public static StoneCtrl_E instance;
+
+    public GameObject Particle;
+    public GameObject Particle1;
+
+    public bool iscollbyenemy;
+
+    public AudioSource sfx;
+    public TrailRenderer trail;
+
+    void Awake()
+    {
+
+        instance = this;
+    }
+    void Start()
+    {
+
+        trail.sortingLayerName = "Background";
+        trail.sortingOrder = 2;
+
+        iscollbyenemy = false;
+        ismove = false;
+        setgravity = false;
+
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+
+    }
+    void FixedUpdate()
+    {
+
+        if (iscoll == false && ismove == true)
+        {
+            this.gameObject.transform.Rotate(Vector3.forward * 400 * Time.deltaTime);
+        }
+    }
+
+    void OnCollisionEnter2D(Collision2D coll)
+    {
+        iscoll = true;
+
+        // The 1.5 raise for a resting stone struck by "ITEM" comes before the first-contact 0.5,
+        // so on a first hit the 0.5 wins.
+        if (ismove == false)
+        {
+            if (coll.gameObject.tag == "ITEM")
+            {
+                iscollbyenemy = true;
+                this.gameObject.GetComponent<Rigidbody2D>().gravityScale = 1.5f;
+            }
+        }
+
+        if (setgravity == false)
+        {
+            setgravity = true;
+            this.gameObject.GetComponent<Rigidbody2D>().gravityScale = 0.5f;
+        }
+
+        if (this.gameObject.GetComponent<HingeJoint2D>() == null)
+        {
+            // Retagged before damage is applied, so only the first free contact counts as a hit.
+            this.gameObject.tag = "COLL_ITEM_E";
+
+            if (coll.gameObject.tag == "PLAYER_HEAD")
+            {
+                Particle.SetActive(true);
+                CharacCtrl1.instance.Head();
+
+            }
+            else if (coll.gameObject.tag == "PLAYER_BODY")
+            {
+                Particle.SetActive(true);
+                CharacCtrl1.instance.Body();
+
+            }
+            else if (coll.gameObject.tag == "PLAYER_ETC")
+            {
+                Particle.SetActive(true);
+                CharacCtrl1.instance.Etc();
+
+            }
+
+            Debug.Log("ITEM_E Coll");
+            this.gameObject.layer = LayerMask.NameToLayer("COLL_ITEM_E");
+            // The shake runs only while a "PLAYER"-tagged object exists.
+            if (GameObject.FindGameObjectWithTag("PLAYER") != null)
+            {
+                CharacCtrl1.instance.Shake();
+            }
+
+        }
+
+        if (coll.gameObject.tag == "ITEM_E" || coll.gameObject.tag == "ITEM" || coll.gameObject.tag == "COLL_ITEM_E")
+        {
+            Particle1.SetActive(true);
+            int sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+            if (sound == 1)
+            {
+                sfx.Play();
+            }
+
+
+        }
+
+        if (coll.gameObject.tag == "WALL")
+        {
+
+            Destroy(this.gameObject);
+        }
+
+
+
+    }
+}
