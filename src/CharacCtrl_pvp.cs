@@ -373,12 +373,12 @@ public class CharacCtrl_pvp : MonoBehaviour {
 		// delayskill. For example, delay 2 with a bonus of 20 and a delayconst of 1 gives 1.6 s.
 		// The same value is used for the cooldown display and for the wait below, so the two stay
 		// in step.
-		CoolTimeCtrl_punch.instance.cooltime = delayskill * GameCtrl.instance.Item_Delay[GameCtrl.instance.itemnum] * (1 - ((GameCtrl.instance.Item_Delay[GameCtrl.instance.helmetnum + 36] 
-			                                                                                                      + GameCtrl.instance.Item_Delay[GameCtrl.instance.bodynum + 53])
+		CoolTimeCtrl_punch.instance.cooltime = delayskill * GameCtrl.instance.Item_Delay[GameCtrl.instance.itemnum] * (1 - ((GameCtrl.instance.Item_Delay[GameCtrl.instance.helmetnum + 44] 
+			                                                                                                      + GameCtrl.instance.Item_Delay[GameCtrl.instance.bodynum + 61])
 			*0.01f))/GameCtrl.instance.delayconst;
 		CoolTimeCtrl_punch.instance.ResetCooltime ();
-		yield return new WaitForSeconds (delayskill * GameCtrl.instance.Item_Delay[GameCtrl.instance.itemnum] * (1 - ((GameCtrl.instance.Item_Delay[GameCtrl.instance.helmetnum + 36] 
-			+ GameCtrl.instance.Item_Delay[GameCtrl.instance.bodynum + 53])*0.01f))/GameCtrl.instance.delayconst);
+		yield return new WaitForSeconds (delayskill * GameCtrl.instance.Item_Delay[GameCtrl.instance.itemnum] * (1 - ((GameCtrl.instance.Item_Delay[GameCtrl.instance.helmetnum + 44] 
+			+ GameCtrl.instance.Item_Delay[GameCtrl.instance.bodynum + 61])*0.01f))/GameCtrl.instance.delayconst);
 
 		
 		itemnum = EncryptedPlayerPrefs.GetInt ("ITEM",0);
@@ -1390,8 +1390,8 @@ public class CharacCtrl_pvp : MonoBehaviour {
 										// critSum 10 gives a range of 0 to 10 and about a
 										// one-in-ten chance.
 										int rnd = (int)Random.Range (0, (100 / (GameCtrl.instance.criconst*GameCtrl.instance.Item_Cri[GameCtrl.instance.itemnum] 
-											+ GameCtrl.instance.Item_Cri[helmet + 36] 
-											+ GameCtrl.instance.Item_Cri[body + 53])));
+											+ GameCtrl.instance.Item_Cri[helmet + 44] 
+											+ GameCtrl.instance.Item_Cri[body + 61])));
 										if(rnd== 0)
 										{
 											

@@ -799,7 +799,7 @@ public class EnemyGen : MonoBehaviour {
                 // wave, and only once per stage because of isgetreward.
                 if (GameCtrl.instance.isgetreward==false && (sub_stage==1))
                 {
-                    if ((isBoss=true) && !(GameCtrl.instance.isepisode))
+                    if ((isBoss==true) && !(GameCtrl.instance.isepisode))
                     {
                         GameCtrl.instance.isgetreward = true;
                         GameCtrl.instance.GetReward();

@@ -585,7 +585,7 @@ public partial class GameCtrl : MonoBehaviour
 				int rank = EncryptedPlayerPrefs.GetInt ("RANK", 0);
 
 				int f6 = EncryptedPlayerPrefs.GetInt ("FIELD6", 0);
-				int f7 = EncryptedPlayerPrefs.GetInt ("FIELD7", 0);
+				int f7 = EncryptedPlayerPrefs.GetInt ("FIELD12", 0);
 
 				if(f6 == 1 && f7 == 1)
 				{
@@ -1065,6 +1065,7 @@ public partial class GameCtrl : MonoBehaviour
 			SetCoinTxt ();
 
 			isfieldbattle = true;
+			isauto = true;
 
 			StopQuestNew ();
 			Besttxt.text = "PVP";
