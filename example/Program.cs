@@ -1,0 +1,95 @@
+// The host's part of the game: what the Unity scene and the player's fingers do. It builds one object per
+// scene script, lets the engine stand-in fill and run them, and turns typed lines into presses.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static readonly Type[] SceneScripts = {
+		typeof(GameCtrl), typeof(SoundCtrl), typeof(EnemyGen), typeof(EpiCtrl), typeof(AniCtrl), typeof(CamCtrl),
+		typeof(InAppPurchaser), typeof(AdmobCtrl), typeof(GPGSCtrl), typeof(CoolTimeCtrl), typeof(CoolTimeCtrl_delay),
+		typeof(CoolTimeCtrl_fieldHP), typeof(CoolTimeCtrl_healing), typeof(CoolTimeCtrl_punch), typeof(CoolTimeCtrl_punch1),
+		typeof(CoolTimeCtrl_storm), typeof(CoolTimeCtrl_timeitem), typeof(LangCtrl), typeof(HiddenCtrl) };
+
+	static readonly Dictionary<string, string> shown = new Dictionary<string, string>();
+
+	/// <summary>The scene: one object per scene script, the camera on CamCtrl's. LoadScene calls it again.</summary>
+	public static void BuildScene()
+	{
+		Host.sceneBuilder = BuildScene;
+		Host.CreateScene(SceneScripts);
+		GameObject cam = CamCtrl.instance.gameObject;
+		cam.name = "Main Camera";
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+	}
+
+	/// <summary>One typed line: a press, typing, a tap, the back key, waiting or quitting.</summary>
+	public static void Do(string line)
+	{
+		string[] w = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return;
+		if (w[0] == "tap") {
+			Host.Touch(new Vector2(0, 0), TouchPhase.Began);
+			Host.Mouse(0, true, Vector3.zero);
+			Host.Frame();
+			Host.Touch(new Vector2(0, 0), TouchPhase.Ended);
+			Host.Mouse(0, false, Vector3.zero);
+		} else if (w[0] == "back") {
+			Host.Key(KeyCode.Escape);
+		} else if (w[0] == "wait") {
+			Host.Seconds(float.Parse(w[1]));
+		} else if (w[0] == "quit") {
+			Application.Quit();
+		} else if (w[0] == "type") {
+			InputField input = (InputField)typeof(GameCtrl).GetField(w[1]).GetValue(GameCtrl.instance);
+			input.text = w.Length > 2 ? w[2] : "";
+		} else {
+			Press(w[0], w.Length > 1 ? line.Trim().Substring(w[0].Length + 1) : null);
+		}
+		Host.Seconds(0.5f);
+	}
+
+	/// <summary>A Button press: the public method Script.Method of that scene script, with at most one argument.</summary>
+	public static void Press(string target, string arg)
+	{
+		string[] sm = target.Split('.');
+		MonoBehaviour script = Host.All<MonoBehaviour>().Find(b => b.GetType().Name == sm[0]);
+		MethodInfo m = script.GetType().GetMethod(sm[1], BindingFlags.Public | BindingFlags.Instance);
+		ParameterInfo[] ps = m.GetParameters();
+		object[] args = ps.Length == 0 ? null : new object[] { Convert.ChangeType(arg, ps[0].ParameterType) };
+		m.Invoke(script, args);
+	}
+
+	/// <summary>Each Text whose value changed since the last look, as "Field: value".</summary>
+	public static void PrintTexts()
+	{
+		foreach (Text t in Host.All<Text>()) {
+			string old;
+			if (t.text == null || (shown.TryGetValue(t.gameObject.name, out old) && old == t.text)) continue;
+			if (old == null && t.text == "") continue;
+			shown[t.gameObject.name] = t.text;
+			Console.WriteLine(t.gameObject.name + ": " + t.text);
+		}
+	}
+
+	public static void Main()
+	{
+		BuildScene();
+		Host.Seconds(0.5f);
+		PrintTexts();
+		string line;
+		while (!Host.quit && (line = Console.ReadLine()) != null) {
+			try {
+				Do(line);
+			} catch (Exception e) {
+				Console.WriteLine("? " + (e.InnerException ?? e).Message);
+			}
+			PrintTexts();
+		}
+		if (!Host.quit) Application.Quit();
+	}
+}
