@@ -15,6 +15,8 @@ using System.Net;
 using System.Text;
 using System.Text.Json;
 
+namespace GameServer;
+
 public class Player
 {
 	public string pid = "";
@@ -64,44 +66,55 @@ public static class Program
 			Console.Error.WriteLine("usage: GameServer PORT [tables.json]");
 			return 1;
 		}
-		dbPath = args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "server.json");
+		Serve(port, args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "server.json"));
+		Console.WriteLine("GameServer listening on http://127.0.0.1:" + port + "/");
+		Console.Out.Flush();
+		System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+		return 0;
+	}
+
+	// Starts answering on 127.0.0.1:port from the tables in path, on a background thread; Stop() ends it.
+	public static HttpListener Serve(int port, string path)
+	{
+		dbPath = path;
 		db = JsonSerializer.Deserialize<Tables>(File.ReadAllText(dbPath), Json);
 		bool log = Environment.GetEnvironmentVariable("GAMESERVER_LOG") == "1";
 
 		var listener = new HttpListener();
-		string prefix = "http://127.0.0.1:" + port + "/";
-		listener.Prefixes.Add(prefix);
+		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 		listener.Start();
-		Console.WriteLine("GameServer listening on " + prefix);
-		Console.Out.Flush();
-
-		object gate = new object();
-		while (true)
+		var thread = new System.Threading.Thread(() =>
 		{
-			HttpListenerContext ctx = listener.GetContext();
-			lock (gate)
+			while (listener.IsListening)
 			{
-				try
+				HttpListenerContext ctx;
+				try { ctx = listener.GetContext(); } catch (HttpListenerException) { return; } catch (ObjectDisposedException) { return; }
+				lock (db)
 				{
-					string path = ctx.Request.Url.AbsolutePath;
-					if (log) { Console.WriteLine(path); Console.Out.Flush(); }
-					string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
-					string reply = Answer(Path.GetFileName(path), ParseForm(body));
-					if (reply == null)
-						ctx.Response.StatusCode = 404;
-					byte[] bytes = Encoding.UTF8.GetBytes(reply ?? "not found");
-					ctx.Response.ContentType = "text/plain; charset=utf-8";
-					ctx.Response.ContentLength64 = bytes.Length;
-					ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+					try
+					{
+						string page = ctx.Request.Url.AbsolutePath;
+						if (log) { Console.WriteLine(page); Console.Out.Flush(); }
+						string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+						string reply = Answer(Path.GetFileName(page), ParseForm(body));
+						if (reply == null)
+							ctx.Response.StatusCode = 404;
+						byte[] bytes = Encoding.UTF8.GetBytes(reply ?? "not found");
+						ctx.Response.ContentType = "text/plain; charset=utf-8";
+						ctx.Response.ContentLength64 = bytes.Length;
+						ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+					}
+					catch (Exception e)
+					{
+						Console.Error.WriteLine(e.Message);
+						try { ctx.Response.StatusCode = 500; } catch { }
+					}
+					ctx.Response.Close();
 				}
-				catch (Exception e)
-				{
-					Console.Error.WriteLine(e.Message);
-					try { ctx.Response.StatusCode = 500; } catch { }
-				}
-				ctx.Response.Close();
 			}
-		}
+		}) { IsBackground = true };
+		thread.Start();
+		return listener;
 	}
 
 	static Dictionary<string, string> ParseForm(string body)
