@@ -1,0 +1,27 @@
+// Stands in for the AdMob plug-in (GoogleMobileAds.Api): an interstitial that loads at once and prints when shown.
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+        public class Builder
+        {
+            public AdRequest Build() { return new AdRequest(); }
+        }
+    }
+
+    public class InterstitialAd
+    {
+        bool loaded;
+        public InterstitialAd(string adUnitId) { }
+        public void LoadAd(AdRequest request) { loaded = true; }
+        public bool IsLoaded() { return loaded; }
+        public void Show()
+        {
+            if (!loaded) return;
+            Console.WriteLine("Interstitial ad shown");
+            loaded = false;
+        }
+    }
+}
