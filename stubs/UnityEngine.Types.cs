@@ -16,8 +16,6 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-        public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-        public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
@@ -29,17 +27,11 @@ namespace UnityEngine
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
         public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-        public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-        public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
-        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
+        internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
-        public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
-        public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
             t = Mathf.Clamp(t, 0f, 1f);
@@ -89,7 +81,7 @@ namespace UnityEngine
         public static Quaternion LookRotation(Vector3 forward)
         {
             Vector3 f = forward / forward.magnitude;
-            Vector3 r = Cross(Vector3.up, f);
+            Vector3 r = Cross(new Vector3(0f, 1f, 0f), f);
             if (r.magnitude < 1e-6f) r = new Vector3(1f, 0f, 0f);
             r = r / r.magnitude;
             Vector3 u = Cross(f, r);
@@ -109,14 +101,13 @@ namespace UnityEngine
         public Color(float r, float g, float b) : this(r, g, b, 1f) { }
         public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
         public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
-        public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
     }
 
     public static class Mathf
     {
         public const float Rad2Deg = 57.29578f;
-        public const float Deg2Rad = 0.017453292f;
+        internal const float Deg2Rad = 0.017453292f;
         public static float Round(float f) { return (float)Math.Round(f); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
@@ -141,8 +132,11 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "COLL_ITEM", "COLL_ITEM_E" };
-        public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName); }
+        // The layers the game names: Default is Unity's layer 0, the game's own layers are user layers 8 and 9.
+        public static int NameToLayer(string layerName)
+        {
+            return layerName == "Default" ? 0 : layerName == "COLL_ITEM" ? 8 : layerName == "COLL_ITEM_E" ? 9 : -1;
+        }
     }
 
     // ---- input ----
@@ -220,18 +214,19 @@ namespace UnityEngine
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
         }
         static Store s;
+        static readonly JsonSerializerOptions json = new JsonSerializerOptions { WriteIndented = true, NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowNamedFloatingPointLiterals };
         static Store S { get { if (s == null) Load(); return s; } }
         static string File_ { get { return Environment.GetEnvironmentVariable("PLAYERPREFS"); } }
 
         internal static void Load()
         {
             string f = File_;
-            s = !string.IsNullOrEmpty(f) && File.Exists(f) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(f)) : new Store();
+            s = !string.IsNullOrEmpty(f) && File.Exists(f) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(f), json) : new Store();
         }
         public static void Save()
         {
             string f = File_;
-            if (!string.IsNullOrEmpty(f)) File.WriteAllText(f, JsonSerializer.Serialize(S, new JsonSerializerOptions { WriteIndented = true }));
+            if (!string.IsNullOrEmpty(f)) File.WriteAllText(f, JsonSerializer.Serialize(S, json));
         }
         static void Remove(string key) { S.ints.Remove(key); S.floats.Remove(key); S.strings.Remove(key); }
 
@@ -358,7 +353,7 @@ namespace UnityEngine
     }
     public sealed class SpriteRenderer : Renderer
     {
-        public Color color { get; set; } = Color.white;
+        public Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
         public Sprite sprite { get; set; }
     }
     public sealed class TrailRenderer : Renderer { }
@@ -472,7 +467,7 @@ namespace UnityEngine
                 if (v.ValueKind != JsonValueKind.True && v.ValueKind != JsonValueKind.False) throw Shape(name, v);
                 object o = Blank(type, name, scene, v.GetBoolean());
                 GameObject g = o as GameObject ?? ((Component)o).go;
-                if (g.selfActive) later.Add(g);
+                if (g.selfActive && !scene.Contains(o as MonoBehaviour)) later.Add(g);
                 return o;
             }
             return Scalar(type, name, v);
@@ -531,7 +526,7 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.UI
 {
-    public class Graphic : MonoBehaviour { public Color color { get; set; } = Color.white; }
+    public class Graphic : MonoBehaviour { }
     public class Text : Graphic { public string text { get; set; } = ""; }
     public class Image : Graphic
     {
@@ -539,7 +534,7 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
         public void SetNativeSize() { }
     }
-    public class Selectable : MonoBehaviour { public bool interactable { get; set; } = true; }
+    public class Selectable : MonoBehaviour { }
     public class Button : Selectable { }
     public class Slider : Selectable { public float value { get; set; } }
     public class InputField : Selectable

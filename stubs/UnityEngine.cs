@@ -38,13 +38,10 @@ namespace UnityEngine
             else Host.destroys.Add(new KeyValuePair<Object, double>(obj, Host.time + Math.Max(t, 0f)));
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Host.Clone(original); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Host.Clone(original, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            T copy = (T)Host.Clone(original);
-            Transform t = copy is GameObject ? ((GameObject)(Object)copy).transform : copy is Component ? ((Component)(Object)copy).transform : null;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return copy;
+            return (T)Host.Clone(original, position, rotation);
         }
     }
 
@@ -70,7 +67,7 @@ namespace UnityEngine
         public bool activeSelf { get { return selfActive; } }
         public bool activeInHierarchy { get { return selfActive && (tr.parentT == null || tr.parentT.go.activeInHierarchy); } }
         [Obsolete("GameObject.active is obsolete. Use GameObject.SetActive(), GameObject.activeSelf or GameObject.activeInHierarchy.")]
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+        public bool active { get { return activeInHierarchy; } }
 
         public void SetActive(bool value)
         {
@@ -122,7 +119,6 @@ namespace UnityEngine
         internal GameObject go;
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go == null ? null : go.tr; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
     }
 
@@ -173,17 +169,13 @@ namespace UnityEngine
             Quaternion q = Quaternion.Euler(eulers.x, eulers.y, eulers.z);
             rotation = relativeTo == Space.Self ? rotation * q : q * rotation;
         }
-        public void Translate(Vector3 translation) { position = position + translation; }
 
         [Obsolete("FindChild has been deprecated. Use Find instead.")]
-        public Transform FindChild(string name) { return Find(name); }
-        public Transform Find(string name)
+        public Transform FindChild(string name)
         {
             foreach (Transform c in children) if (!c.destroyed && c.go._name == name) return c;
             return null;
         }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int i) { return children[i]; }
     }
 
     public class Behaviour : Component
@@ -200,7 +192,6 @@ namespace UnityEngine
                 if (mb != null && mb.awoken && !destroyed && go.activeInHierarchy) Host.Send(mb, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled { get { return on && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -224,7 +215,6 @@ namespace UnityEngine
         {
             foreach (Coroutine c in Host.routines) if (c.owner == this) c.done = true;
         }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -242,18 +232,16 @@ namespace UnityEngine
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public class CustomYieldInstruction { }
-    public class WaitForSecondsRealtime : CustomYieldInstruction { internal float seconds; public WaitForSecondsRealtime(float time) { seconds = time; } }
+    public class WaitForSecondsRealtime { internal float seconds; public WaitForSecondsRealtime(float time) { seconds = time; } }
 
     public static class Time
     {
         public static float time { get { return (float)Host.time; } }
-        public static float deltaTime { get { return Host.inFixed ? fixedDeltaTime * timeScale : Host.delta; } }
+        public static float deltaTime { get { return Host.inFixed ? fixedDeltaTime : Host.delta; } }
         public static float unscaledDeltaTime { get { return Host.unscaledDelta; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static float realtimeSinceStartup { get { return (float)Host.realTime; } }
-        public static int frameCount { get { return (int)Host.frame; } }
     }
 
     /// <summary>Stand-in only: the host's handle on the engine (frame loop, scene creation, input, inspection).</summary>
@@ -504,7 +492,7 @@ namespace UnityEngine
             obj.destroyed = true;
         }
 
-        internal static Object Clone(Object original)
+        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             if (ReferenceEquals(original, null) || original.destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
             var comp = original as Component;
@@ -518,6 +506,8 @@ namespace UnityEngine
             GameObject copy = CloneTree(g, map);
             foreach (var pair in map)
                 if (pair.Value is Component) FixFields(pair.Value, map);
+            copy.tr.localPosition = position.HasValue ? position.Value : g.tr.position;
+            if (rotation.HasValue) copy.tr.rotation = rotation.Value;
             if (copy.activeInHierarchy) ActivationChanged(copy, true);
             return comp != null ? map[comp] : copy;
         }
@@ -618,17 +608,14 @@ namespace UnityEngine
             sceneBuilder = null;
             PlayerPrefs.Load();
             Random.Reseed(seed);
+            Purchasing.UnityPurchasing.Clear();
         }
 
-        public static T Create<T>() where T : MonoBehaviour
-        {
-            CreateScene(typeof(T));
-            T found = default(T);
-            foreach (Component c in components) if (c is T && !c.destroyed) found = (T)c;
-            return found;
-        }
+        public static T Create<T>() where T : MonoBehaviour { return (T)MakeScene(typeof(T))[0]; }
 
-        public static void CreateScene(params Type[] scripts)
+        public static void CreateScene(params Type[] scripts) { MakeScene(scripts); }
+
+        static List<MonoBehaviour> MakeScene(params Type[] scripts)
         {
             var made = new List<MonoBehaviour>();
             foreach (Type t in scripts) made.Add((MonoBehaviour)AddComponent(new GameObject(t.Name), t, false));
@@ -637,6 +624,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in made) Inspector.Apply(mb, inspector, made, later);
             foreach (MonoBehaviour mb in made) if (!mb.destroyed && mb.go.activeInHierarchy) Awaken(mb);
             foreach (GameObject g in later) if (!g.destroyed && g.activeInHierarchy) ActivationChanged(g, true);
+            return made;
         }
 
         // ---- input and inspection ----
@@ -651,6 +639,7 @@ namespace UnityEngine
 
         public static void Collide(GameObject target, GameObject other, Vector2 relativeVelocity)
         {
+            if (target == null || !target.activeInHierarchy) return;
             Collider2D trigger = null;
             foreach (Component c in target.comps) if (c is Collider2D && ((Collider2D)c).isTrigger) trigger = other.GetComponent<Collider2D>();
             foreach (Component c in other.comps) if (c is Collider2D && ((Collider2D)c).isTrigger) trigger = (Collider2D)c;

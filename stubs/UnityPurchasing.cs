@@ -98,6 +98,7 @@ namespace UnityEngine.Purchasing
 
         /// <summary>Stand-in only, for tests: the next purchase of this product goes through with this receipt.</summary>
         public static void ApproveNextPurchase(string productId, string receipt) { approved[productId] = receipt; }
+        internal static void Clear() { approved.Clear(); }
 
         class Controller : IStoreController
         {
