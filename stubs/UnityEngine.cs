@@ -603,6 +603,7 @@ namespace UnityEngine
             delta = unscaledDelta = 0f;
             frame = 0;
             Time.timeScale = 1f;
+            Time.fixedDeltaTime = 0.02f;
             Input.Clear();
             quit = false;
             sceneBuilder = null;
