@@ -14,7 +14,7 @@ public static class Program
 		typeof(CoolTimeCtrl_fieldHP), typeof(CoolTimeCtrl_healing), typeof(CoolTimeCtrl_punch), typeof(CoolTimeCtrl_punch1),
 		typeof(CoolTimeCtrl_storm), typeof(CoolTimeCtrl_timeitem), typeof(LangCtrl), typeof(HiddenCtrl) };
 
-	static readonly Dictionary<string, string> shown = new Dictionary<string, string>();
+	static readonly Dictionary<Text, string> shown = new Dictionary<Text, string>();
 
 	/// <summary>The scene: one object per scene script, the camera on CamCtrl's. LoadScene calls it again.</summary>
 	public static void BuildScene()
@@ -34,10 +34,10 @@ public static class Program
 		if (w.Length == 0) return;
 		if (w[0] == "tap") {
 			Host.Touch(new Vector2(0, 0), TouchPhase.Began);
-			Host.Mouse(0, true, Vector3.zero);
+			Host.Mouse(0, true, new Vector3(0, 0, 0));
 			Host.Frame();
 			Host.Touch(new Vector2(0, 0), TouchPhase.Ended);
-			Host.Mouse(0, false, Vector3.zero);
+			Host.Mouse(0, false, new Vector3(0, 0, 0));
 		} else if (w[0] == "back") {
 			Host.Key(KeyCode.Escape);
 		} else if (w[0] == "wait") {
@@ -69,9 +69,8 @@ public static class Program
 	{
 		foreach (Text t in Host.All<Text>()) {
 			string old;
-			if (t.text == null || (shown.TryGetValue(t.gameObject.name, out old) && old == t.text)) continue;
-			if (old == null && t.text == "") continue;
-			shown[t.gameObject.name] = t.text;
+			if (t.text == null || (shown.TryGetValue(t, out old) && old == t.text) || (old == null && t.text == "")) continue;
+			shown[t] = t.text;
 			Console.WriteLine(t.gameObject.name + ": " + t.text);
 		}
 	}

@@ -5,6 +5,42 @@ using System.Collections.Generic;
 public partial class GameCtrl : MonoBehaviour {
 
 	/// <summary>
+	/// The start of a run: what nothing else starts. The first run gets the starting gear (the
+	/// defaults of ITEM, HELMET and BODY) and the shop rows that Buy_Yes handles only in its owned
+	/// branch (refills 58-60, jewels 82-88); then the saved values are shown and the loops start.
+	/// </summary>
+	void Start()
+	{
+		if (EncryptedPlayerPrefs.GetInt ("ITEM0", 0) == 0) {
+			foreach (int n in new int[] { 0, 44, 61, 58, 59, 60, 82, 83, 84, 85, 86, 87, 88 }) {
+				EncryptedPlayerPrefs.SetInt ("ITEM" + n, 1);
+			}
+		}
+
+		SetPower ();
+		SetCoinTxt ();
+		SetDiamondTxt ();
+		SetItemnumtxt ();
+		SetCooltime ();
+		setGradetxt ();
+		int music = EncryptedPlayerPrefs.GetInt ("MUSIC", 1);
+		SoundOnIMG.SetActive (music == 1);
+		SoundOffIMG.SetActive (music == 0);
+		sensval = EncryptedPlayerPrefs.GetFloat ("SENS", sensval);
+		Sens.value = sensval;
+		stagenum = EncryptedPlayerPrefs.GetInt ("MAXSTAGE", 1);
+
+		StartCoroutine ("CheckQuest_Stage");
+		StartCoroutine ("CheckQuest_Headshot");
+		StartCoroutine ("CheckQuest_Pvp");
+		StartCoroutine ("CheckQuest_Pvp2");
+		StartCoroutine ("CheckQuest_Video");
+		StartCoroutine ("ShowMessage");
+		StartCoroutine (CheckClass ());
+		LoadServeCoupon ();
+	}
+
+	/// <summary>
 	/// Character power from the equipped weapon: Item_Power[ITEM] raised 10% per ITEMUP level, as
 	/// the shop shows it (SetItemSpec), times powerconst. It applies the jewels first and ends with
 	/// SetDef, so a stage or PvP start that calls only SetPower has both stats up to date.
