@@ -297,6 +297,12 @@ namespace UnityEngine
 
         public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
 
+        // The app goes to the background (true) or comes back (false): OnApplicationPause to every live script.
+        public static void Pause(bool paused)
+        {
+            foreach (MonoBehaviour mb in Scripts()) if (!mb.destroyed) Send(mb, "OnApplicationPause", paused);
+        }
+
         public static void Seconds(float s)
         {
             double end = realTime + s - 1e-6;
