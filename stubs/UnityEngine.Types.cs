@@ -462,6 +462,13 @@ namespace UnityEngine
                 foreach (JsonElement x in v.EnumerateArray()) b.SetValue(Scalar(e, name, x), j++);
                 return b;
             }
+            if (type == typeof(GameObject) && v.ValueKind == JsonValueKind.Array)
+            {
+                // a closed scene object holding the named engine components (e.g. ["SpriteRenderer"])
+                var g = (GameObject)Blank(type, name, scene, false);
+                foreach (JsonElement c in v.EnumerateArray()) Host.AddComponent(g, typeof(GameObject).Assembly.GetType("UnityEngine." + c.GetString(), true), false);
+                return g;
+            }
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 if (v.ValueKind != JsonValueKind.True && v.ValueKind != JsonValueKind.False) throw Shape(name, v);
