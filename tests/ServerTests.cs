@@ -1,0 +1,252 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// The jobs that talk to the game server stand-in: make ID, daily check, server coupon, PvP, field battle,
+// the free time item and the rank titles.
+public class ServerTests : Scene
+{
+	static JsonNode Table(string name) { return JsonNode.Parse(File.ReadAllText(tables))[name]; }
+
+	static JsonNode Player(string pid) { return Table("players").AsArray().FirstOrDefault(p => (string)p["pid"] == pid); }
+
+	static string Holder(int rid) { return (string)Table("territories").AsArray().First(t => (int)t["rid"] == rid)["holder"]; }
+
+	static string MakeId()
+	{
+		string id = "T" + Guid.NewGuid().ToString("N").Substring(0, 7);
+		G.OpenMakeID();
+		G.IDInput.text = id;
+		G.MakeID();
+		Host.Frame();
+		return id;
+	}
+
+	[Fact]
+	public void MakeIdStoresTheIdOnTheServerAndTheSameNameAgainIsDuplicated()
+	{
+		string id = MakeId();
+		Assert.Equal(1, Pref("MAKEID"));
+		Assert.Equal(id, EncryptedPlayerPrefs.GetString("ID", ""));
+		Assert.False(G.MakeIDPopup.activeSelf);
+		Assert.NotNull(Player(id));
+
+		G.OpenMakeID();
+		G.MakeID();
+		Host.Frame();
+		Assert.Equal("DUPLICATED ID", G.InfoTxt.text);
+		Assert.True(G.MakeIDPopup.activeSelf);
+	}
+
+	[Fact]
+	public void MakeIdWithAnEmptyNameSaysSoAndPostsNothing()
+	{
+		string before = File.ReadAllText(tables);
+		G.OpenMakeID();
+		G.IDInput.text = "";
+		G.MakeID();
+		Host.Frame();
+		Assert.Equal("CHECK NUMBER OF LETTER", G.InfoTxt.text);
+		Assert.True(G.MakeIDPopup.activeSelf);
+		Assert.Equal(0, Pref("MAKEID"));
+		Assert.Equal(before, File.ReadAllText(tables));
+	}
+
+	[Fact]
+	public void DailyCheckClaimsDayOneOnceADay()
+	{
+		G.OpenDailyCheck();
+		Host.Frame();
+		Assert.True(G.DailyCheckobj.activeSelf);
+		G.GetDailyCheckReward();
+		Assert.Equal("30", G.Diamondtxt.text);
+		Assert.True(G.CheckImages[0].activeSelf);
+		Assert.Equal("SUCCESS", G.InfoTxt.text);
+		Assert.Equal(DateTime.Now.Day, Pref("DAY"));
+
+		G.GetDailyCheckReward();
+		Assert.Equal("30", G.Diamondtxt.text);
+		Assert.False(G.CheckImages[1].activeSelf);
+	}
+
+	[Fact]
+	public void PendingServerCouponIsShownAtStartAndClaimedOnce()
+	{
+		// The operator's coupon goes in through the coupon fields of MakeID.php (mode 2: 500 stars).
+		string id = "C" + Guid.NewGuid().ToString("N").Substring(0, 7);
+		G.StartCoroutine(G.SaveScore(id, 1, 0, 0, 0, 0, 0, 1f, 1f, 0f, 1f, 0, 0, 0, 1f, 1f, 30, 10, 1, "", "0_0_0_0_0_0_0",
+			mode: 2, starcoupon: 500, diamondcoupon: 0));
+		Host.Frame();
+		Restart();
+		Host.Frame();
+		Assert.True(G.ServerCouponPopup.activeSelf);
+		Assert.Equal("STAR COUPON", G.ServerCouponTitletxt.text);
+
+		G.GetServerCoupon();
+		Host.Frame();
+		Assert.Equal(530, Pref("COIN", 30));
+		Assert.False(G.ServerCouponPopup.activeSelf);
+		Assert.Equal("SUCCESS", G.InfoTxt.text);
+		Restart();
+		Host.Frame();
+		Assert.False(G.ServerCouponPopup.activeSelf);
+	}
+
+	[Fact]
+	public void OpenPvPShowsTheTopRanksAndAnEnemy()
+	{
+		string id = MakeId();
+		G.OpenMultSelect();
+		G.OpenPvP();
+		Host.Seconds(0.2f);
+		Assert.True(G.PVPPopup.activeSelf);
+		JsonNode top = Player("RIVAL1");
+		Assert.Equal("RIVAL1", G.TopRankIDtxt.text);
+		Assert.Equal("( " + top["win"] + " WIN " + top["lose"] + " LOSE )", G.TopRankWintxt.text);
+		Assert.Equal("RIVAL2", G.Top2RankIDtxt.text);
+		Assert.Equal("( 0 WIN 0 LOSE )", G.MyInfotxt.text);
+		JsonNode enemy = Player(G.YouNameTxt.text);
+		Assert.NotEqual(id, G.YouNameTxt.text);
+		Assert.Equal((float)(double)enemy["power"], float.Parse(G.YouPowerTxt.text));
+	}
+
+	[Fact]
+	public void AutoPvpCostsTwoHundredStarsAndAWinIsBooked()
+	{
+		string id = MakeId();
+		G.OpenPvP();
+		Host.Seconds(0.2f);
+		G.StartPvp();
+		Assert.Equal("YOU NEED MORE STAR", G.InfoTxt.text);
+		Assert.True(G.PVPPopup.activeSelf);
+
+		G.GetStar(200);
+		string enemy = G.YouNameTxt.text;
+		int enemyLose = (int)Player(enemy)["lose"];
+		G.StartPvp();
+		Assert.True(G.isauto);
+		Assert.Equal("30", G.CoinTxt.text);
+		Host.Seconds(4);
+		Assert.False(G.PVPPopup.activeSelf);
+		G.PvP_Win();
+		Host.Frame();
+		Assert.Equal("GOOD BYE GUY", G.InfoTxt.text);
+		Assert.Equal(1, (int)Player(id)["win"]);
+		Assert.Equal(enemyLose + 1, (int)Player(enemy)["lose"]);
+	}
+
+	[Fact]
+	public void ManualPvpCostsFiveHundredStarsAndALossIsBooked()
+	{
+		string id = MakeId();
+		G.GetStar(500);
+		G.OpenPvP();
+		Host.Seconds(0.2f);
+		G.StartPvp_Manual();
+		Assert.False(G.isauto);
+		Assert.Equal("30", G.CoinTxt.text);
+		Host.Seconds(4);
+		G.PvP_Lose();
+		Host.Seconds(2.5f);
+		Assert.True(G.GameOver_PVP.activeSelf);
+		Assert.Equal(1, Pref("LOSE"));
+		Assert.Equal(1, (int)Player(id)["lose"]);
+	}
+
+	[Fact]
+	public void FieldBattleWinTakesTheTerritoryAndTheListMarksIt()
+	{
+		string id = MakeId();
+		G.GetStar(50000);
+		G.OpenFieldBattle();
+		Host.Frame();
+		Assert.True(G.FieldBattleObj.activeSelf);
+		Assert.Equal(Holder(1), G.FiledBossTxt[0].text);
+		Assert.Equal("0", G.FieldBonusTxt[0].text);
+
+		// A territory whose holder is offline (its battle panel opens).
+		int rid = Table("territories").AsArray().Select(t => (int)t["rid"]).First(r => (int?)Player(Holder(r))?["online"] == 0);
+		Program.Press("GameCtrl.LoadFiledBossInfo_" + rid, null);
+		Host.Seconds(0.2f);
+		Assert.True(G.FiledBossObj.activeSelf);
+		Assert.Equal(Holder(rid), G.FieldBoss_nametxt.text);
+		Assert.Equal("50000", G.FieldBattleFeeTxt[0].text);
+		G.StartFieldBattle();
+		Assert.Equal("30", G.CoinTxt.text);
+		Host.Seconds(4);
+
+		// The player's fighter, which the Man_pvp prefab would bring, ends the fight with 0.6 energy.
+		Host.Create<CharacCtrl_pvp>().enegy = 0.6f;
+		G.PvP_Win();
+		Host.Seconds(2);
+		Assert.Equal(id, Holder(rid));
+		G.OpenFieldBattle();
+		Host.Frame();
+		Assert.Equal(1, Pref("FIELD" + rid));
+		Assert.Equal("1", G.FieldBonusTxt[0].text);
+		Assert.Equal(id, G.FiledBossTxt[rid - 1].text);
+		Assert.Equal(0.6f, G.FiledEnegyimg.fillAmount, 1);
+
+		Program.Press("GameCtrl.LoadFiledBossInfo_" + rid, null);
+		Host.Seconds(0.2f);
+		Assert.Equal("PLAYER IS ONLINE", G.InfoTxt.text);
+		Assert.False(G.FiledBossObj.activeSelf);
+	}
+
+	[Fact]
+	public void AutoFieldBattleAfterAManualOneIsAuto()
+	{
+		G.GetStar(150000);
+		G.StartFieldBattle_Manual();
+		Assert.False(G.isauto);
+		G.StartFieldBattle();
+		Assert.True(G.isauto);
+	}
+
+	[Fact]
+	public void TimeItemPaysThenCoolsDownForFiveMinutes()
+	{
+		G.TimeItem();
+		Assert.Equal("YOU GET 300 STAR", G.InfoTxt.text);
+		Assert.Equal("330", G.CoinTxt.text);
+		Assert.False(G.InformTimeItemObj.activeSelf);
+		Host.Frame();
+		G.TimeItem();
+		Assert.Equal("330", G.CoinTxt.text);
+		Assert.True(Host.Until(() => G.InformTimeItemObj.activeSelf, 300));
+	}
+
+	[Fact]
+	public void TimeItemPaysTheTopTierForRankOneWithFieldsSixAndTwelve()
+	{
+		EncryptedPlayerPrefs.SetInt("RANK", 1);
+		EncryptedPlayerPrefs.SetInt("FIELD6", 1);
+		EncryptedPlayerPrefs.SetInt("FIELD12", 1);
+		G.TimeItem();
+		Assert.Equal("YOU GET 12000 STAR", G.InfoTxt.text);
+		Assert.Equal(12030, Pref("COIN", 30));
+	}
+
+	[Fact]
+	public void RankTitleFollowsHeadshotsAndGradeFollowsStage()
+	{
+		EncryptedPlayerPrefs.SetInt("HEADTOTAL", 9);
+		G.GetMyRank();
+		Assert.Equal("AMAZON LOW CLASS", G.MyRankTxt.text);
+		EncryptedPlayerPrefs.SetInt("HEADTOTAL", 10);
+		G.GetMyRank();
+		Assert.Equal("AMAZON NOMAL CLASS", G.MyRankTxt.text);
+		EncryptedPlayerPrefs.SetInt("HEADTOTAL", 2000);
+		G.GetMyRank();
+		Assert.Equal("GOD OF AMAZON", G.MyRankTxt.text);
+
+		Assert.Equal("BRONZE", G.Gradetxt.text);
+		EncryptedPlayerPrefs.SetInt("STAGE", 31);
+		Restart();
+		Assert.Equal("GOLD", G.Gradetxt.text);
+		Assert.Equal("GOLD", G.charac_classtxt.text);
+	}
+}
