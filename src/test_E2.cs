@@ -46,7 +46,7 @@ public class test_E2 : MonoBehaviour {
 		}
 
 		if (gameObject.GetComponent<HingeJoint2D> () == null) {
-			// Retagged before the damage, so only the first free contact is a hit.
+			// Out of the hand: each contact with a player part is a hit (as KnifeCtrl_E).
 			gameObject.tag = "COLL_ITEM_E";
 
 			if (coll.gameObject.tag == "PLAYER_HEAD") {
