@@ -25,6 +25,11 @@ public static class Program
 		cam.name = "Main Camera";
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
+		// The scene's own objects that scripts look up: the spawn points EnemyGen.Start finds by tag,
+		// and the player's HUD (critical text, energy bar) that the fighter prefabs find by name.
+		for (int i = 1; i <= 24; i++) new GameObject("Gen_Pos_" + i).tag = "Gen_Pos_" + i;
+		new GameObject("CRI").AddComponent<Text>();
+		new GameObject("IMG").AddComponent<Image>();
 	}
 
 	/// <summary>One typed line: a press, typing, a tap, the back key, waiting or quitting.</summary>
