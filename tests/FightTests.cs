@@ -135,9 +135,10 @@ public class FightTests : Scene
 	}
 
 	[Fact]
-	public void FirstPlayRunsIntroAndTutorialAndSkippingItSavesStageOneUnpaid()
+	public void FirstPlayRunsIntroAndTutorialAndSkippingItStartsStageOneUnpaid()
 	{
 		G.Man = Man();
+		Waves();
 		G.SelectMode();
 		Assert.True(G.IntroObj.activeSelf);
 		for (int i = 0; i < 19; i++) Tap();
@@ -153,6 +154,7 @@ public class FightTests : Scene
 		Assert.Equal(1, Pref("STAGE"));
 		Assert.Equal(1, Pref("MAXSTAGE", 1));
 		Assert.Equal("30", G.CoinTxt.text);
+		Assert.NotNull(GameObject.FindGameObjectWithTag("YOU"));
 	}
 
 	[Fact]
