@@ -12,6 +12,8 @@ public class test_E : MonoBehaviour {
 	public bool iscollbyenemy;
 
 	public static test_E instance;
+	// The tag of the same enemy's other weapons, whose clash makes the sound.
+	protected string enemyTag = "ITEM_E";
 
 	public GameObject Particle;
 	public GameObject Particle1;
@@ -67,7 +69,7 @@ public class test_E : MonoBehaviour {
 			}
 		}
 
-		if (coll.gameObject.tag == "ITEM_E" || coll.gameObject.tag == "ITEM" || coll.gameObject.tag == "COLL_ITEM_E") {
+		if (coll.gameObject.tag == enemyTag || coll.gameObject.tag == "ITEM" || coll.gameObject.tag == "COLL_ITEM_E") {
 			Particle1.SetActive (true);
 			int sound = EncryptedPlayerPrefs.GetInt ("MUSIC", 1);
 			if (sound == 1) {
