@@ -15,6 +15,7 @@ public static class Program
 		typeof(CoolTimeCtrl_storm), typeof(CoolTimeCtrl_timeitem), typeof(LangCtrl), typeof(HiddenCtrl) };
 
 	static readonly Dictionary<Text, string> shown = new Dictionary<Text, string>();
+	static readonly Dictionary<GameObject, bool> active = new Dictionary<GameObject, bool>();
 
 	/// <summary>The scene: one object per scene script, the camera on CamCtrl's. LoadScene calls it again.</summary>
 	public static void BuildScene()
@@ -26,13 +27,15 @@ public static class Program
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
 		// The scene's own objects that scripts look up: the spawn points EnemyGen.Start finds by tag,
-		// and the player's HUD (critical text, energy bar) that the fighter prefabs find by name.
+		// and the fighters' HUDs (critical text, energy bar) that the fighter prefabs find by name.
 		for (int i = 1; i <= 24; i++) new GameObject("Gen_Pos_" + i).tag = "Gen_Pos_" + i;
 		new GameObject("CRI").AddComponent<Text>();
 		new GameObject("IMG").AddComponent<Image>();
+		new GameObject("CRI_E").AddComponent<Text>();
+		new GameObject("IMG_E").AddComponent<Image>();
 	}
 
-	/// <summary>One typed line: a press, typing, a tap, the back key, waiting or quitting.</summary>
+	/// <summary>One typed line: a press, typing, a tap, the back key, a hit, pausing, waiting or quitting.</summary>
 	public static void Do(string line)
 	{
 		string[] w = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -49,9 +52,14 @@ public static class Program
 			Host.Seconds(float.Parse(w[1]));
 		} else if (w[0] == "quit") {
 			Application.Quit();
+		} else if (w[0] == "pause" || w[0] == "resume") {
+			Host.Pause(w[0] == "pause");
 		} else if (w[0] == "type") {
-			InputField input = (InputField)typeof(GameCtrl).GetField(w[1]).GetValue(GameCtrl.instance);
-			input.text = w.Length > 2 ? w[2] : "";
+			object field = typeof(GameCtrl).GetField(w[1]).GetValue(GameCtrl.instance);
+			if (field is Slider) ((Slider)field).value = float.Parse(w[2]);
+			else ((InputField)field).text = w.Length > 2 ? w[2] : "";
+		} else if (w[0] == "hit") {
+			Hit(w[1]);
 		} else {
 			Press(w[0], w.Length > 1 ? line.Trim().Substring(w[0].Length + 1) : null);
 		}
@@ -69,9 +77,26 @@ public static class Program
 		m.Invoke(script, args);
 	}
 
-	/// <summary>Each Text whose value changed since the last look, as "Field: value".</summary>
+	/// <summary>Stands in for physics: the newest weapon in flight thrown at that side hits the first active object with the tag.</summary>
+	public static void Hit(string tag)
+	{
+		GameObject part = GameObject.FindGameObjectWithTag(tag);
+		Rigidbody2D weapon = Host.All<Rigidbody2D>().FindLast(r => r.gameObject.activeInHierarchy && r.velocity.magnitude > 0 &&
+			(tag.StartsWith("PLAYER") ? r.gameObject.tag == "ITEM_E" || r.gameObject.tag == "ITEM_E2" : r.gameObject.tag == "ITEM"));
+		if (part == null || weapon == null) throw new InvalidOperationException(part == null ? "no " + tag : "no weapon in flight at " + tag);
+		Host.Collide(weapon.gameObject, part, weapon.velocity);
+	}
+
+	/// <summary>Each Text whose value changed since the last look, as "Field: value", and each object shown or hidden.</summary>
 	public static void PrintTexts()
 	{
+		Host.FlushLog();
+		foreach (Transform t in Host.All<Transform>()) {
+			bool was;
+			if (active.TryGetValue(t.gameObject, out was) && was != t.gameObject.activeSelf)
+				Console.WriteLine(t.gameObject.name + ": " + (was ? "hidden" : "shown"));
+			active[t.gameObject] = t.gameObject.activeSelf;
+		}
 		foreach (Text t in Host.All<Text>()) {
 			string old;
 			if (t.text == null || (shown.TryGetValue(t, out old) && old == t.text) || (old == null && t.text == "")) continue;

@@ -12,9 +12,7 @@ public partial class GameCtrl : MonoBehaviour {
 	void Start()
 	{
 		if (EncryptedPlayerPrefs.GetInt ("ITEM0", 0) == 0) {
-			foreach (int n in new int[] { 0, 44, 61, 58, 59, 60, 82, 83, 84, 85, 86, 87, 88 }) {
-				EncryptedPlayerPrefs.SetInt ("ITEM" + n, 1);
-			}
+			GiveStartingItems ();
 		}
 
 		SetPower ();
@@ -38,6 +36,14 @@ public partial class GameCtrl : MonoBehaviour {
 		StartCoroutine ("ShowMessage");
 		StartCoroutine (CheckClass ());
 		LoadServeCoupon ();
+	}
+
+	// The item rows a new device owns: the starting gear and the refills and jewels.
+	void GiveStartingItems()
+	{
+		foreach (int n in new int[] { 0, 44, 61, 58, 59, 60, 82, 83, 84, 85, 86, 87, 88 }) {
+			EncryptedPlayerPrefs.SetInt ("ITEM" + n, 1);
+		}
 	}
 
 	/// <summary>
@@ -237,13 +243,14 @@ public partial class GameCtrl : MonoBehaviour {
 
 	/// <summary>
 	/// Server coupon mode 4 (the caller shows "GAME RESET"): every item pref back to a new
-	/// device's, including the CON/EXACT that jewels 6 and 7 gave.
+	/// device's, including the CON/EXACT that jewels 6 and 7 gave; the starting rows stay owned.
 	/// </summary>
 	public void resetItem()
 	{
 		foreach (string key in ItemPrefKeys ()) {
 			EncryptedPlayerPrefs.SetInt (key, 0);
 		}
+		GiveStartingItems ();
 		EncryptedPlayerPrefs.SetFloat ("CON", 1);
 		EncryptedPlayerPrefs.SetFloat ("EXACT", 1);
 

@@ -417,14 +417,85 @@ namespace UnityEngine
         }
     }
 
-    // ---- the scene's Inspector values and blank placeholders (used by Host.CreateScene) ----
+    // ---- the scene's Inspector values, its prefabs and blank placeholders (used by Host.CreateScene) ----
 
     internal static class Inspector
     {
+        static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+
         internal static JsonElement? Load(string path)
         {
             if (string.IsNullOrEmpty(path) || !File.Exists(path)) return null;
             using (JsonDocument d = JsonDocument.Parse(File.ReadAllText(path))) return d.RootElement.Clone();
+        }
+
+        // The "prefabs" section: each prefab is built under an inactive holder (an asset, not in the scene), then
+        // the fields of its components are set, since they may point into any prefab.
+        internal static void MakePrefabs(JsonElement? root)
+        {
+            prefabs.Clear();
+            JsonElement all;
+            if (!root.HasValue || !root.Value.TryGetProperty("prefabs", out all)) return;
+            var shelf = new GameObject("Prefabs") { selfActive = false };
+            var fill = new List<Action>();
+            foreach (JsonProperty p in all.EnumerateObject()) prefabs[p.Name] = Build(p.Name, p.Value, shelf.tr, null, fill);
+            foreach (Action a in fill) a();
+        }
+
+        static GameObject Build(string name, JsonElement spec, Transform parent, GameObject root, List<Action> fill)
+        {
+            var g = new GameObject(name);
+            g.tr.parentT = parent;
+            parent.children.Add(g.tr);
+            root = root ?? g;
+            foreach (JsonProperty p in spec.EnumerateObject())
+            {
+                JsonElement v = p.Value;
+                if (p.Name == "tag") g.tag = v.GetString();
+                else if (p.Name == "active") g.selfActive = v.GetBoolean();
+                else if (p.Name == "layer") g.layer = v.GetInt32();
+                else if (p.Name == "position") g.tr.localPosition = new Vector3(v[0].GetSingle(), v[1].GetSingle(), 0f);
+                else if (p.Name == "rotation") g.tr.eulerAngles = new Vector3(0f, 0f, v.GetSingle());
+                else if (p.Name == "scale") g.tr.localScale = new Vector3(v[0].GetSingle(), v[1].GetSingle(), 1f);
+                else if (p.Name == "children") foreach (JsonProperty c in v.EnumerateObject()) Build(c.Name, c.Value, g.tr, root, fill);
+                else
+                {
+                    Type t = ComponentType(p.Name);
+                    Component c = t == typeof(Transform) ? g.tr : Host.AddComponent(g, t, false);
+                    GameObject r = root;
+                    fill.Add(() => Set(c, v, r));
+                }
+            }
+            return g;
+        }
+
+        static Type ComponentType(string name)
+        {
+            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = a.GetType(name) ?? a.GetType("UnityEngine." + name) ?? a.GetType("UnityEngine.UI." + name);
+                if (t != null && typeof(Component).IsAssignableFrom(t)) return t;
+            }
+            throw new InvalidOperationException("Inspector.json: no component type " + name);
+        }
+
+        // A component's public fields or properties from the JSON object of its values.
+        static void Set(Component c, JsonElement values, GameObject root)
+        {
+            Type t = c.GetType();
+            foreach (JsonProperty p in values.EnumerateObject())
+            {
+                var f = t.GetField(p.Name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+                var pr = f == null ? t.GetProperty(p.Name) : null;
+                if (f == null && pr == null) throw new InvalidOperationException("Inspector.json: " + t.Name + " has no public field " + p.Name);
+                try
+                {
+                    object o = Value(f != null ? f.FieldType : pr.PropertyType, p.Name, p.Value, null, null, c.go, root);
+                    if (f != null) f.SetValue(c, o); else pr.SetValue(c, o);
+                }
+                catch (Exception e) when (!(e is InvalidOperationException))
+                { throw new InvalidOperationException("Inspector.json: " + t.Name + "." + p.Name + ": " + e.Message, e); }
+            }
         }
 
         internal static void Apply(MonoBehaviour mb, JsonElement? root, List<MonoBehaviour> scene, List<GameObject> later)
@@ -436,7 +507,7 @@ namespace UnityEngine
                 {
                     var f = t.GetField(p.Name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
                     if (f == null) throw new InvalidOperationException("Inspector.json: " + t.Name + " has no public field " + p.Name);
-                    try { f.SetValue(mb, Value(f.FieldType, f.Name, p.Value, scene, later)); }
+                    try { f.SetValue(mb, Value(f.FieldType, f.Name, p.Value, scene, later, null, null)); }
                     catch (Exception e) when (!(e is InvalidOperationException))
                     { throw new InvalidOperationException("Inspector.json: " + t.Name + "." + p.Name + ": " + e.Message, e); }
                 }
@@ -445,23 +516,26 @@ namespace UnityEngine
                     f.SetValue(mb, Blank(f.FieldType, f.Name, scene, false));
         }
 
-        static object Value(Type type, string name, JsonElement v, List<MonoBehaviour> scene, List<GameObject> later)
+        // owner and root are set for a prefab's component: its blanks become children of owner, "#path" is found from root.
+        static object Value(Type type, string name, JsonElement v, List<MonoBehaviour> scene, List<GameObject> later, GameObject owner, GameObject root)
         {
             if (type.IsArray)
             {
                 Type e = type.GetElementType();
-                if (typeof(Object).IsAssignableFrom(e))
+                if (typeof(Object).IsAssignableFrom(e) && v.ValueKind == JsonValueKind.Number)
                 {
                     var a = Array.CreateInstance(e, v.GetInt32());
-                    for (int i = 0; i < a.Length; i++) a.SetValue(Blank(e, name + "[" + i + "]", null, false), i);
+                    for (int i = 0; i < a.Length; i++) a.SetValue(Child(Blank(e, name + "[" + i + "]", null, false), owner), i);
                     return a;
                 }
                 if (v.ValueKind != JsonValueKind.Array) throw Shape(name, v);
                 var b = Array.CreateInstance(e, v.GetArrayLength());
                 int j = 0;
-                foreach (JsonElement x in v.EnumerateArray()) b.SetValue(Scalar(e, name, x), j++);
+                foreach (JsonElement x in v.EnumerateArray())
+                    b.SetValue(typeof(Object).IsAssignableFrom(e) ? Value(e, name + "[" + j + "]", x, null, null, owner, root) : Scalar(e, name, x), j++);
                 return b;
             }
+            if (typeof(Object).IsAssignableFrom(type) && v.ValueKind == JsonValueKind.String) return Find(type, v.GetString(), root);
             if (type == typeof(GameObject) && v.ValueKind == JsonValueKind.Array)
             {
                 // a closed scene object holding the named engine components (e.g. ["SpriteRenderer"])
@@ -474,10 +548,40 @@ namespace UnityEngine
                 if (v.ValueKind != JsonValueKind.True && v.ValueKind != JsonValueKind.False) throw Shape(name, v);
                 object o = Blank(type, name, scene, v.GetBoolean());
                 GameObject g = o as GameObject ?? ((Component)o).go;
+                if (owner != null) return Child(o, owner);
                 if (g.selfActive && !scene.Contains(o as MonoBehaviour)) later.Add(g);
                 return o;
             }
             return Scalar(type, name, v);
+        }
+
+        // "@Prefab" or "#child/path" in the current prefab ("#" its root): the object, or its component of the field's type.
+        static object Find(Type type, string path, GameObject root)
+        {
+            GameObject g;
+            if (path.StartsWith("@") && prefabs.TryGetValue(path.Substring(1), out g)) { }
+            else if (path.StartsWith("#") && root != null)
+            {
+                g = root;
+                foreach (string n in path.Substring(1).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Transform c = null;
+                    foreach (Transform ch in g.tr.children) if (ch.go._name == n) c = ch;
+                    if (c == null) throw new InvalidOperationException("Inspector.json: no object " + path + " in " + root._name);
+                    g = c.go;
+                }
+            }
+            else throw new InvalidOperationException("Inspector.json: no prefab or object " + path);
+            if (type == typeof(GameObject)) return g;
+            foreach (Component c in g.comps) if (type.IsInstanceOfType(c)) return c;
+            throw new InvalidOperationException("Inspector.json: " + path + " has no " + type.Name);
+        }
+
+        static object Child(object o, GameObject owner)
+        {
+            GameObject g = o as GameObject ?? (o is Component ? ((Component)o).go : null);
+            if (owner != null && g != null) { g.tr.parentT = owner.tr; owner.tr.children.Add(g.tr); }
+            return o;
         }
 
         static object Scalar(Type type, string name, JsonElement v)

@@ -383,9 +383,26 @@ namespace UnityEngine
             catch (TargetInvocationException e) { LogException(e.InnerException); }
         }
 
+        // As Unity's console collapses them: an exception seen before is only counted, and FlushLog says how often it came.
+        static readonly Dictionary<string, int> errors = new Dictionary<string, int>();
+
         internal static void LogException(Exception e)
         {
-            Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+            string text = e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
+            int n;
+            if (errors.TryGetValue(text, out n)) { errors[text] = n + 1; return; }
+            errors[text] = 0;
+            Console.Error.WriteLine(text);
+        }
+
+        public static void FlushLog()
+        {
+            foreach (string text in new List<string>(errors.Keys))
+            {
+                if (errors[text] == 0) continue;
+                Console.Error.WriteLine("(" + errors[text] + " more times: " + text.Split('\n')[0] + ")");
+                errors[text] = 0;
+            }
         }
 
         internal static void Awaken(MonoBehaviour mb)
@@ -509,7 +526,7 @@ namespace UnityEngine
                 return o;
             }
             var map = new Dictionary<Object, Object>();
-            GameObject copy = CloneTree(g, map);
+            GameObject copy = CloneTree(g, map, true);
             foreach (var pair in map)
                 if (pair.Value is Component) FixFields(pair.Value, map);
             copy.tr.localPosition = position.HasValue ? position.Value : g.tr.position;
@@ -521,10 +538,10 @@ namespace UnityEngine
         static MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
         static object MemberwiseCopy(object o) { return memberwise.Invoke(o, null); }
 
-        static GameObject CloneTree(GameObject g, Dictionary<Object, Object> map)
+        static GameObject CloneTree(GameObject g, Dictionary<Object, Object> map, bool top)
         {
             var copy = (GameObject)MemberwiseCopy(g);
-            copy._name = g.tr.parentT == null ? g._name + "(Clone)" : g._name;
+            copy._name = top ? g._name + "(Clone)" : g._name;
             copy.comps = new List<Component>();
             objects.Add(copy);
             map[g] = copy;
@@ -546,7 +563,7 @@ namespace UnityEngine
             foreach (Transform ch in g.tr.children)
             {
                 if (ch.destroyed) continue;
-                GameObject cg = CloneTree(ch.go, map);
+                GameObject cg = CloneTree(ch.go, map, false);
                 cg.tr.parentT = copy.tr;
                 copy.tr.children.Add(cg.tr);
             }
@@ -627,6 +644,7 @@ namespace UnityEngine
             var made = new List<MonoBehaviour>();
             foreach (Type t in scripts) made.Add((MonoBehaviour)AddComponent(new GameObject(t.Name), t, false));
             var inspector = Inspector.Load(inspectorPath);
+            Inspector.MakePrefabs(inspector);
             var later = new List<GameObject>();
             foreach (MonoBehaviour mb in made) Inspector.Apply(mb, inspector, made, later);
             foreach (MonoBehaviour mb in made) if (!mb.destroyed && mb.go.activeInHierarchy) Awaken(mb);

@@ -103,14 +103,33 @@ public class MembersTests : Scene
 	}
 
 	[Fact]
-	public void GameResetCouponResetsTheDevicesItems()
+	public void GameResetCouponLeavesANewDevicesItemsAndTheRefillsBuyableOnce()
 	{
 		MakeIDWithCoupon("T1RESET", 4);
 		EncryptedPlayerPrefs.SetInt("JEWEL3", 1);
 		Restart();
 		Assert.True(Host.Until(() => G.InfoTxt.text == "GAME RESET", 1));
-		foreach (string key in new[] { "ITEM0", "ITEM44", "ITEM82", "JEWEL3" }) Assert.Equal(0, Pref(key));
+		Assert.Equal(0, Pref("JEWEL3"));
+		foreach (string key in new[] { "ITEM0", "ITEM44", "ITEM82" }) Assert.Equal(1, Pref(key));
 		Assert.Equal(10f, G.charac_power);
+		G.OpenShop();
+		G.Section_Skill();
+		G.Buy_Yes();
+		Assert.Equal(("6", "5"), (G.healingnumtxt.text, G.Diamondtxt.text));
+		Restart();
+		Assert.False(Host.Until(() => G.InfoTxt.text == "GAME RESET", 1));
+	}
+
+	[Fact]
+	public void SetBalanceCouponSetsStarsAndDiamondsAtOneStartOnly()
+	{
+		MakeIDWithCoupon("T1SETBAL", 5);
+		Restart();
+		Assert.True(Host.Until(() => Pref("COIN", 30) == 0 && Pref("DIAMOND", 10) == 0, 1));
+		G.GetStar(100);
+		Restart();
+		Host.Seconds(1);
+		Assert.Equal(100, Pref("COIN", 30));
 	}
 
 	[Fact]

@@ -5,6 +5,7 @@
 // A server coupon is issued by editing a player's couponMode, couponStage, couponStar and couponDiamond in
 // that file while the server is stopped (modes as the game reads them: 1 stage, 2 stars, 3 diamonds, 4 reset,
 // 5 set stars and diamonds, 6 item recovery); GetServerCoupon.php hands it out, UpdateServerCoupon.php clears it.
+// Modes 4 and 5 apply as they load, with no popup to claim them, so they are cleared once handed out.
 // Set GAMESERVER_LOG=1 to print each request path.
 using System;
 using System.Collections.Generic;
@@ -198,8 +199,12 @@ public static class Program
 			}
 
 			case "GetServerCoupon.php":
+			{
 				if (p == null) return "0,0,0,0";
-				return p.couponMode + "," + p.couponStage + "," + p.couponStar + "," + p.couponDiamond;
+				string coupon = p.couponMode + "," + p.couponStage + "," + p.couponStar + "," + p.couponDiamond;
+				if (p.couponMode == 4 || p.couponMode == 5) Answer("UpdateServerCoupon.php", f);
+				return coupon;
+			}
 
 			case "UpdateServerCoupon.php":
 				if (p != null) { p.couponMode = p.couponStage = p.couponStar = p.couponDiamond = 0; Save(); }
