@@ -532,7 +532,7 @@ namespace UnityEngine
                 var b = Array.CreateInstance(e, v.GetArrayLength());
                 int j = 0;
                 foreach (JsonElement x in v.EnumerateArray())
-                    b.SetValue(typeof(Object).IsAssignableFrom(e) ? Value(e, name + "[" + j + "]", x, null, null, owner, root) : Scalar(e, name, x), j++);
+                    b.SetValue(typeof(Object).IsAssignableFrom(e) ? Value(e, name + "[" + j + "]", x, scene, later, owner, root) : Scalar(e, name, x), j++);
                 return b;
             }
             if (typeof(Object).IsAssignableFrom(type) && v.ValueKind == JsonValueKind.String) return Find(type, v.GetString(), root);

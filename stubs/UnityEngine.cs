@@ -388,7 +388,9 @@ namespace UnityEngine
 
         internal static void LogException(Exception e)
         {
-            string text = e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
+            // the same exception from the same code, however reflection reached it
+            string where = string.Join("\n", Array.FindAll((e.StackTrace ?? "").Split('\n'), l => l.Contains(".cs:line")));
+            string text = e.GetType().Name + ": " + e.Message + "\n" + where;
             int n;
             if (errors.TryGetValue(text, out n)) { errors[text] = n + 1; return; }
             errors[text] = 0;
@@ -400,7 +402,8 @@ namespace UnityEngine
             foreach (string text in new List<string>(errors.Keys))
             {
                 if (errors[text] == 0) continue;
-                Console.Error.WriteLine("(" + errors[text] + " more times: " + text.Split('\n')[0] + ")");
+                string[] lines = text.Split('\n');
+                Console.Error.WriteLine("(" + errors[text] + " more times: " + lines[0].Split(':')[0] + (lines.Length > 1 ? lines[lines.Length - 1] : "") + ")");
                 errors[text] = 0;
             }
         }
