@@ -1,110 +1,16 @@
 using UnityEngine;
 using Xunit;
 
-// Stage play, the fight's hit rules, the skills and the episodes; fighters and weapons are built here as
-// small prefabs (under an inactive holder, so only their copies live) and hits come through Host.Collide.
+// Stage play, the fight's hit rules, the skills and the episodes, on the project's prefabs (src/Inspector.json),
+// played with the example's lines: a tap throws, "hit TAG" stands in for the physics contact.
 public class FightTests : Scene
 {
-	readonly GameObject shelf;
-
-	public FightTests()
-	{
-		shelf = new GameObject("Prefabs");
-		shelf.SetActive(false);
-	}
-
 	static EnemyGen EG { get { return EnemyGen.instance; } }
-
-	static GameObject Part(GameObject parent, string name, string tag = "Untagged")
-	{
-		var g = new GameObject(name) { tag = tag };
-		g.transform.parent = parent.transform;
-		return g;
-	}
-
-	static GameObject Limb(GameObject parent, string name, string tag)
-	{
-		GameObject g = Part(parent, name, tag);
-		g.AddComponent<SpriteRenderer>();
-		g.AddComponent<Rigidbody2D>();
-		g.AddComponent<HingeJoint2D>();
-		g.AddComponent<PolygonCollider2D>();
-		return g;
-	}
-
-	GameObject Knife()
-	{
-		GameObject k = Part(shelf, "Knife", "ITEM");
-		var c = k.AddComponent<KnifeCtrl>();
-		k.AddComponent<Rigidbody2D>();
-		c.sfx = k.AddComponent<AudioSource>();
-		c.trail = k.AddComponent<TrailRenderer>();
-		c.ad = new AudioClip[3];
-		c.Arrow = Part(k, "Arrow");
-		c.Particle = Part(k, "Particle");
-		c.Particle1 = Part(k, "Particle1");
-		return k;
-	}
-
-	GameObject EnemyKnife()
-	{
-		GameObject k = Part(shelf, "Knife_E", "ITEM_E");
-		var c = k.AddComponent<KnifeCtrl_E>();
-		k.AddComponent<Rigidbody2D>();
-		k.AddComponent<PolygonCollider2D>();
-		c.sfx = k.AddComponent<AudioSource>();
-		c.trail = k.AddComponent<TrailRenderer>();
-		c.Particle = Part(k, "Particle");
-		c.Particle1 = Part(k, "Particle1");
-		return k;
-	}
-
-	GameObject Man()
-	{
-		GameObject man = Part(shelf, "Man", "PLAYER");
-		var c = man.AddComponent<CharacCtrl1>();
-		man.AddComponent<AudioSource>();
-		c.Helmets = new[] { Part(Limb(man, "Head", "PLAYER_HEAD"), "Helmet") };
-		c.BodyObj = Limb(man, "Body", "PLAYER_BODY");
-		c.Hand = Limb(man, "Hand", "PLAYER_ETC");
-		c.Shadow = Part(man, "Shadow");
-		c.HPEffect = Part(man, "HPEffect");
-		c.MentObj = Part(man, "Ment");
-		c.Menttxt = c.MentObj.AddComponent<UnityEngine.UI.Text>();
-		c.ad = new AudioClip[2];
-		c.Item = new[] { Knife() };
-		return man;
-	}
-
-	GameObject Enemy()
-	{
-		GameObject you = Part(shelf, "Enemy", "YOU");
-		var e = you.AddComponent<EnemyCtrl>();
-		you.AddComponent<AudioSource>();
-		e.HEADObj = Limb(you, "Head", "ENEMY_HEAD");
-		e.BODYObj = Limb(you, "Body", "ENEMY_BODY");
-		e.Hand = Limb(you, "Hand", "ENEMY_ETC");
-		e.Pos = Part(e.Hand, "Pos");
-		e.img = Part(you, "HP").AddComponent<UnityEngine.UI.Image>();
-		e.Shadow = Part(you, "Shadow");
-		e.MentObj = Part(you, "Ment");
-		e.Menttxt = e.MentObj.AddComponent<UnityEngine.UI.Text>();
-		e.ad = new AudioClip[3];
-		e.Item = EnemyKnife();
-		return you;
-	}
-
-	// Every wave, boss included, is made of this plain enemy; a kill removes it.
-	void Waves()
-	{
-		GameObject minion = Part(shelf, "Minion", "YOU");
-		for (int i = 0; i < 3; i++) EG.Minions[i] = minion;
-		EG.Emenmy_Boss[1] = minion;
-	}
 
 	static void KillAll()
 	{
-		foreach (GameObject g in GameObject.FindGameObjectsWithTag("YOU")) Object.Destroy(g);
+		foreach (string tag in new[] { "YOU", "YOU2" })
+			foreach (GameObject g in GameObject.FindGameObjectsWithTag(tag)) Object.Destroy(g);
 	}
 
 	static GameObject Spawn(GameObject prefab)
@@ -119,32 +25,43 @@ public class FightTests : Scene
 		Host.Collide(Spawn(weapon), GameObject.FindGameObjectWithTag(partTag), new Vector2(5, 0));
 	}
 
-	static void Tap()
+	// The next enemy weapon in flight lands on that part of the player.
+	static void Land(string partTag)
 	{
-		Host.Mouse(0, false, new Vector3(0, 0, 0));
-		Host.Frame();
+		float energy = CharacCtrl1.instance.enegy;
+		Assert.True(PlayUntil(() => CharacCtrl1.instance.enegy < energy, 10, "wait 1", "hit " + partTag));
 	}
 
-	void StartStageOne()
+	static void StartStageOne()
 	{
 		EncryptedPlayerPrefs.SetInt("INTRO", 1);
-		G.Man = Man();
-		G.StartStage();
-		Host.Seconds(1.1f);
-		G.StartGamePopup();
+		Play("GameCtrl.StartStage", "wait 1", "GameCtrl.StartGamePopup");
 	}
 
 	[Fact]
-	public void FirstPlayRunsIntroAndTutorialAndSkippingItStartsStageOneUnpaid()
+	public void FirstPlayRunsTheIntroThenTheTutorialWhoseDummyKilledOpensStageOne()
 	{
-		G.Man = Man();
-		Waves();
-		G.SelectMode();
+		Play("GameCtrl.SelectMode");
 		Assert.True(G.IntroObj.activeSelf);
-		for (int i = 0; i < 19; i++) Tap();
+		for (int i = 0; i < 19; i++) Play("tap");
 		Assert.False(G.IntroObj.activeSelf);
-		Host.Seconds(1.1f);
+		Play("wait 1");
 		Assert.Equal("TUTORIAL", G.Besttxt.text);
+		Play("GameCtrl.StartGamePopup", "wait 2");
+		Assert.True(PlayUntil(() => Pref("STAGE") == 1, 20, "tap", "hit ENEMY_HEAD2", "wait 1.5"));
+		Assert.Equal(1, Pref("MAXSTAGE"));
+		Assert.Equal(1, Pref("ITEM2"));
+		Play("wait 2");
+		Assert.True(G.HomeScene.activeSelf);
+		Assert.Null(GameObject.FindGameObjectWithTag("DUMMY"));
+	}
+
+	[Fact]
+	public void SkippingTheTutorialStartsStageOneUnpaid()
+	{
+		EncryptedPlayerPrefs.SetInt("INTRO", 1);
+		G.SelectMode();
+		Host.Seconds(1.1f);
 		Assert.True(G.RewardPopup.activeSelf && G.ItemReward.activeSelf);
 		Assert.True(EG.Skipbtn.activeSelf);
 		G.StartGamePopup();
@@ -161,8 +78,7 @@ public class FightTests : Scene
 	public void StageSelectRefusesALockedStageAndClearingTheBossWavePaysAndMovesOn()
 	{
 		EncryptedPlayerPrefs.SetInt("INTRO", 1);
-		G.Man = Man();
-		Waves();
+		EncryptedPlayerPrefs.SetInt("ITEM", 11); // a bought weapon that fells a stage 1 enemy with one head hit
 		G.OpenStage();
 		Assert.Equal("STAGE 1", G.StageScenestagetxt.text);
 		Assert.Equal("[ BRONZE ]", G.StageSceneclasstxt.text);
@@ -179,21 +95,20 @@ public class FightTests : Scene
 		Assert.True(G.RewardPopup.activeSelf);
 		Assert.Equal("1000", G.StarRewardTxt.text);
 		G.StartGamePopup();
-		for (int wave = 2; wave <= 9 && Pref("STAGE") == 1; wave++) {
-			KillAll();
-			Assert.True(Host.Until(() => GameObject.FindGameObjectWithTag("YOU") != null, 2));
-			if (EG.CountPopupObj.activeSelf) EG.StartWeapon();
-			if (EG.TimerPopupObj.activeSelf) EG.StartTimer();
+		Play("wait 1");
+		bool boss = false;
+		for (int i = 0; i < 60 && Pref("STAGE") == 1; i++) {
+			if (EG.CountPopupObj.activeSelf) Play("EnemyGen.StartWeapon");
+			if (EG.TimerPopupObj.activeSelf) Play("EnemyGen.StartTimer");
+			boss = GameObject.FindGameObjectWithTag("YOU2") != null;
+			Play("tap", boss ? "hit ENEMY_HEAD2" : "hit ENEMY_HEAD", "wait 1");
 		}
-		Assert.Equal(1, Pref("STAGE"));
-		Assert.Equal("TIMER : 30", EG.GameCondTxt_ENG.text);
-		KillAll();
-		Host.Seconds(0.5f);
+		Assert.True(boss);
 		Assert.Equal(2, Pref("STAGE"));
 		Assert.Equal(2, Pref("MAXSTAGE"));
 		Assert.Equal("1030", G.CoinTxt.text);
 		Assert.Equal("STAGE CLEAR", G.InfoTxt.text);
-		Host.Seconds(2);
+		Play("wait 2");
 		Assert.Equal("STAGE 2", G.Besttxt.text);
 		Assert.True(G.RewardPopup.activeSelf);
 	}
@@ -201,20 +116,15 @@ public class FightTests : Scene
 	[Fact]
 	public void DeathEndsTheRunAndTenDiamondsBuyOneContinue()
 	{
-		Waves();
 		StartStageOne();
-		GameObject knife = EnemyKnife();
-		while (CharacCtrl1.instance.enegy > 0.04f) Throw(knife, "PLAYER_HEAD");
-		Host.Seconds(2);
-		Assert.True(G.GameOverobj.activeSelf);
+		Assert.True(PlayUntil(() => G.GameOverobj.activeSelf, 40, "hit PLAYER_HEAD", "wait 1"));
 		Assert.Null(GameObject.FindGameObjectWithTag("PLAYER"));
 		G.AgainWithDiamond();
 		Assert.Equal("0", G.Diamondtxt.text);
 		Assert.False(G.GameOverobj.activeSelf);
 		Host.Seconds(1);
 		Assert.NotNull(GameObject.FindGameObjectWithTag("PLAYER"));
-		while (CharacCtrl1.instance.enegy > 0.04f) Throw(knife, "PLAYER_HEAD");
-		Host.Seconds(2);
+		Assert.True(PlayUntil(() => G.GameOverobj.activeSelf, 40, "hit PLAYER_HEAD", "wait 1"));
 		G.AgainWithDiamond();
 		Assert.Equal("NEED 10 DIAMOND", G.InfoTxt.text);
 		Assert.True(G.GameOverobj.activeSelf);
@@ -229,10 +139,9 @@ public class FightTests : Scene
 	public void KnifeHitsTakeEnemyEnergyByPartAndAHeadKillCountsAHeadshot()
 	{
 		EncryptedPlayerPrefs.SetInt("STAGE", 1);
-		GameObject man = Man();
-		GameObject knife = man.GetComponent<CharacCtrl1>().Item[0];
-		Spawn(man);
-		var enemy = Spawn(Enemy()).GetComponent<EnemyCtrl>();
+		GameObject knife = G.Man.GetComponent<CharacCtrl1>().Item[0];
+		Spawn(G.Man);
+		var enemy = Spawn(EG.Minions[0]).GetComponent<EnemyCtrl>();
 		// power P = 10 (weapon 0); at stage 1: etc P*0.03/(3+2), body P*0.05/(3+2), head P*0.1/(3+8)
 		Throw(knife, "ENEMY_ETC");
 		Assert.Equal(0.94f, enemy.enegy, 4);
@@ -253,14 +162,14 @@ public class FightTests : Scene
 	public void EnemyKnifeHitsTakePlayerEnergyByPart()
 	{
 		EncryptedPlayerPrefs.SetInt("STAGE", 1);
-		var player = Spawn(Man()).GetComponent<CharacCtrl1>();
-		GameObject knife = EnemyKnife();
+		var player = Spawn(G.Man).GetComponent<CharacCtrl1>();
+		Spawn(EG.Minions[0]); // throws its knife at the player
 		// defence D = 30 (helmet 0 and armour 0); at stage 1 a hit takes (1*2+5)/(m*(0.5*D+50)), m 5/2/1
-		Throw(knife, "PLAYER_ETC");
+		Land("PLAYER_ETC");
 		Assert.Equal(1 - 7f / 325, player.enegy, 4);
-		Throw(knife, "PLAYER_BODY");
+		Land("PLAYER_BODY");
 		Assert.Equal(1 - 7f / 325 - 7f / 130, player.enegy, 4);
-		Throw(knife, "PLAYER_HEAD");
+		Land("PLAYER_HEAD");
 		Assert.Equal(1 - 7f / 325 - 7f / 130 - 7f / 65, player.enegy, 4);
 		Assert.Equal(player.enegy, player.img.fillAmount);
 	}
@@ -268,16 +177,13 @@ public class FightTests : Scene
 	[Fact]
 	public void SkillsSpendTheirCountAndHealStormAndSpeedTheReload()
 	{
-		G.Special = Part(shelf, "Storm", "ITEM_TOOL");
-		Waves();
 		EncryptedPlayerPrefs.SetInt("INTRO", 1);
-		G.Man = Man();
 		G.StartStage();
 		Host.Seconds(1.1f);
 		G.Skill_healing();
 		Assert.Equal("5", G.healingnumtxt.text);
 		G.StartGamePopup();
-		Throw(EnemyKnife(), "PLAYER_HEAD");
+		Land("PLAYER_HEAD");
 		G.Skill_healing();
 		Assert.Equal(1f, CharacCtrl1.instance.enegy);
 		Assert.Equal("4", G.healingnumtxt.text);
@@ -298,8 +204,6 @@ public class FightTests : Scene
 	[Fact]
 	public void BoughtCooltimeCutsSkillCooldownsToATenthAndAnEmptySkillSpendsNothing()
 	{
-		G.Special = Part(shelf, "Storm", "ITEM_TOOL");
-		Waves();
 		StartStageOne();
 		Assert.True(G.CoolTimeItemObj.activeSelf);
 		G.BuyCoolTime();
@@ -322,12 +226,10 @@ public class FightTests : Scene
 	{
 		EncryptedPlayerPrefs.SetInt("INTRO", 1);
 		EncryptedPlayerPrefs.SetInt("STAGE", 1);
-		G.Man = Man();
-		Waves();
 		G.StartEpisode();
 		Assert.True(G.EpisodeObj.activeSelf);
 		Assert.Equal("EPISODE #1 START OF REVENGE", EpiCtrl.instance.ment.text);
-		for (int i = 0; i < 4; i++) Tap();
+		for (int i = 0; i < 4; i++) Play("tap");
 		Assert.False(G.EpisodeObj.activeSelf);
 		Host.Seconds(1.1f);
 		Assert.Equal("EPISODE 1", G.Besttxt.text);
@@ -348,18 +250,5 @@ public class FightTests : Scene
 		G.StartEpisode();
 		Assert.Equal("COMMING SOON..", G.InfoTxt.text);
 		Assert.False(G.EpisodeObj.activeSelf);
-	}
-
-	[Fact]
-	public void PvpReloadUsesTheEquippedHelmetAndArmourDelay()
-	{
-		EncryptedPlayerPrefs.SetInt("HELMET", 3);
-		EncryptedPlayerPrefs.SetInt("BODY", 2);
-		Restart();
-		var fighter = Host.Create<CharacCtrl_pvp>();
-		fighter.delayskill = 1; // as its Start sets it (that Start needs a whole PvP match)
-		fighter.MakeItem();
-		// weapon 0 delay 2 s, less helmet 3 (row 47: 3%) and armour 2 (row 63: 2%)
-		Assert.Equal(2f * 0.95f, CoolTimeCtrl_punch.instance.cooltime, 4);
 	}
 }

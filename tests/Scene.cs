@@ -36,6 +36,21 @@ public abstract class Scene
 
 	protected static int Pref(string key, int def = 0) { return EncryptedPlayerPrefs.GetInt(key, def); }
 
+	/// <summary>The example's own lines, in turn; a hit that finds no weapon in flight lands nothing.</summary>
+	protected static void Play(params string[] lines)
+	{
+		foreach (string line in lines) {
+			try { Program.Do(line); } catch (InvalidOperationException) { }
+		}
+	}
+
+	/// <summary>Plays the lines again and again, at most n times, until done holds.</summary>
+	protected static bool PlayUntil(Func<bool> done, int n, params string[] lines)
+	{
+		for (int i = 0; i < n && !done(); i++) Play(lines);
+		return done();
+	}
+
 	/// <summary>Restarts the game on the same device: the scene is built anew over the saved prefs.</summary>
 	protected static void Restart()
 	{

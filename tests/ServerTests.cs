@@ -15,6 +15,13 @@ public class ServerTests : Scene
 
 	static string Holder(int rid) { return (string)Table("territories").AsArray().First(t => (int)t["rid"] == rid)["holder"]; }
 
+	// Weapon 11 (power 120) on this device, so a match takes a few hits.
+	static void StrongWeapon()
+	{
+		EncryptedPlayerPrefs.SetInt("ITEM", 11);
+		Restart();
+	}
+
 	static string MakeId()
 	{
 		string id = "T" + Guid.NewGuid().ToString("N").Substring(0, 7);
@@ -116,6 +123,7 @@ public class ServerTests : Scene
 	[Fact]
 	public void AutoPvpCostsTwoHundredStarsAndAWinIsBooked()
 	{
+		StrongWeapon();
 		string id = MakeId();
 		G.OpenPvP();
 		Host.Seconds(0.2f);
@@ -131,16 +139,17 @@ public class ServerTests : Scene
 		Assert.Equal("30", G.CoinTxt.text);
 		Host.Seconds(4);
 		Assert.False(G.PVPPopup.activeSelf);
-		G.PvP_Win();
-		Host.Frame();
-		Assert.Equal("GOOD BYE GUY", G.InfoTxt.text);
+		Assert.True(PlayUntil(() => G.InfoTxt.text == "GOOD BYE GUY", 40, "hit ENEMY_HEAD", "wait 1"));
 		Assert.Equal(1, (int)Player(id)["win"]);
 		Assert.Equal(enemyLose + 1, (int)Player(enemy)["lose"]);
 	}
 
 	[Fact]
-	public void ManualPvpCostsFiveHundredStarsAndALossIsBooked()
+	public void ManualPvpCostsFiveHundredStarsReloadsByTheWornGearAndALossIsBooked()
 	{
+		EncryptedPlayerPrefs.SetInt("HELMET", 3);
+		EncryptedPlayerPrefs.SetInt("BODY", 2);
+		Restart();
 		string id = MakeId();
 		G.GetStar(500);
 		G.OpenPvP();
@@ -149,9 +158,11 @@ public class ServerTests : Scene
 		Assert.False(G.isauto);
 		Assert.Equal("30", G.CoinTxt.text);
 		Host.Seconds(4);
-		G.PvP_Lose();
-		Host.Seconds(2.5f);
-		Assert.True(G.GameOver_PVP.activeSelf);
+		Play("tap");
+		// the reload after a throw: weapon 0 delay 2 s, less helmet 3 (row 47: 3%) and armour 2 (row 63: 2%)
+		Assert.Equal(2f * 0.95f, CoolTimeCtrl_punch.instance.cooltime, 4);
+		// the opponent may be another test's player, power 10: some forty hits
+		Assert.True(PlayUntil(() => G.GameOver_PVP.activeSelf, 100, "hit PLAYER_HEAD", "wait 1"));
 		Assert.Equal(1, Pref("LOSE"));
 		Assert.Equal(1, (int)Player(id)["lose"]);
 	}
@@ -159,6 +170,7 @@ public class ServerTests : Scene
 	[Fact]
 	public void FieldBattleWinTakesTheTerritoryAndTheListMarksIt()
 	{
+		StrongWeapon();
 		string id = MakeId();
 		G.GetStar(50000);
 		G.OpenFieldBattle();
@@ -178,17 +190,17 @@ public class ServerTests : Scene
 		Assert.Equal("30", G.CoinTxt.text);
 		Host.Seconds(4);
 
-		// The player's fighter, which the Man_pvp prefab would bring, ends the fight with 0.6 energy.
-		Host.Create<CharacCtrl_pvp>().enegy = 0.6f;
-		G.PvP_Win();
-		Host.Seconds(2);
-		Assert.Equal(id, Holder(rid));
+		// The player takes one hit, then fells the holder's fighter: what energy is left is the field energy.
+		Assert.True(PlayUntil(() => CharacCtrl_pvp.instance.enegy < 1, 10, "wait 1", "hit PLAYER_HEAD"));
+		float left = CharacCtrl_pvp.instance.enegy;
+		Assert.True(PlayUntil(() => Holder(rid) == id, 40, "hit ENEMY_HEAD", "wait 1"));
+		Play("wait 2");
 		G.OpenFieldBattle();
 		Host.Frame();
 		Assert.Equal(1, Pref("FIELD" + rid));
 		Assert.Equal("1", G.FieldBonusTxt[0].text);
 		Assert.Equal(id, G.FiledBossTxt[rid - 1].text);
-		Assert.Equal(0.6f, G.FiledEnegyimg.fillAmount, 1);
+		Assert.Equal(left, G.FiledEnegyimg.fillAmount, 1); // and what it has since regained
 
 		Program.Press("GameCtrl.LoadFiledBossInfo_" + rid, null);
 		Host.Seconds(0.2f);
