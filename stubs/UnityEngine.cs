@@ -633,6 +633,7 @@ namespace UnityEngine
             Input.Clear();
             quit = false;
             sceneBuilder = null;
+            errors.Clear();
             PlayerPrefs.Load();
             Random.Reseed(seed);
             Purchasing.UnityPurchasing.Clear();
