@@ -15,7 +15,7 @@ public static class Program
 		typeof(CoolTimeCtrl_storm), typeof(CoolTimeCtrl_timeitem), typeof(LangCtrl), typeof(HiddenCtrl) };
 
 	static readonly Dictionary<Text, string> shown = new Dictionary<Text, string>();
-	static readonly Dictionary<GameObject, bool> active = new Dictionary<GameObject, bool>();
+	static Dictionary<GameObject, bool> active = new Dictionary<GameObject, bool>();
 
 	/// <summary>The scene: one object per scene script, the camera on CamCtrl's. LoadScene calls it again.</summary>
 	public static void BuildScene()
@@ -91,12 +91,14 @@ public static class Program
 	public static void PrintTexts()
 	{
 		Host.FlushLog();
+		var now = new Dictionary<GameObject, bool>(); // the live objects only, so destroyed ones are let go
 		foreach (Transform t in Host.All<Transform>()) {
 			bool was;
 			if (active.TryGetValue(t.gameObject, out was) && was != t.gameObject.activeSelf)
 				Console.WriteLine(t.gameObject.name + ": " + (was ? "hidden" : "shown"));
-			active[t.gameObject] = t.gameObject.activeSelf;
+			now[t.gameObject] = t.gameObject.activeSelf;
 		}
+		active = now;
 		foreach (Text t in Host.All<Text>()) {
 			string old;
 			if (t.text == null || (shown.TryGetValue(t, out old) && old == t.text) || (old == null && t.text == "")) continue;

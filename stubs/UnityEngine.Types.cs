@@ -444,9 +444,7 @@ namespace UnityEngine
 
         static GameObject Build(string name, JsonElement spec, Transform parent, GameObject root, List<Action> fill)
         {
-            var g = new GameObject(name);
-            g.tr.parentT = parent;
-            parent.children.Add(g.tr);
+            var g = (GameObject)Child(new GameObject(name), parent.go);
             root = root ?? g;
             foreach (JsonProperty p in spec.EnumerateObject())
             {
@@ -558,20 +556,17 @@ namespace UnityEngine
         // "@Prefab" or "#child/path" in the current prefab ("#" its root): the object, or its component of the field's type.
         static object Find(Type type, string path, GameObject root)
         {
-            GameObject g;
-            if (path.StartsWith("@") && prefabs.TryGetValue(path.Substring(1), out g)) { }
+            GameObject g = null;
+            if (path.StartsWith("@")) prefabs.TryGetValue(path.Substring(1), out g);
             else if (path.StartsWith("#") && root != null)
             {
-                g = root;
-                foreach (string n in path.Substring(1).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    Transform c = null;
-                    foreach (Transform ch in g.tr.children) if (ch.go._name == n) c = ch;
-                    if (c == null) throw new InvalidOperationException("Inspector.json: no object " + path + " in " + root._name);
-                    g = c.go;
-                }
+                Transform t = root.tr;
+#pragma warning disable 618 // Transform.FindChild, the lookup the scripts use
+                foreach (string n in path.Substring(1).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries)) t = t == null ? null : t.FindChild(n);
+#pragma warning restore 618
+                g = t == null ? null : t.go;
             }
-            else throw new InvalidOperationException("Inspector.json: no prefab or object " + path);
+            if (g == null) throw new InvalidOperationException("Inspector.json: no prefab or object " + path + (root != null ? " in " + root._name : ""));
             if (type == typeof(GameObject)) return g;
             foreach (Component c in g.comps) if (type.IsInstanceOfType(c)) return c;
             throw new InvalidOperationException("Inspector.json: " + path + " has no " + type.Name);
