@@ -114,6 +114,38 @@ public class FightTests : Scene
 	}
 
 	[Fact]
+	public void StageTenBossTakesNothingUntilItsThreeDecoysFallThenItsHeadClearsTheStage()
+	{
+		EncryptedPlayerPrefs.SetInt("INTRO", 1);
+		EncryptedPlayerPrefs.SetInt("ITEM", 11);
+		EncryptedPlayerPrefs.SetInt("STAGE", 10);
+		EncryptedPlayerPrefs.SetInt("MAXSTAGE", 10);
+		Restart();
+		Play("GameCtrl.StartStage", "wait 1", "GameCtrl.StartGamePopup", "wait 1");
+		for (int i = 0; i < 200 && GameObject.FindGameObjectWithTag("ENEMY_FAKE") == null; i++) {
+			if (EG.CountPopupObj.activeSelf) Play("EnemyGen.StartWeapon");
+			if (EG.TimerPopupObj.activeSelf) Play("EnemyGen.StartTimer");
+			Play("tap", "hit ENEMY_HEAD");
+		}
+		var boss = GameObject.FindGameObjectWithTag("ENEMY_FAKE").GetComponentInParent<EnemyCtrl_3head>();
+		Play("GameCtrl.Skill_delay");
+		Land("PLAYER_HEAD");
+		foreach (string fake in new[] { "ENEMY_FAKE", "ENEMY_FAKE2", "ENEMY_FAKE3" }) {
+			Play("tap", "hit ENEMY_HEAD3");
+			Assert.Equal(1f, boss.enegy);
+			Assert.False(boss.HP.activeSelf);
+			Assert.True(PlayUntil(() => GameObject.FindGameObjectWithTag(fake).GetComponent<HingeJoint2D>() == null, 8, "tap", "hit " + fake));
+		}
+		Assert.Equal(10, Pref("STAGE"));
+		Assert.True(PlayUntil(() => boss.isBossFinish, 10, "tap", "hit ENEMY_HEAD3"));
+		Assert.True(PlayUntil(() => Pref("STAGE") == 11, 12, "wait 1"));
+		Assert.Equal(11, Pref("MAXSTAGE"));
+		Assert.Equal("STAGE CLEAR", G.InfoTxt.text);
+		Play("wait 2");
+		Assert.Equal("STAGE 11", G.Besttxt.text);
+	}
+
+	[Fact]
 	public void DeathEndsTheRunAndTenDiamondsBuyOneContinue()
 	{
 		StartStageOne();
