@@ -306,8 +306,8 @@ public class CharacCtrl_enemy : MonoBehaviour {
 
 
 			// pvp_con picks the pause between attack checks. The integer Random.Range(0, 2) gives
-			// only 0 or 1 seconds. For any other value the loop never yields and freezes the game.
-			if (pvp_con == 1) {
+			// only 0 or 1 seconds; any value other than 2 takes this pause, so the loop always yields.
+			if (pvp_con != 2) {
 				float ran = Random.Range (0, 2);
 				yield return new WaitForSeconds (ran);
 			} else if (pvp_con == 2) {

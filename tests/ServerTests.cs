@@ -145,6 +145,19 @@ public class ServerTests : Scene
 	}
 
 	[Fact]
+	public void OpponentWhoseConIsNeitherOneNorTwoStillThrows()
+	{
+		MakeId();
+		G.GetStar(200);
+		G.OpenPvP();
+		Host.Seconds(0.2f);
+		G.pvp_con = 0; // as the server's reply may hold it
+		G.StartPvp();
+		Host.Seconds(4);
+		Assert.True(PlayUntil(() => CharacCtrl_pvp.instance.enegy < 1, 10, "wait 1", "hit PLAYER_HEAD"));
+	}
+
+	[Fact]
 	public void ManualPvpCostsFiveHundredStarsReloadsByTheWornGearAndALossIsBooked()
 	{
 		EncryptedPlayerPrefs.SetInt("HELMET", 3);
