@@ -1023,19 +1023,19 @@ public class CharacCtrl1 : MonoBehaviour {
         // so they do not start a throw.
         if (!GameCtrl.instance.PausePopup.active && !GameCtrl.instance.Popup_Shop.active && !EnemyGen.instance.TimerPopupObj.active && !EnemyGen.instance.CountPopupObj.active && !GameCtrl.instance.RewardPopup.active)
         {
-            if (!RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.m_Button, Input.GetTouch(0).position, Camera.main))
+            if (Input.touchCount == 0 || !RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.m_Button, Input.GetTouch(0).position, Camera.main))
             {
-                if (!RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.storm_Button, Input.GetTouch(0).position, Camera.main))
+                if (Input.touchCount == 0 || !RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.storm_Button, Input.GetTouch(0).position, Camera.main))
                 {
-                    if (!RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.TimerBtn, Input.GetTouch(0).position, Camera.main))
+                    if (Input.touchCount == 0 || !RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.TimerBtn, Input.GetTouch(0).position, Camera.main))
                     {
-                        if (!RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.CounterBtn, Input.GetTouch(0).position, Camera.main))
+                        if (Input.touchCount == 0 || !RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.CounterBtn, Input.GetTouch(0).position, Camera.main))
                         {
-                            if (!RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.healing_Button, Input.GetTouch(0).position, Camera.main))
+                            if (Input.touchCount == 0 || !RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.healing_Button, Input.GetTouch(0).position, Camera.main))
                             {
-                                if (!RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.delay_Button, Input.GetTouch(0).position, Camera.main))
+                                if (Input.touchCount == 0 || !RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.delay_Button, Input.GetTouch(0).position, Camera.main))
                                 {
-                                    if (!RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.Cooltime_Button, Input.GetTouch(0).position, Camera.main))
+                                    if (Input.touchCount == 0 || !RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.Cooltime_Button, Input.GetTouch(0).position, Camera.main))
                                     {
                                         if (Input.touchCount == 1)
                                         {

@@ -1199,15 +1199,15 @@ public class CharacCtrl_pvp : MonoBehaviour {
 			
 			// Touches on any of the skill buttons are ignored here, so pressing a button never
 			// starts an aim or a throw.
-			if(!RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.m_Button,Input.GetTouch(0).position,Camera.main)) 
+			if(Input.touchCount ==0 || !RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.m_Button,Input.GetTouch(0).position,Camera.main)) 
 			{
-				if(!RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.storm_Button,Input.GetTouch(0).position,Camera.main)) 
+				if(Input.touchCount ==0 || !RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.storm_Button,Input.GetTouch(0).position,Camera.main)) 
 				{
-					if(!RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.healing_Button,Input.GetTouch(0).position,Camera.main)) 
+					if(Input.touchCount ==0 || !RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.healing_Button,Input.GetTouch(0).position,Camera.main)) 
 					{
-						if(!RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.delay_Button,Input.GetTouch(0).position,Camera.main)) 
+						if(Input.touchCount ==0 || !RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.delay_Button,Input.GetTouch(0).position,Camera.main)) 
 						{
-							if(!RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.Cooltime_Button,Input.GetTouch(0).position,Camera.main)) 
+							if(Input.touchCount ==0 || !RectTransformUtility.RectangleContainsScreenPoint(GameCtrl.instance.Cooltime_Button,Input.GetTouch(0).position,Camera.main)) 
 							{
 							if(Input.touchCount ==1)
 							{

@@ -207,6 +207,22 @@ public class FightTests : Scene
 	}
 
 	[Fact]
+	public void TwoFingersGuardUntilBothAreLifted()
+	{
+		EncryptedPlayerPrefs.SetInt("STAGE", 1);
+		var player = Spawn(G.Man).GetComponent<CharacCtrl1>();
+		Spawn(EG.Minions[0]);
+		Host.Touch(new Vector2(0, 0), TouchPhase.Began);
+		Host.Touch(new Vector2(1, 0), TouchPhase.Began);
+		Host.Frame();
+		Assert.True(player.istwotouch);
+		Host.Frame();
+		Assert.False(player.istwotouch);
+		Land("PLAYER_HEAD");
+		Assert.Equal(1 - 7f / 65, player.enegy, 4);
+	}
+
+	[Fact]
 	public void SkillsSpendTheirCountAndHealStormAndSpeedTheReload()
 	{
 		EncryptedPlayerPrefs.SetInt("INTRO", 1);

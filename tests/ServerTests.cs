@@ -174,6 +174,13 @@ public class ServerTests : Scene
 		Play("tap");
 		// the reload after a throw: weapon 0 delay 2 s, less helmet 3 (row 47: 3%) and armour 2 (row 63: 2%)
 		Assert.Equal(2f * 0.95f, CoolTimeCtrl_punch.instance.cooltime, 4);
+		// two fingers guard, and lifting both ends the guard
+		Host.Touch(new Vector2(0, 0), TouchPhase.Began);
+		Host.Touch(new Vector2(1, 0), TouchPhase.Began);
+		Host.Frame();
+		Assert.True(CharacCtrl_pvp.instance.istwotouch);
+		Host.Frame();
+		Assert.False(CharacCtrl_pvp.instance.istwotouch);
 		// the opponent may be another test's player, power 10: some forty hits
 		Assert.True(PlayUntil(() => G.GameOver_PVP.activeSelf, 100, "hit PLAYER_HEAD", "wait 1"));
 		Assert.Equal(1, Pref("LOSE"));
