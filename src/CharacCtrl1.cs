@@ -306,6 +306,7 @@ public class CharacCtrl1 : MonoBehaviour {
             {
                 Destroy(clone);
             }
+            this.isitemmade = false;
             MakeItem();
         }
     }

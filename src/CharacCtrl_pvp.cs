@@ -437,6 +437,7 @@ public class CharacCtrl_pvp : MonoBehaviour {
 			{
 				Destroy(item);
 			}
+			isitemmade = false;
 			MakeItem();
 			GameCtrl.instance.SetPvPMyInfoTxt();
 		}

@@ -222,6 +222,31 @@ public class FightTests : Scene
 		Assert.Equal(1 - 7f / 65, player.enegy, 4);
 	}
 
+	// Equips weapon 1 in the shop mid-fight: the held weapon goes, and none is in hand until the new one is made.
+	internal static void ChangeHeldWeapon(System.Func<bool> made, System.Func<GameObject> weapon)
+	{
+		Assert.True(made() && weapon() != null);
+		EncryptedPlayerPrefs.SetInt("ITEM1", 1);
+		G.OpenShop();
+		Assert.True(Host.Until(() => G.Popup_Shop.activeSelf, 1));
+		G.Charac_right();
+		G.Buy_Yes();
+		Host.Frame();
+		Assert.False(made() || weapon() != null);
+		Play("tap");
+		Assert.True(Host.Until(made, 3));
+		Assert.NotNull(weapon());
+	}
+
+	[Fact]
+	public void ChangingTheHeldWeaponLeavesNoneInHandUntilTheNewOneIsMade()
+	{
+		StartStageOne();
+		Play("wait 2");
+		ChangeHeldWeapon(() => CharacCtrl1.instance.isitemmade, () => CharacCtrl1.instance.bullet);
+		Assert.Equal(1, CharacCtrl1.instance.itemnum);
+	}
+
 	[Fact]
 	public void SkillsSpendTheirCountAndHealStormAndSpeedTheReload()
 	{

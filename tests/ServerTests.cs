@@ -188,6 +188,19 @@ public class ServerTests : Scene
 	}
 
 	[Fact]
+	public void ChangingTheHeldWeaponInManualPvpLeavesNoneInHandUntilTheNewOneIsMade()
+	{
+		MakeId();
+		G.GetStar(500);
+		G.OpenPvP();
+		Host.Seconds(0.2f);
+		G.StartPvp_Manual();
+		Host.Seconds(4);
+		FightTests.ChangeHeldWeapon(() => CharacCtrl_pvp.instance.isitemmade, () => CharacCtrl_pvp.instance.bullet);
+		Assert.Equal(1, CharacCtrl_pvp.instance.itemnum);
+	}
+
+	[Fact]
 	public void FieldBattleWinTakesTheTerritoryAndTheListMarksIt()
 	{
 		StrongWeapon();
