@@ -27,6 +27,7 @@ public class CharacCtrl : MonoBehaviour
     public int itemnum;
 
     public bool isitemmade;
+    public bool isbodyturned;
 
     public static CharacCtrl instance;
 
@@ -780,7 +781,12 @@ public class CharacCtrl : MonoBehaviour
                                 HeadObj.transform.Rotate(new Vector3(0, 0, 1) * D / 1f);
                             }
                         }
-                        BodyObj.transform.Rotate(new Vector3(0, 0, 1) * 10f);
+                        // The body turns once per hold; the release turns it back.
+                        if(!isbodyturned)
+                        {
+                            BodyObj.transform.Rotate(new Vector3(0, 0, 1) * 10f);
+                            isbodyturned = true;
+                        }
 
                     }
 
@@ -793,7 +799,11 @@ public class CharacCtrl : MonoBehaviour
                 // stops a second release from throwing again before MakeItem.
                 if(Input.GetTouch(0).phase == TouchPhase.Ended)
                 {
-                    BodyObj.transform.Rotate(new Vector3(0, 0, -1) * 10f);
+                    if(isbodyturned)
+                    {
+                        BodyObj.transform.Rotate(new Vector3(0, 0, -1) * 10f);
+                        isbodyturned = false;
+                    }
                     HeadObj.transform.Rotate(new Vector3(0, 0, 1) * 0f);
                     if(isitemmade)
                     {

@@ -248,6 +248,27 @@ public class FightTests : Scene
 	}
 
 	[Fact]
+	public void HoldingAFingerStillTurnsTheFirstPlayerScriptsBodyOnceAndTheReleaseTurnsItBack()
+	{
+		var man = new GameObject("Man").AddComponent<CharacCtrl>();
+		var head = new GameObject("Head") { tag = "PLAYER_HEAD" };
+		man.Helmets = new[] { head };
+		man.BodyObj = new GameObject("Body");
+		man.Hand = man.testObj = new GameObject("Hand");
+		man.Item = G.Man.GetComponent<CharacCtrl1>().Item;
+		Host.Frame();
+		float z = man.BodyObj.transform.eulerAngles.z;
+		foreach (TouchPhase phase in new[] { TouchPhase.Stationary, TouchPhase.Stationary, TouchPhase.Stationary, TouchPhase.Ended }) {
+			Host.Touch(new Vector2(0, 0), phase);
+			Host.Frame();
+		}
+		Assert.Equal(z, man.BodyObj.transform.eulerAngles.z, 3);
+		Host.Touch(new Vector2(0, 0), TouchPhase.Ended);
+		Host.Frame();
+		Assert.Equal(z, man.BodyObj.transform.eulerAngles.z, 3);
+	}
+
+	[Fact]
 	public void SkillsSpendTheirCountAndHealStormAndSpeedTheReload()
 	{
 		EncryptedPlayerPrefs.SetInt("INTRO", 1);
