@@ -293,7 +293,7 @@ public class CharacCtrl : MonoBehaviour
     {
         if(enegy < 1)
         {
-            enegy += 0.3f * 1.0f;
+            enegy = Mathf.Clamp(enegy + 0.3f * 1.0f, 0f, 1f);
             
             img.fillAmount = enegy;
         }
@@ -714,10 +714,10 @@ public class CharacCtrl : MonoBehaviour
     
     void Update()
     {
-        if(Input.GetKeyDown(KeyCode.Space))
+        if(Input.GetKeyDown(KeyCode.Space) && isitemmade)
         {
-            // The Space key throws without checking isitemmade. A critical throw here happens 1
-            // time in 100.
+            // The Space key throws, as a release does, only with a weapon in hand. A critical
+            // throw here happens 1 time in 100.
             int rnd = Random.Range(0, 100);
             if(rnd == 0)
             {
@@ -729,6 +729,7 @@ public class CharacCtrl : MonoBehaviour
                 isCri = false;
                 StartCoroutine(Punch());
             }
+            isitemmade = false;
         }
 
         if(Input.GetMouseButtonDown(0))

@@ -475,10 +475,10 @@ public class CharacCtrl1 : MonoBehaviour {
     {
         SoundCtrl.instance.SFX_skill();
         StartCoroutine(HPEffectIE());
-        // 0.3 is added only while energy is below full.
+        // 0.3 is added, up to full, only while energy is below full.
         if (this.enegy < 1)
         {
-            this.enegy += 0.3f;
+            this.enegy = Mathf.Clamp(this.enegy + 0.3f, 0, 1);
             img.fillAmount = this.enegy;
         }
     }

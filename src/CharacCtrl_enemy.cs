@@ -583,10 +583,9 @@ public class CharacCtrl_enemy : MonoBehaviour {
     public void HP(){
     	SoundCtrl.instance.SFX_skill();
     	StartCoroutine (HPEffectIE ());
-		// A heal adds 0.3 only when the bar is below 1, and it is not capped, so 0.9 becomes 1.2
-		// and the bar shows full.
+		// A heal adds 0.3 only when the bar is below 1, and it is capped at 1, so 0.9 becomes 1.
 		if (enegy < 1) {
-			enegy += 0.3f;
+			enegy = Mathf.Clamp(enegy + 0.3f, 0f, 1f);
 			img.fillAmount = enegy;
 		}
     }

@@ -639,9 +639,9 @@ public class CharacCtrl_pvp : MonoBehaviour {
 		SoundCtrl.instance.SFX_skill ();
 		
 		StartCoroutine (HPEffectIE ());
-		// Healing adds 0.3 to the bar, but only when it is below full.
+		// Healing adds 0.3 to the bar, up to full, but only when it is below full.
 		if (enegy < 1f) {
-			enegy = enegy + 0.3f;
+			enegy = Mathf.Clamp(enegy + 0.3f, 0f, 1f);
 			img.fillAmount = enegy;
 		}
 		
