@@ -29,6 +29,9 @@ public class DummyCtrl : MonoBehaviour {
 
     public GameObject shadow;
 
+    // Set by the hit that empties the bar, so later hits start no second knock-away.
+    bool isdead;
+
     void Awake()
     {
         // Assigned in Awake so other scripts can reach the dummy before any Start runs.
@@ -62,8 +65,7 @@ public class DummyCtrl : MonoBehaviour {
         if (enegy <= 0.04f)
         {
             img.fillAmount = enegy;
-            // Nothing stops further hits after this point, so each later hit starts another
-            // knock-away and another TutoComplete.
+            // Only the first hit to get here starts the knock-away and TutoComplete.
             BodyShotStart();
         }
         else
@@ -292,7 +294,11 @@ public class DummyCtrl : MonoBehaviour {
     }
     public void BodyShotStart()
     {
-        StartCoroutine(BodyShot());
+        if (!isdead)
+        {
+            isdead = true;
+            StartCoroutine(BodyShot());
+        }
 
     }
     // Update is called once per frame

@@ -25,6 +25,9 @@ public class DummyCtrl1 : MonoBehaviour
 
     public GameObject shadow;
 
+    // Set by the hit that empties the bar, so later hits start no second knock-away.
+    bool isdead;
+
     void Awake()
     {
         instance = this;
@@ -286,7 +289,11 @@ public class DummyCtrl1 : MonoBehaviour
     }
     public void BodyShotStart()
     {
-        StartCoroutine(BodyShot());
+        if (!isdead)
+        {
+            isdead = true;
+            StartCoroutine(BodyShot());
+        }
 
     }
     // Update is called once per frame

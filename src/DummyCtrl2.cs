@@ -24,6 +24,9 @@ public class DummyCtrl2 : MonoBehaviour {
 
     public GameObject shadow;
 
+    // Set by the hit that empties the bar, so later hits start no second knock-away.
+    bool isdead;
+
     void Awake()
     {
         instance = this;
@@ -280,9 +283,11 @@ public class DummyCtrl2 : MonoBehaviour {
     }
     public void BodyShotStart()
     {
-        // A second call before removal starts another coroutine, repeating the force and the
-        // destroys.
-        StartCoroutine(BodyShot());
+        if (!isdead)
+        {
+            isdead = true;
+            StartCoroutine(BodyShot());
+        }
 
     }
     // Update is called once per frame

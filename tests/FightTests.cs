@@ -57,6 +57,23 @@ public class FightTests : Scene
 	}
 
 	[Fact]
+	public void TutorialDummyHitAgainAsItFallsOpensStageOneOnce()
+	{
+		EncryptedPlayerPrefs.SetInt("INTRO", 1);
+		Play("GameCtrl.SelectMode", "wait 1", "GameCtrl.StartGamePopup", "wait 2");
+		GameObject dummy = GameObject.FindGameObjectWithTag("DUMMY");
+		Play("GameCtrl.Skill_storm");
+		// three storm blades land together on head, body and arm: each takes 0.5, the second empties the bar
+		Transform storm = GameObject.FindGameObjectWithTag("ITEM_TOOL").transform;
+		string[] parts = { "Head", "Body", "Arm" };
+		for (int i = 0; i < 3; i++)
+			Host.Collide(storm.FindChild("Blade" + (i + 1)).gameObject, dummy.transform.FindChild(parts[i]).gameObject, new Vector2(20, 0));
+		Play("wait 2");
+		Assert.Equal(1, Pref("STAGE"));
+		Assert.Equal(1, Pref("MAXSTAGE"));
+	}
+
+	[Fact]
 	public void SkippingTheTutorialStartsStageOneUnpaid()
 	{
 		EncryptedPlayerPrefs.SetInt("INTRO", 1);
