@@ -117,6 +117,7 @@ public class AxeCtrl : MonoBehaviour
             if(coll.gameObject.tag =="ITEM_E" || coll.gameObject.tag =="ITEM_E2" || coll.gameObject.tag =="ITEM" ){
                 iscollbyenemy = true;
                 gameObject.GetComponent<Rigidbody2D>().gravityScale = 10;
+                setgravity = true;
                 if( !GameCtrl.instance.ispvp ){
                     CharacCtrl1.instance.MakeItemCrash();
                 }else{
@@ -127,7 +128,8 @@ public class AxeCtrl : MonoBehaviour
         }
 
         // Any contact ends the spin. The first contact also switches on gravity so the weapon
-        // drops. setgravity makes sure the 1.5 scale is applied only once.
+        // drops. setgravity makes sure the 1.5 scale is applied only once, and never over the 10
+        // of a knock-off above.
         iscoll = true;
         if(!setgravity){
             setgravity = true;
@@ -335,6 +337,7 @@ public class AxeCtrl : MonoBehaviour
                     }
                 }
                 else if(coll.gameObject.tag.Equals("STAR") || coll.gameObject.tag.Equals("DIAMOND") || coll.gameObject.tag.Equals("HP")){
+                    Destroy(gameObject, destroytime);
                     gameObject.layer=LayerMask.NameToLayer("COLL_ITEM");
                     gameObject.tag = "COLL_ITEM";
 

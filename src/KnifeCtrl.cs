@@ -140,6 +140,7 @@ public class KnifeCtrl : MonoBehaviour
 				
 				
 				this.gameObject.GetComponent<Rigidbody2D>().gravityScale = 10.0f;
+				setgravity=true;
 				if(!GameCtrl.instance.ispvp)
 				{
 				CharacCtrl1.instance.MakeItemCrash();
@@ -161,8 +162,8 @@ public class KnifeCtrl : MonoBehaviour
 			// Any contact, whether in the hand or in flight, marks the blade as collided.
 			// FixedUpdate only acts on the moving state while this is false.
 			iscoll=true;	
-		// Gravity is set once, to 1.5, on the first contact. A held blade already raised to 10 by
-		// an enemy weapon gets lowered again here the first time it reaches this line.
+		// Gravity is set once, to 1.5, on the first contact, unless an enemy weapon has just
+		// knocked the held blade loose with 10 above.
 		if(setgravity==false)
 		{
 			setgravity=true;
@@ -613,22 +614,20 @@ public class KnifeCtrl : MonoBehaviour
 							coll.gameObject.GetComponentInParent<DummyCtrl>().Damege_Body();
 							coll.gameObject.GetComponentInParent<DummyCtrl>().Body_Eff();
 						}
-						// In this branch the other three dummy types are looked up on the hit
-						// object itself rather than its parents, unlike the critical path.
-						if(coll.gameObject.GetComponent<DummyCtrl1>()!=null)
+						if(coll.gameObject.GetComponentInParent<DummyCtrl1>()!=null)
 						{
-							coll.gameObject.GetComponent<DummyCtrl1>().Damege_Body();
-							coll.gameObject.GetComponent<DummyCtrl1>().Body_Eff();
+							coll.gameObject.GetComponentInParent<DummyCtrl1>().Damege_Body();
+							coll.gameObject.GetComponentInParent<DummyCtrl1>().Body_Eff();
 						}
-						if(coll.gameObject.GetComponent<DummyCtrl2>()!=null)
+						if(coll.gameObject.GetComponentInParent<DummyCtrl2>()!=null)
 						{
-							coll.gameObject.GetComponent<DummyCtrl2>().Damege_Body();
-							coll.gameObject.GetComponent<DummyCtrl2>().Body_Eff();
+							coll.gameObject.GetComponentInParent<DummyCtrl2>().Damege_Body();
+							coll.gameObject.GetComponentInParent<DummyCtrl2>().Body_Eff();
 						}
-						if(coll.gameObject.GetComponent<DummyBossCtrl>()!=null)
+						if(coll.gameObject.GetComponentInParent<DummyBossCtrl>()!=null)
 						{
-							coll.gameObject.GetComponent<DummyBossCtrl>().Damege_Body();
-							coll.gameObject.GetComponent<DummyBossCtrl>().Body_Eff();
+							coll.gameObject.GetComponentInParent<DummyBossCtrl>().Damege_Body();
+							coll.gameObject.GetComponentInParent<DummyBossCtrl>().Body_Eff();
 						}
 						
 						

@@ -120,9 +120,8 @@ public class stoneCtrl : MonoBehaviour
             if (coll.gameObject.tag == "ITEM_E" || coll.gameObject.tag == "ITEM_E2" || coll.gameObject.tag == "ITEM")
             {
                 iscollbyenemy = true;
-                // This gravity applies only if setgravity was already set by an earlier collision.
-                // Otherwise the step at 115 overrides it in the same call.
                 gameObject.GetComponent<Rigidbody2D>().gravityScale = 10f;
+                setgravity = true;
                 // In PvP the crash flag is raised before MakeItemCrash is called, in case that
                 // method reads it.
                 if (!GameCtrl.instance.ispvp)
@@ -138,9 +137,8 @@ public class stoneCtrl : MonoBehaviour
 
         iscoll = true;
 
-        // The setgravity flag applies the 1.5 gravity only on the first collision. On that first
-        // collision it also replaces the 10 set by a clash just above in the same call. From then
-        // on, later collisions leave gravityScale alone.
+        // The setgravity flag applies the 1.5 gravity only on the first collision, and not after
+        // a clash just above has set 10. From then on, later collisions leave gravityScale alone.
         if (!setgravity)
         {
             setgravity = true;

@@ -72,6 +72,7 @@ public class test : MonoBehaviour {
 				// Setting this stops Update from snapping the weapon back to the holding point.
 				iscollbyenemy=true;
 				gameObject.GetComponent<Rigidbody2D>().gravityScale = 10.0f;
+				setgravity=true;
 				
 
 				if(!GameCtrl.instance.ispvp){
@@ -84,8 +85,8 @@ public class test : MonoBehaviour {
 		}
 
 		iscoll = true;
-		// The first contact of any kind switches gravity to 1.5 just once. A later contact never
-		// resets it, so the 10.0 from a crash above is overwritten only if this has not run yet.
+		// The first contact of any kind switches gravity to 1.5 just once, unless a crash above
+		// has set 10.0 first. A later contact never resets it.
 		if (!setgravity) {
 			setgravity=true;
 			gameObject.GetComponent<Rigidbody2D>().gravityScale = 1.5f;
@@ -404,20 +405,17 @@ public class test : MonoBehaviour {
 									coll.gameObject.GetComponentInParent<DummyCtrl>().Damege_Body();
 									coll.gameObject.GetComponentInParent<DummyCtrl>().Body_Eff();
 								}
-								// These dummy lookups check only the hit object itself, not its
-								// parents, unlike the head branch. A part nested below the dummy's
-								// root therefore gets no body damage.
-								if(coll.gameObject.GetComponent<DummyCtrl1>()!=null){
-									coll.gameObject.GetComponent<DummyCtrl1>().Damege_Body();
-									coll.gameObject.GetComponent<DummyCtrl1>().Body_Eff();
+								if(coll.gameObject.GetComponentInParent<DummyCtrl1>()!=null){
+									coll.gameObject.GetComponentInParent<DummyCtrl1>().Damege_Body();
+									coll.gameObject.GetComponentInParent<DummyCtrl1>().Body_Eff();
 								}
-								if(coll.gameObject.GetComponent<DummyCtrl2>()!=null){
-									coll.gameObject.GetComponent<DummyCtrl2>().Damege_Body();
-									coll.gameObject.GetComponent<DummyCtrl2>().Body_Eff();
+								if(coll.gameObject.GetComponentInParent<DummyCtrl2>()!=null){
+									coll.gameObject.GetComponentInParent<DummyCtrl2>().Damege_Body();
+									coll.gameObject.GetComponentInParent<DummyCtrl2>().Body_Eff();
 								}
-								if(coll.gameObject.GetComponent<DummyBossCtrl>()!=null){
-									coll.gameObject.GetComponent<DummyBossCtrl>().Damege_Body();
-									coll.gameObject.GetComponent<DummyBossCtrl>().Body_Eff();
+								if(coll.gameObject.GetComponentInParent<DummyBossCtrl>()!=null){
+									coll.gameObject.GetComponentInParent<DummyBossCtrl>().Damege_Body();
+									coll.gameObject.GetComponentInParent<DummyBossCtrl>().Body_Eff();
 								}
 							}else{
 								coll.gameObject.GetComponentInParent<EnemyCtrl2>().Damege_Body();
@@ -467,6 +465,7 @@ public class test : MonoBehaviour {
 								sfx.Play ();
 							
 						}else if( coll.gameObject.tag == "STAR"||coll.gameObject.tag == "DIAMOND"||coll.gameObject.tag == "HP") {
+							Destroy (gameObject,destroytime);
 							gameObject.layer = LayerMask.NameToLayer("COLL_ITEM");
 							gameObject.tag = "COLL_ITEM";
 							sfx.clip = ad[1];

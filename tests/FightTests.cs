@@ -208,6 +208,39 @@ public class FightTests : Scene
 	}
 
 	[Fact]
+	public void KnifeAndTestBodyHitsReachTheDummyControllerOnThePartsParentWhoseFallCompletesTheTutorialOnce()
+	{
+		GameObject[] items = G.Man.GetComponent<CharacCtrl1>().Item;
+		Spawn(G.Man);
+		GameObject dummy = Spawn(EG.Dummy);
+		DummyCtrl plain = dummy.GetComponent<DummyCtrl>();
+		var ctrl = dummy.AddComponent<DummyCtrl1>(); // the dummy whose body hits cost 0.3
+		ctrl.img = plain.img;
+		ctrl.shadow = plain.shadow;
+		ctrl.ad = new AudioClip[3];
+		Object.Destroy(plain);
+		Host.Frame();
+		Throw(items[0], "ENEMY_BODY2");
+		Assert.Equal(0.7f, ctrl.enegy, 4);
+		Throw(items[6], "ENEMY_BODY2");
+		Assert.Equal(0.4f, ctrl.enegy, 4);
+		Throw(items[0], "ENEMY_BODY2");
+		GameObject[] pair = { Spawn(items[0]), Spawn(items[0]) };
+		foreach (GameObject knife in pair) Host.Collide(knife, GameObject.FindGameObjectWithTag("ENEMY_BODY2"), new Vector2(5, 0));
+		Host.Seconds(1.5f); // both land at once: the first empties the bar, the second hits the falling dummy
+		Assert.Equal(1, Pref("STAGE"));
+	}
+
+	[Fact]
+	public void AHeldKnifeKnockedLooseByAnEnemyWeaponDropsUnderHeavyGravity()
+	{
+		Spawn(G.Man);
+		GameObject held = Spawn(G.Man.GetComponent<CharacCtrl1>().Item[0]);
+		Host.Collide(held, new GameObject("Knife_E") { tag = "ITEM_E" }, new Vector2(5, 0));
+		Assert.Equal(10f, held.GetComponent<Rigidbody2D>().gravityScale);
+	}
+
+	[Fact]
 	public void EnemyKnifeHitsTakePlayerEnergyByPart()
 	{
 		EncryptedPlayerPrefs.SetInt("STAGE", 1);
