@@ -67,10 +67,8 @@ public class KnifeGroup : MonoBehaviour
             if (this.gameObject.tag == "ITEM")
             {
                 Debug.Log("ITEM CollVel" + coll.relativeVelocity.magnitude);
-                // An "ENEMY_FAKE2" or "ENEMY_FAKE3" hit is dispatched here and then again by the
-                // blocks below, since those are separate ifs that check only the other object's
-                // tag, not this knife's new tag.
-                if (coll.gameObject.tag == "ENEMY_FAKE" || coll.gameObject.tag == "ENEMY_FAKE2" || coll.gameObject.tag == "ENEMY_FAKE3")
+                // "ENEMY_FAKE2" and "ENEMY_FAKE3" hits are dispatched by their own blocks below.
+                if (coll.gameObject.tag == "ENEMY_FAKE")
                 {
                     Particle.SetActive(true);
                     this.gameObject.layer = LayerMask.NameToLayer("COLL_ITEM");

@@ -147,6 +147,9 @@ public class FightTests : Scene
 		var boss = GameObject.FindGameObjectWithTag("ENEMY_FAKE").GetComponentInParent<EnemyCtrl_3head>();
 		Play("GameCtrl.Skill_delay");
 		Land("PLAYER_HEAD");
+		var fake2 = GameObject.FindGameObjectWithTag("ENEMY_FAKE2").GetComponent<EnemyCtrl_fake2>();
+		Play("GameCtrl.Skill_storm", "hit ENEMY_FAKE2"); // a storm blade hits once: P*0.1/(10*3+13)
+		Assert.Equal(1 - G.charac_power * 0.1f / 43, fake2.enegy, 4);
 		foreach (string fake in new[] { "ENEMY_FAKE", "ENEMY_FAKE2", "ENEMY_FAKE3" }) {
 			Play("tap", "hit ENEMY_HEAD3");
 			Assert.Equal(1f, boss.enegy);
