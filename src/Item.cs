@@ -105,7 +105,7 @@ public class Item : MonoBehaviour
 			{
 				if (doubleCoin == 1)
 				{
-					coin += 1300;
+					coin += 1400;
 				}
 				else
 				{

@@ -244,6 +244,15 @@ public class FightTests : Scene
 	}
 
 	[Fact]
+	public void ACoinHitFromStageOneHundredWithBothFieldsAndDoublePaysThirtyFiveTimesEightTimesFive()
+	{
+		EncryptedPlayerPrefs.SetInt("STAGE", 150);
+		foreach (string flag in new[] { "FIELD8", "FIELD9", "DOUBLE" }) EncryptedPlayerPrefs.SetInt(flag, 1);
+		Host.Collide(Spawn(EG.Minions[10]), Spawn(G.Man.GetComponent<CharacCtrl1>().Item[0]), new Vector2(5, 0));
+		Assert.Equal(30 + 1400, Pref("COIN"));
+	}
+
+	[Fact]
 	public void EnemyKnifeHitsTakePlayerEnergyByPart()
 	{
 		EncryptedPlayerPrefs.SetInt("STAGE", 1);
