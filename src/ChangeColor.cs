@@ -6,7 +6,7 @@ public class ChangeColor : MonoBehaviour {
 
 	public SpriteRenderer targetSpriteRenderer;
 
-	public Color targetColor = new Color (150, 150, 150, 250);
+	public Color targetColor = new Color (150f / 255f, 150f / 255f, 150f / 255f, 250f / 255f);
 	public Color originColor;
 
 	public float tweenDuration = 3f;
