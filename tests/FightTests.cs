@@ -57,6 +57,23 @@ public class FightTests : Scene
 	}
 
 	[Fact]
+	public void TutorialDummyHitAgainAsItFallsOpensStageOneOnce()
+	{
+		EncryptedPlayerPrefs.SetInt("INTRO", 1);
+		Play("GameCtrl.SelectMode", "wait 1", "GameCtrl.StartGamePopup", "wait 2");
+		GameObject dummy = GameObject.FindGameObjectWithTag("DUMMY");
+		Play("GameCtrl.Skill_storm");
+		// three storm blades land together on head, body and arm: each takes 0.5, the second empties the bar
+		Transform storm = GameObject.FindGameObjectWithTag("ITEM_TOOL").transform;
+		string[] parts = { "Head", "Body", "Arm" };
+		for (int i = 0; i < 3; i++)
+			Host.Collide(storm.FindChild("Blade" + (i + 1)).gameObject, dummy.transform.FindChild(parts[i]).gameObject, new Vector2(20, 0));
+		Play("wait 2");
+		Assert.Equal(1, Pref("STAGE"));
+		Assert.Equal(1, Pref("MAXSTAGE"));
+	}
+
+	[Fact]
 	public void SkippingTheTutorialStartsStageOneUnpaid()
 	{
 		EncryptedPlayerPrefs.SetInt("INTRO", 1);
@@ -130,6 +147,9 @@ public class FightTests : Scene
 		var boss = GameObject.FindGameObjectWithTag("ENEMY_FAKE").GetComponentInParent<EnemyCtrl_3head>();
 		Play("GameCtrl.Skill_delay");
 		Land("PLAYER_HEAD");
+		var fake2 = GameObject.FindGameObjectWithTag("ENEMY_FAKE2").GetComponent<EnemyCtrl_fake2>();
+		Play("GameCtrl.Skill_storm", "hit ENEMY_FAKE2"); // a storm blade hits once: P*0.1/(10*3+13)
+		Assert.Equal(1 - G.charac_power * 0.1f / 43, fake2.enegy, 4);
 		foreach (string fake in new[] { "ENEMY_FAKE", "ENEMY_FAKE2", "ENEMY_FAKE3" }) {
 			Play("tap", "hit ENEMY_HEAD3");
 			Assert.Equal(1f, boss.enegy);
@@ -188,6 +208,48 @@ public class FightTests : Scene
 		Assert.Equal("1", G.Headshotnum.text);
 		Assert.Equal(1, Pref("HEADNUMBEST"));
 		Assert.Equal(1, Pref("HEADINDEX"));
+	}
+
+	[Fact]
+	public void KnifeAndTestBodyHitsReachTheDummyControllerOnThePartsParentWhoseFallCompletesTheTutorialOnce()
+	{
+		GameObject[] items = G.Man.GetComponent<CharacCtrl1>().Item;
+		Spawn(G.Man);
+		GameObject dummy = Spawn(EG.Dummy);
+		DummyCtrl plain = dummy.GetComponent<DummyCtrl>();
+		var ctrl = dummy.AddComponent<DummyCtrl1>(); // the dummy whose body hits cost 0.3
+		ctrl.img = plain.img;
+		ctrl.shadow = plain.shadow;
+		ctrl.ad = new AudioClip[3];
+		Object.Destroy(plain);
+		Host.Frame();
+		Throw(items[0], "ENEMY_BODY2");
+		Assert.Equal(0.7f, ctrl.enegy, 4);
+		Throw(items[6], "ENEMY_BODY2");
+		Assert.Equal(0.4f, ctrl.enegy, 4);
+		Throw(items[0], "ENEMY_BODY2");
+		GameObject[] pair = { Spawn(items[0]), Spawn(items[0]) };
+		foreach (GameObject knife in pair) Host.Collide(knife, GameObject.FindGameObjectWithTag("ENEMY_BODY2"), new Vector2(5, 0));
+		Host.Seconds(1.5f); // both land at once: the first empties the bar, the second hits the falling dummy
+		Assert.Equal(1, Pref("STAGE"));
+	}
+
+	[Fact]
+	public void AHeldKnifeKnockedLooseByAnEnemyWeaponDropsUnderHeavyGravity()
+	{
+		Spawn(G.Man);
+		GameObject held = Spawn(G.Man.GetComponent<CharacCtrl1>().Item[0]);
+		Host.Collide(held, new GameObject("Knife_E") { tag = "ITEM_E" }, new Vector2(5, 0));
+		Assert.Equal(10f, held.GetComponent<Rigidbody2D>().gravityScale);
+	}
+
+	[Fact]
+	public void ACoinHitFromStageOneHundredWithBothFieldsAndDoublePaysThirtyFiveTimesEightTimesFive()
+	{
+		EncryptedPlayerPrefs.SetInt("STAGE", 150);
+		foreach (string flag in new[] { "FIELD8", "FIELD9", "DOUBLE" }) EncryptedPlayerPrefs.SetInt(flag, 1);
+		Host.Collide(Spawn(EG.Minions[10]), Spawn(G.Man.GetComponent<CharacCtrl1>().Item[0]), new Vector2(5, 0));
+		Assert.Equal(30 + 1400, Pref("COIN"));
 	}
 
 	[Fact]
