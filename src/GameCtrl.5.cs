@@ -598,6 +598,10 @@ public partial class GameCtrl : MonoBehaviour
 		yield return www;
 
 		Debug.Log(www.text);
+
+		if (!string.IsNullOrEmpty (www.error)) {
+			yield break;
+		}
 	
 		if (string.Compare (www.text, "1") == 0) {
 			

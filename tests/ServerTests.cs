@@ -32,6 +32,19 @@ public class ServerTests : Scene
 		return id;
 	}
 
+	// Runs act with every request failing (GAME_SERVER at a closed port); returns what the console shows,
+	// where an exception thrown in a coroutine is printed.
+	static string Offline(Action act)
+	{
+		string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+		TextWriter old = Console.Error;
+		var w = new StringWriter();
+		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1");
+		Console.SetError(w);
+		try { act(); } finally { Console.SetError(old); Environment.SetEnvironmentVariable("GAME_SERVER", server); }
+		return w.ToString();
+	}
+
 	[Fact]
 	public void MakeIdStoresTheIdOnTheServerAndTheSameNameAgainIsDuplicated()
 	{
@@ -45,6 +58,15 @@ public class ServerTests : Scene
 		G.MakeID();
 		Host.Frame();
 		Assert.Equal("DUPLICATED ID", G.InfoTxt.text);
+		Assert.True(G.MakeIDPopup.activeSelf);
+	}
+
+	[Fact]
+	public void MakeIdWithTheServerDownStoresNoIdAndKeepsThePopup()
+	{
+		Offline(() => MakeId());
+		Assert.Equal(0, Pref("MAKEID"));
+		Assert.Equal("DEFAULT", EncryptedPlayerPrefs.GetString("ID", "DEFAULT"));
 		Assert.True(G.MakeIDPopup.activeSelf);
 	}
 
