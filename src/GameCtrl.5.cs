@@ -366,6 +366,12 @@ public partial class GameCtrl : MonoBehaviour
 		Debug.Log ("DATE : " + www.text);
 		
 		string[] data = www.text.Split (',');
+
+		// No date from the server: nothing can be claimed until one comes.
+		if (!string.IsNullOrEmpty (www.error) || data.Length < 3) {
+			EncryptedPlayerPrefs.SetInt ("CHECKGET", 0);
+			yield break;
+		}
 		
 		int day = int.Parse(data[0]);
 		int month = int.Parse(data[1]);

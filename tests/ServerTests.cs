@@ -102,6 +102,20 @@ public class ServerTests : Scene
 	}
 
 	[Fact]
+	public void DailyCheckWithTheServerDownPaysNothing()
+	{
+		// The panel opened and left unclaimed, then opened again in a new scene with no answer from the server.
+		G.OpenDailyCheck();
+		Host.Frame();
+		Restart();
+		string console = Offline(() => { G.OpenDailyCheck(); Host.Frame(); G.GetDailyCheckReward(); });
+		Assert.DoesNotContain("LoadDateIE", console);
+		Assert.Equal("10", G.Diamondtxt.text);
+		Assert.Equal(1, Pref("DAILYCHECK", 1));
+		Assert.Equal(DateTime.Now.Day, Pref("DAY", DateTime.Now.Day));
+	}
+
+	[Fact]
 	public void PendingServerCouponIsShownAtStartAndClaimedOnce()
 	{
 		// The operator's coupon goes in through the coupon fields of MakeID.php (mode 2: 500 stars).
