@@ -813,6 +813,10 @@ public partial class GameCtrl : MonoBehaviour
 		yield return www;
 		
 		string[] data = www.text.Split (',');
+
+		if (!string.IsNullOrEmpty (www.error) || data.Length < 4) {
+			yield break;
+		}
 		
 		int mode = int.Parse(data[0]);
 		int stage = int.Parse(data[1]);

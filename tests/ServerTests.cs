@@ -139,6 +139,14 @@ public class ServerTests : Scene
 	}
 
 	[Fact]
+	public void StartWithTheServerDownShowsNoCoupon()
+	{
+		string console = Offline(() => { Restart(); Host.Frame(); });
+		Assert.DoesNotContain("LoadServeCouponIE", console);
+		Assert.False(G.ServerCouponPopup.activeSelf);
+	}
+
+	[Fact]
 	public void OpenPvPShowsTheTopRanksAndAnEnemy()
 	{
 		string id = MakeId();
