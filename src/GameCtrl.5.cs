@@ -905,6 +905,10 @@ public partial class GameCtrl : MonoBehaviour
 
 		string[] data = www.text.Split (',');
 
+		if (!string.IsNullOrEmpty (www.error) || data.Length < 3) {
+			yield break;
+		}
+
 		if (isKor) {
 			MyInfotxt.text = "( " + data[0] + " 승 " + data[1] + " 패 )";
 			MyPVPRankTxt.text = data[2] + " 등";

@@ -30,6 +30,11 @@ public partial class GameCtrl : MonoBehaviour
 
         string[] data = www.text.Split(',');
 
+        if (!string.IsNullOrEmpty(www.error) || data.Length < 14)
+        {
+            yield break;
+        }
+
         string _pid = EncryptedPlayerPrefs.GetString("ID", "DEFAULT");
 
 
@@ -50,8 +55,8 @@ public partial class GameCtrl : MonoBehaviour
             // update them later.
             EncryptedPlayerPrefs.SetString("ENEMY_NAME", data[0]);
 
-            // int.Parse and float.Parse throw if the reply is short or has a field that is not a
-            // number, so the panel stays half filled.
+            // int.Parse and float.Parse throw if the reply has a field that is not a number, so the
+            // panel stays half filled.
             int enemy_win = int.Parse(data[2]);
             int enemy_lose = int.Parse(data[3]);
             EncryptedPlayerPrefs.SetInt("ENEMY_WIN", enemy_win);
@@ -110,6 +115,10 @@ public partial class GameCtrl : MonoBehaviour
 
         string[] data = www.text.Split(',');
 
+        if (!string.IsNullOrEmpty(www.error) || data.Length < 9)
+        {
+            yield break;
+        }
         
 
         

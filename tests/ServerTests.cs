@@ -165,6 +165,20 @@ public class ServerTests : Scene
 	}
 
 	[Fact]
+	public void OpenPvPWithTheServerDownKeepsTheEnemyShown()
+	{
+		G.OpenPvP();
+		Host.Seconds(0.2f);
+		string enemy = G.YouNameTxt.text;
+		string console = Offline(() => { G.OpenPvP(); Host.Seconds(0.2f); });
+		Assert.DoesNotContain("LoadMyInfoIE", console);
+		Assert.DoesNotContain("LoadEnemyInfoIE", console);
+		Assert.Equal(enemy, G.YouNameTxt.text);
+		Assert.Equal(enemy, EncryptedPlayerPrefs.GetString("ENEMY_NAME", ""));
+		Assert.Equal("( 0 WIN 0 LOSE )", G.MyInfotxt.text);
+	}
+
+	[Fact]
 	public void AutoPvpCostsTwoHundredStarsAndAWinIsBooked()
 	{
 		StrongWeapon();
