@@ -23,6 +23,11 @@ public partial class GameCtrl : MonoBehaviour {
 		// Split gives four entries and three fields are marked.
 		string[] data = www.text.Split(',');
 
+		// A failed request keeps the flags of the last load.
+		if (!string.IsNullOrEmpty(www.error)) {
+			yield break;
+		}
+
 		// Every FIELD flag is cleared before the server list is applied, so a field lost since the
 		// last load does not keep its bonus. Only FIELD1 to FIELD12 are reset here, while FIELD13
 		// is read below but never cleared by this loop.
@@ -213,6 +218,11 @@ public partial class GameCtrl : MonoBehaviour {
 
 		string[] data = www.text.Split(',');
 
+		if (!string.IsNullOrEmpty(www.error) || data.Length < 3) {
+			FieldLoadingTxt.text = "";
+			yield break;
+		}
+
 		// The defender's stats are fetched and the battle panel is opened before the name, time
 		// and count labels are filled, so this waits for that request to finish.
 		yield return StartCoroutine(LoadFieldBossInfoIE (data[0]));
@@ -321,6 +331,10 @@ public partial class GameCtrl : MonoBehaviour {
 		yield return www;
 
 		string[] data = www.text.Split(',');
+
+		if (!string.IsNullOrEmpty(www.error) || data.Length < 15) {
+			yield break;
+		}
 
 		concheck  = int.Parse(data[13]);
 

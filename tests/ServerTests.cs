@@ -267,6 +267,15 @@ public class ServerTests : Scene
 	}
 
 	[Fact]
+	public void FieldInfoWithTheServerDownTakesTheLoadingLabelAway()
+	{
+		string console = Offline(() => { Program.Press("GameCtrl.LoadFiledBossInfo_1", null); Host.Seconds(0.2f); });
+		Assert.DoesNotContain("LoadFieldInfoIE", console);
+		Assert.Equal("", G.FieldLoadingTxt.text);
+		Assert.False(G.FiledBossObj.activeSelf);
+	}
+
+	[Fact]
 	public void AutoFieldBattleAfterAManualOneIsAuto()
 	{
 		G.GetStar(150000);
