@@ -366,6 +366,12 @@ public partial class GameCtrl : MonoBehaviour
 		Debug.Log ("DATE : " + www.text);
 		
 		string[] data = www.text.Split (',');
+
+		// No date from the server: nothing can be claimed until one comes.
+		if (!string.IsNullOrEmpty (www.error) || data.Length < 3) {
+			EncryptedPlayerPrefs.SetInt ("CHECKGET", 0);
+			yield break;
+		}
 		
 		int day = int.Parse(data[0]);
 		int month = int.Parse(data[1]);
@@ -598,6 +604,10 @@ public partial class GameCtrl : MonoBehaviour
 		yield return www;
 
 		Debug.Log(www.text);
+
+		if (!string.IsNullOrEmpty (www.error)) {
+			yield break;
+		}
 	
 		if (string.Compare (www.text, "1") == 0) {
 			
@@ -803,6 +813,10 @@ public partial class GameCtrl : MonoBehaviour
 		yield return www;
 		
 		string[] data = www.text.Split (',');
+
+		if (!string.IsNullOrEmpty (www.error) || data.Length < 4) {
+			yield break;
+		}
 		
 		int mode = int.Parse(data[0]);
 		int stage = int.Parse(data[1]);
@@ -890,6 +904,10 @@ public partial class GameCtrl : MonoBehaviour
 		yield return www;
 
 		string[] data = www.text.Split (',');
+
+		if (!string.IsNullOrEmpty (www.error) || data.Length < 3) {
+			yield break;
+		}
 
 		if (isKor) {
 			MyInfotxt.text = "( " + data[0] + " 승 " + data[1] + " 패 )";

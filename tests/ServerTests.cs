@@ -32,6 +32,19 @@ public class ServerTests : Scene
 		return id;
 	}
 
+	// Runs act with every request failing (GAME_SERVER at a closed port); returns what the console shows,
+	// where an exception thrown in a coroutine is printed.
+	static string Offline(Action act)
+	{
+		string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+		TextWriter old = Console.Error;
+		var w = new StringWriter();
+		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1");
+		Console.SetError(w);
+		try { act(); } finally { Console.SetError(old); Environment.SetEnvironmentVariable("GAME_SERVER", server); }
+		return w.ToString();
+	}
+
 	[Fact]
 	public void MakeIdStoresTheIdOnTheServerAndTheSameNameAgainIsDuplicated()
 	{
@@ -45,6 +58,15 @@ public class ServerTests : Scene
 		G.MakeID();
 		Host.Frame();
 		Assert.Equal("DUPLICATED ID", G.InfoTxt.text);
+		Assert.True(G.MakeIDPopup.activeSelf);
+	}
+
+	[Fact]
+	public void MakeIdWithTheServerDownStoresNoIdAndKeepsThePopup()
+	{
+		Offline(() => MakeId());
+		Assert.Equal(0, Pref("MAKEID"));
+		Assert.Equal("DEFAULT", EncryptedPlayerPrefs.GetString("ID", "DEFAULT"));
 		Assert.True(G.MakeIDPopup.activeSelf);
 	}
 
@@ -80,6 +102,20 @@ public class ServerTests : Scene
 	}
 
 	[Fact]
+	public void DailyCheckWithTheServerDownPaysNothing()
+	{
+		// The panel opened and left unclaimed, then opened again in a new scene with no answer from the server.
+		G.OpenDailyCheck();
+		Host.Frame();
+		Restart();
+		string console = Offline(() => { G.OpenDailyCheck(); Host.Frame(); G.GetDailyCheckReward(); });
+		Assert.DoesNotContain("LoadDateIE", console);
+		Assert.Equal("10", G.Diamondtxt.text);
+		Assert.Equal(1, Pref("DAILYCHECK", 1));
+		Assert.Equal(DateTime.Now.Day, Pref("DAY", DateTime.Now.Day));
+	}
+
+	[Fact]
 	public void PendingServerCouponIsShownAtStartAndClaimedOnce()
 	{
 		// The operator's coupon goes in through the coupon fields of MakeID.php (mode 2: 500 stars).
@@ -103,6 +139,14 @@ public class ServerTests : Scene
 	}
 
 	[Fact]
+	public void StartWithTheServerDownShowsNoCoupon()
+	{
+		string console = Offline(() => { Restart(); Host.Frame(); });
+		Assert.DoesNotContain("LoadServeCouponIE", console);
+		Assert.False(G.ServerCouponPopup.activeSelf);
+	}
+
+	[Fact]
 	public void OpenPvPShowsTheTopRanksAndAnEnemy()
 	{
 		string id = MakeId();
@@ -118,6 +162,20 @@ public class ServerTests : Scene
 		JsonNode enemy = Player(G.YouNameTxt.text);
 		Assert.NotEqual(id, G.YouNameTxt.text);
 		Assert.Equal((float)(double)enemy["power"], float.Parse(G.YouPowerTxt.text));
+	}
+
+	[Fact]
+	public void OpenPvPWithTheServerDownKeepsTheEnemyShown()
+	{
+		G.OpenPvP();
+		Host.Seconds(0.2f);
+		string enemy = G.YouNameTxt.text;
+		string console = Offline(() => { G.OpenPvP(); Host.Seconds(0.2f); });
+		Assert.DoesNotContain("LoadMyInfoIE", console);
+		Assert.DoesNotContain("LoadEnemyInfoIE", console);
+		Assert.Equal(enemy, G.YouNameTxt.text);
+		Assert.Equal(enemy, EncryptedPlayerPrefs.GetString("ENEMY_NAME", ""));
+		Assert.Equal("( 0 WIN 0 LOSE )", G.MyInfotxt.text);
 	}
 
 	[Fact]
@@ -238,6 +296,15 @@ public class ServerTests : Scene
 		Program.Press("GameCtrl.LoadFiledBossInfo_" + rid, null);
 		Host.Seconds(0.2f);
 		Assert.Equal("PLAYER IS ONLINE", G.InfoTxt.text);
+		Assert.False(G.FiledBossObj.activeSelf);
+	}
+
+	[Fact]
+	public void FieldInfoWithTheServerDownTakesTheLoadingLabelAway()
+	{
+		string console = Offline(() => { Program.Press("GameCtrl.LoadFiledBossInfo_1", null); Host.Seconds(0.2f); });
+		Assert.DoesNotContain("LoadFieldInfoIE", console);
+		Assert.Equal("", G.FieldLoadingTxt.text);
 		Assert.False(G.FiledBossObj.activeSelf);
 	}
 
