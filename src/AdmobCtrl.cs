@@ -27,7 +27,8 @@ public class AdmobCtrl : MonoBehaviour {
 	public void ShowAd(){
 		if (interstitial.IsLoaded()) {
 			interstitial.Show();
-			// An interstitial shows only once, so a fresh one is requested straight after showing.
+			// An interstitial shows only once, so a new one is made and requested straight after showing.
+			interstitial = new InterstitialAd ("YOUR_INTERSTITIAL_AD_UNIT_ID");
 			LoadAd();
 		}
 		else

@@ -1,4 +1,5 @@
-// Stands in for the AdMob plug-in (GoogleMobileAds.Api): an interstitial that loads at once and prints when shown.
+// Stands in for the AdMob plug-in (GoogleMobileAds.Api): an interstitial that loads at once and prints when shown;
+// as the real one, it is used once: after it has shown, it loads no more.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -13,15 +14,16 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
-        bool loaded;
+        bool loaded, shown;
         public InterstitialAd(string adUnitId) { }
-        public void LoadAd(AdRequest request) { loaded = true; }
+        public void LoadAd(AdRequest request) { loaded = !shown; }
         public bool IsLoaded() { return loaded; }
         public void Show()
         {
             if (!loaded) return;
             Console.WriteLine("Interstitial ad shown");
             loaded = false;
+            shown = true;
         }
     }
 }

@@ -117,6 +117,8 @@ public class HomeTests : Scene
 		shown = Printed(() => G.StartEpisode());
 		Assert.Equal(1, Count(shown, "Interstitial ad shown"));
 		Assert.Equal(7, Pref("ADCOUNT"));
+		shown = Printed(() => { for (int i = 0; i < 7; i++) G.StartEpisode(); });
+		Assert.Equal(1, Count(shown, "Interstitial ad shown"));
 	}
 
 	[Fact]
