@@ -600,9 +600,9 @@ public partial class GameCtrl : MonoBehaviour {
 				ItemSpecObj.SetActive (true);
 				itemnum = 0;
 				leftlimit = 1;
-				// The limits and offsets in RightSection and LeftSection use their own numbering.
-				// They are not the same as those in the Section_ methods above.
-				rightlimit = 35;
+				// The limits and offsets in RightSection and LeftSection are those of the Section_
+				// methods above, the item numbers that CheckItemCon checks.
+				rightlimit = 43;
 				SetItemSection ();
 			} else if (itemsection == 1) {
 				ItemSectiontxt.text = "HELMET";
@@ -610,18 +610,18 @@ public partial class GameCtrl : MonoBehaviour {
 				Buttons.SetActive (true);
 				ItemSpecObj.SetActive (true);
 				helmetnum = EncryptedPlayerPrefs.GetInt ("HELMET", 0);
-				itemnum = helmetnum + 36;
-				leftlimit = 37;
-				rightlimit = 49;
+				itemnum = helmetnum + 44;
+				leftlimit = 45;
+				rightlimit = 57;
 				SetItemSection ();
 			} else if (itemsection == 2) {
 				ItemSectiontxt.text = "SKILL";
 				ItemIMGObj.SetActive (true);
 				Buttons.SetActive (true);
 				ItemSpecObj.SetActive (false);
-				itemnum = 50;
-				leftlimit = 51;
-				rightlimit = 52;
+				itemnum = 58;
+				leftlimit = 59;
+				rightlimit = 60;
 				SetItemSection ();
 			} else if (itemsection == 3) {
 				ItemSectiontxt.text = "ARMOR";
@@ -629,27 +629,27 @@ public partial class GameCtrl : MonoBehaviour {
 				Buttons.SetActive (true);
 				ItemSpecObj.SetActive (true);
 				bodynum = EncryptedPlayerPrefs.GetInt ("BODY", 0);
-				itemnum = bodynum + 53;
-				leftlimit = 54;
-				rightlimit = 61;
+				itemnum = bodynum + 61;
+				leftlimit = 62;
+				rightlimit = 77;
 				SetItemSection ();
 			} else if (itemsection == 4) {
 				ItemSectiontxt.text = "CASH";
 				ItemIMGObj.SetActive (true);
 				Buttons.SetActive (true);
 				ItemSpecObj.SetActive (false);
-				itemnum = 62;
-				leftlimit = 63;
-				rightlimit = 65;
+				itemnum = 78;
+				leftlimit = 79;
+				rightlimit = 81;
 				SetItemSection ();
 			} else if (itemsection == 5) {
 				ItemSectiontxt.text = "JEWELRY";
 				ItemIMGObj.SetActive (true);
 				Buttons.SetActive (true);
 				ItemSpecObj.SetActive (false);
-				itemnum = 66;
-				leftlimit = 67;
-				rightlimit = 72;
+				itemnum = 82;
+				leftlimit = 83;
+				rightlimit = 88;
 				SetItemSection ();
 			} 
 		}
@@ -667,7 +667,7 @@ public partial class GameCtrl : MonoBehaviour {
 				ItemSpecObj.SetActive (true);
 				itemnum = EncryptedPlayerPrefs.GetInt ("ITEM", 0); 
 				leftlimit = 1;
-				rightlimit = 35;
+				rightlimit = 43;
 				SetItemSection ();
 			} else if (itemsection == 1) {
 				ItemSectiontxt.text = "HELMET";
@@ -675,18 +675,18 @@ public partial class GameCtrl : MonoBehaviour {
 				Buttons.SetActive (true);
 				ItemSpecObj.SetActive (true);
 				helmetnum = EncryptedPlayerPrefs.GetInt ("HELMET", 0);
-				itemnum = helmetnum + 36;
-				leftlimit = 37;
-				rightlimit = 49;
+				itemnum = helmetnum + 44;
+				leftlimit = 45;
+				rightlimit = 57;
 				SetItemSection ();
 			} else if (itemsection == 2) {
 				ItemSectiontxt.text = "SKILL";
 				ItemIMGObj.SetActive (true);
 				Buttons.SetActive (true);
 				ItemSpecObj.SetActive (false);
-				itemnum = 50;
-				leftlimit = 51;
-				rightlimit = 52;
+				itemnum = 58;
+				leftlimit = 59;
+				rightlimit = 60;
 				SetItemSection ();
 			} else if (itemsection == 3) {
 				ItemSectiontxt.text = "ARMOR";
@@ -694,27 +694,27 @@ public partial class GameCtrl : MonoBehaviour {
 				Buttons.SetActive (true);
 				ItemSpecObj.SetActive (true);
 				bodynum = EncryptedPlayerPrefs.GetInt ("BODY", 0);
-				itemnum = bodynum + 53;
-				leftlimit = 54;
-				rightlimit = 61;
+				itemnum = bodynum + 61;
+				leftlimit = 62;
+				rightlimit = 77;
 				SetItemSection ();
 			} else if (itemsection == 4) {
 				ItemSectiontxt.text = "CASH";
 				ItemIMGObj.SetActive (true);
 				Buttons.SetActive (true);
 				ItemSpecObj.SetActive (false);
-				itemnum = 62;
-				leftlimit = 63;
-				rightlimit = 65;
+				itemnum = 78;
+				leftlimit = 79;
+				rightlimit = 81;
 				SetItemSection ();
 			} else if (itemsection == 5) {
 				ItemSectiontxt.text = "JEWELRY";
 				ItemIMGObj.SetActive (true);
 				Buttons.SetActive (true);
 				ItemSpecObj.SetActive (false);
-				itemnum = 66;
-				leftlimit = 67;
-				rightlimit = 72;
+				itemnum = 82;
+				leftlimit = 83;
+				rightlimit = 88;
 				SetItemSection ();
 			} 
 		}

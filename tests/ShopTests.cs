@@ -37,6 +37,28 @@ public class ShopTests : Scene
 	}
 
 	[Fact]
+	public void SectionArrowsOpenEachSectionOnItsOwnItems()
+	{
+		G.OpenShop();
+		var sections = new[] { ("HELMET", "HELMET 0 (+0)"), ("SKILL", "HEALING REFILL"), ("ARMOR", "ARMOR 0 (+0)"),
+			("CASH", "STAR PACK S"), ("JEWELRY", "JEWEL 1 - HEAL ON HEAD HIT") };
+		foreach (var section in sections) {
+			G.RightSection();
+			Assert.Equal(section, (G.ItemSectiontxt.text, G.ItemExplaintxt.text));
+		}
+		for (int i = 0; i < 10; i++) G.Charac_right();
+		Assert.Equal("JEWEL 7 - STEADY AIM", G.ItemExplaintxt.text);
+		for (int i = 3; i >= 0; i--) {
+			G.LeftSection();
+			Assert.Equal(sections[i], (G.ItemSectiontxt.text, G.ItemExplaintxt.text));
+		}
+		G.Charac_left();
+		Assert.Equal("HELMET 0 (+0)", G.ItemExplaintxt.text);
+		for (int i = 0; i < 20; i++) G.Charac_right();
+		Assert.Equal("HELMET 13 (+0)", G.ItemExplaintxt.text);
+	}
+
+	[Fact]
 	public void WeaponBoughtWithStarsIsThenEquippedAndTheShopCloses()
 	{
 		Stars(200);
