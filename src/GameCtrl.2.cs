@@ -80,7 +80,7 @@ public partial class GameCtrl : MonoBehaviour
         while (true) {
             float ratio = 0;
             int win = EncryptedPlayerPrefs.GetInt ("WIN", 0);
-            int total = EncryptedPlayerPrefs.GetInt ("QUESTPVP", 50);
+            int total = EncryptedPlayerPrefs.GetInt ("QUESTPVP", 10);
             ratio = (float)win / (float)total;
             if (ratio >= 1f && !QuestObj.active) {
                 NewQuestObj.SetActive (true);
@@ -93,7 +93,7 @@ public partial class GameCtrl : MonoBehaviour
         while (true) {
             float ratio = 0;
             int lose = EncryptedPlayerPrefs.GetInt ("LOSE", 0);
-            int total = EncryptedPlayerPrefs.GetInt ("QUESTPVP2", 50);
+            int total = EncryptedPlayerPrefs.GetInt ("QUESTPVP2", 10);
             ratio = (float)lose / (float)total;
             if (ratio >= 1f && !QuestObj.active) {
                 NewQuestObj.SetActive (true);
