@@ -65,9 +65,9 @@ public partial class GameCtrl : MonoBehaviour
 				}
 
 				EncryptedPlayerPrefs.SetInt ("EVENT2", 1);
-				// The default of 30 here differs from the default of 10 used elsewhere for
-				// DIAMOND, so a player with no saved value gets 30 + 30 = 60 from this event.
-				int diamond = EncryptedPlayerPrefs.GetInt ("DIAMOND", 30);
+				// DIAMOND defaults to 10 as everywhere else, so a player with no saved value gets
+				// 10 + 30 = 40 from this event.
+				int diamond = EncryptedPlayerPrefs.GetInt ("DIAMOND", 10);
 				diamond += 30;
 				EncryptedPlayerPrefs.SetInt ("DIAMOND", diamond);
 				SetDiamondTxt ();
@@ -127,8 +127,8 @@ public partial class GameCtrl : MonoBehaviour
 				}
 
 				EncryptedPlayerPrefs.SetInt ("EVENT4", 1);
-				// Same default-of-30 reading as Event_3: an unsaved balance becomes 30 + 50 = 80.
-				int diamond = EncryptedPlayerPrefs.GetInt ("DIAMOND", 30);
+				// Same default of 10 as Event_3: an unsaved balance becomes 10 + 50 = 60.
+				int diamond = EncryptedPlayerPrefs.GetInt ("DIAMOND", 10);
 				diamond += 50;
 				EncryptedPlayerPrefs.SetInt ("DIAMOND", diamond);
 				SetDiamondTxt ();
@@ -532,7 +532,7 @@ public partial class GameCtrl : MonoBehaviour
 
 	public void SetDiamondTxt()
 	{
-		// DIAMOND defaults to 10 here and in the spending paths, but to 30 in Event_3 and Event_5.
+		// DIAMOND defaults to 10 here, in the spending paths and in Event_3 and Event_5.
 		int diamond = EncryptedPlayerPrefs.GetInt ("DIAMOND", 10);
 
 		Diamondtxt.text = string.Empty + diamond;

@@ -216,7 +216,7 @@ public class HomeTests : Scene
 
 		for (int i = 0; i < 100; i++) { G.Event_2(); G.Event_3(); G.Event_4(); G.Event_5(); }
 		Assert.Equal(new[] { 1, 1 }, new[] { Pref("ITEM7"), Pref("ITEM12") });
-		Assert.Equal("110", G.Diamondtxt.text);
+		Assert.Equal("90", G.Diamondtxt.text);
 	}
 
 	[Fact]
