@@ -783,8 +783,8 @@ public partial class GameCtrl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Closing and reopening the panel restarts it for each message, but each call starts its own
-	/// 3-second timer, so an older timer can hide a newer message early.
+	/// Closing and reopening the panel restarts it for each message, and each call stops the older
+	/// 3-second timer before it starts its own, so an older timer cannot hide a newer message early.
 	/// </summary>
 	public void ShowInfo(string ment)
 	{
@@ -795,7 +795,8 @@ public partial class GameCtrl : MonoBehaviour
 
 		InfoTxt.text = ment;
 		InfoObj.SetActive (true);
-		StartCoroutine (ShowInfoIE ());
+		StopCoroutine ("ShowInfoIE");
+		StartCoroutine ("ShowInfoIE");
 	}
 
 	private IEnumerator ShowInfoIE()
