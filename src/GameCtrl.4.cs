@@ -228,8 +228,7 @@ public partial class GameCtrl : MonoBehaviour {
 		// this panel closes.
 		EncryptedPlayerPrefs.SetInt ("DEFENSECOUNT", count);
 		// Each per-field bonus here must equal that field's single-field value in
-		// LoadFieldBossListIE. Field 13 has no bonus text and keeps whatever text was shown
-		// before.
+		// LoadFieldBossListIE. Field 13 has no bonus, so its text is blanked.
 		if (_rid == 1) {
 			if (isKor) {
 				FieldBonustxt.text = "업그레이드 비용 30% 할인";
@@ -302,6 +301,8 @@ public partial class GameCtrl : MonoBehaviour {
 			} else {
 				FieldBonustxt.text = "GET 2000 STAR BY FREE ITEM";
 			}
+		} else {
+			FieldBonustxt.text = "";
 		}
 		FieldLoadingTxt.text = "";
 		if (string.IsNullOrEmpty(www.error)) { }
