@@ -353,7 +353,7 @@ public class EnemyCtrl : MonoBehaviour {
 		if(sound == 1) sfx.Play();
 
 		if(!GameCtrl.instance.isepisode) enegy -= GameCtrl.instance.charac_power * 0.1f * (1f/((stage)*powerconst+body_offset));
-		else enegy -= GameCtrl.instance.charac_power * 0.1f * (1f/((70+EpiCtrl.instance.epinum * 2) * powerconst+body_offset));
+		else enegy -= GameCtrl.instance.charac_power * 0.1f * (1f/((70+EpiCtrl.instance.epinum * 10) * powerconst+body_offset));
 
 		if (enegy < 0.3f && !isment)
 			StartCoroutine(MentTime(2));

@@ -269,6 +269,12 @@ public class FightTests : Scene
 		G.StartGamePopup();
 		Host.Seconds(5);
 		Assert.False(G.GameOverobj.activeSelf);
+		// a critical body hit on a minion in episode 1 takes P*0.1/((70+1*10)*3+2), P = 10
+		var minion = GameObject.FindGameObjectWithTag("ENEMY_BODY").GetComponentInParent<EnemyCtrl>();
+		float energy = minion.enegy;
+		CharacCtrl1.instance.isCri = true;
+		Throw(G.Man.GetComponent<CharacCtrl1>().Item[0], "ENEMY_BODY");
+		Assert.Equal(energy - 1f / 242, minion.enegy, 4);
 		KillAll();
 		Host.Seconds(1);
 		Assert.Equal("2030", G.CoinTxt.text);
