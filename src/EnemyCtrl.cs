@@ -602,15 +602,15 @@ public class EnemyCtrl : MonoBehaviour {
 					StartCoroutine(MentTime(1));
 				}
 				if(GameCtrl.instance.isesc == false) {
-					if(GameObject.FindGameObjectWithTag("ITEM_E") != null) {
-						if(GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<test_E>() != null) {
-							test_E.instance.ismove = true;
+					if(bullet != null) {
+						if(bullet.GetComponent<test_E>() != null) {
+							bullet.GetComponent<test_E>().ismove = true;
 						}
-						if(GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<StoneCtrl_E>() != null) {
-							StoneCtrl_E.instance.ismove = true;
+						if(bullet.GetComponent<StoneCtrl_E>() != null) {
+							bullet.GetComponent<StoneCtrl_E>().ismove = true;
 						}
-						if(GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<KnifeCtrl_E>() != null) {
-							KnifeCtrl_E.instance.ismove = true;
+						if(bullet.GetComponent<KnifeCtrl_E>() != null) {
+							bullet.GetComponent<KnifeCtrl_E>().ismove = true;
 						}
 						Debug.Log("Hand");
 						//무기를 던지기 전에 적의 손을 먼저 회전시켜야 할 각도
@@ -640,7 +640,7 @@ public class EnemyCtrl : MonoBehaviour {
 						//무기에 중력 효과 제거
 						bullet.GetComponent<Rigidbody2D>().gravityScale = 0;
 						//위에 설정한 방향과 레벨에 따라서 속도의 크기가 달라지도록 설정
-						if(GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<test_E>() != null) {
+						if(bullet.GetComponent<test_E>() != null) {
 							if(stage % 10 == 8) {
 								// Stages ending in 8 throw this weapon more than three times
 								// faster, 25 against 7.
@@ -650,7 +650,7 @@ public class EnemyCtrl : MonoBehaviour {
 								bullet.GetComponent<Rigidbody2D>().velocity = dir * 7 * level;
 							}
 						}
-						if(GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<KnifeCtrl_E>() != null) {
+						if(bullet.GetComponent<KnifeCtrl_E>() != null) {
 							// Knives in stages ending in 9 fly at 190 times dir, against 17
 							// elsewhere.
 							if(stage % 10 == 9) {
@@ -660,7 +660,7 @@ public class EnemyCtrl : MonoBehaviour {
 								bullet.GetComponent<Rigidbody2D>().velocity = dir * 17 * level;
 							}
 						}
-						if(GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<StoneCtrl_E>() != null) {
+						if(bullet.GetComponent<StoneCtrl_E>() != null) {
 
 							bullet.GetComponent<Rigidbody2D>().velocity = dir * 25 * level;
 						}

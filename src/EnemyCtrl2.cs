@@ -780,8 +780,8 @@ public class EnemyCtrl2 : MonoBehaviour
 				if (Pos.GetComponentInChildren<test_E2>() == null)
 					MakeItem();
 				
-                // Waiting one physics step lets a freshly spawned weapon exist before it is found
-                // by tag and launched.
+                // Waiting one physics step lets a freshly spawned weapon exist before it is
+                // launched.
                 yield return new WaitForFixedUpdate();
 
                 int rnd = UnityEngine.Random.Range(0, 2);
@@ -790,18 +790,17 @@ public class EnemyCtrl2 : MonoBehaviour
                     StartCoroutine(MentTime(1));
                 }
 
-                // Only the first object tagged ITEM_E2 is inspected, and the matching controller's
-                // static instance is set moving rather than that object's component.
-                if (!GameCtrl.instance.isesc && GameObject.FindGameObjectWithTag("ITEM_E2")!=null)
+                // The weapon in this enemy's hand is set moving, whatever other weapons are about.
+                if (!GameCtrl.instance.isesc && bullet != null)
 				{
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<test_E2>() != null)
-						test_E2.instance.ismove = true;
+					if (bullet.GetComponent<test_E2>() != null)
+						bullet.GetComponent<test_E2>().ismove = true;
 
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<KnifeCtrl_E>() != null)
-						KnifeCtrl_E.instance.ismove = true;
+					if (bullet.GetComponent<KnifeCtrl_E>() != null)
+						bullet.GetComponent<KnifeCtrl_E>().ismove = true;
 
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<StoneCtrl_E>() != null)
-						StoneCtrl_E.instance.ismove = true;
+					if (bullet.GetComponent<StoneCtrl_E>() != null)
+						bullet.GetComponent<StoneCtrl_E>().ismove = true;
 
 					JointMotor2D motor = Hand.GetComponent<HingeJoint2D>().motor;
 					motor.motorSpeed = -500;           // 모터 스피드
@@ -831,11 +830,11 @@ public class EnemyCtrl2 : MonoBehaviour
 
 					// Speed factor depends on weapon type: 10 for test_E2, 20 for KnifeCtrl_E, 16
 					// for StoneCtrl_E, each scaled by level.
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<test_E2>() != null)
+					if (bullet.GetComponent<test_E2>() != null)
 						bullet.GetComponent<Rigidbody2D>().velocity = dir * 10 * level;
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<KnifeCtrl_E>() != null)
+					if (bullet.GetComponent<KnifeCtrl_E>() != null)
 						bullet.GetComponent<Rigidbody2D>().velocity = dir * 20 * level;
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<StoneCtrl_E>() != null)
+					if (bullet.GetComponent<StoneCtrl_E>() != null)
 						bullet.GetComponent<Rigidbody2D>().velocity = dir * 16 * level;
 
 					yield return new WaitForSecondsRealtime(1f);

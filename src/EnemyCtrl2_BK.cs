@@ -400,17 +400,17 @@ public class EnemyCtrl2_BK : MonoBehaviour
 				yield return new WaitForSecondsRealtime(0.5f);
 				if (!GameCtrl.instance.isesc && GameObject.FindGameObjectWithTag("ITEM_E2") != null)
 				{
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<test_E2>() != null)
+					if (bullet.GetComponent<test_E2>() != null)
 					{
-						test_E2.instance.ismove = true;
+						bullet.GetComponent<test_E2>().ismove = true;
 					}
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<KnifeCtrl_E>() != null)
+					if (bullet.GetComponent<KnifeCtrl_E>() != null)
 					{
-						KnifeCtrl_E.instance.ismove = true;
+						bullet.GetComponent<KnifeCtrl_E>().ismove = true;
 					}
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<StoneCtrl_E>() != null)
+					if (bullet.GetComponent<StoneCtrl_E>() != null)
 					{
-						StoneCtrl_E.instance.ismove = true;
+						bullet.GetComponent<StoneCtrl_E>().ismove = true;
 					}
 					
 					JointMotor2D motor = Hand.GetComponent<HingeJoint2D>().motor;
@@ -431,18 +431,18 @@ public class EnemyCtrl2_BK : MonoBehaviour
 					{
 						sfx.Play();
 					}
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<test_E2>() != null)
+					if (bullet.GetComponent<test_E2>() != null)
 					{
 						// Each projectile type has its own base speed: 7 for test_E2, 15 for
 						// KnifeCtrl_E and 10 for StoneCtrl_E, each scaled by level. At level 2.0,
 						// a knife moves at dir * 30.
 						bullet.GetComponent<Rigidbody2D>().velocity = dir * 7f * level;
 					}
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<KnifeCtrl_E>() != null)
+					if (bullet.GetComponent<KnifeCtrl_E>() != null)
 					{
 						bullet.GetComponent<Rigidbody2D>().velocity = dir * 15f * level;
 					}
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<StoneCtrl_E>() != null)
+					if (bullet.GetComponent<StoneCtrl_E>() != null)
 					{
 						bullet.GetComponent<Rigidbody2D>().velocity = dir * 10f * level;
 					}

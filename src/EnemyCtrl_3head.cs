@@ -613,25 +613,25 @@ IEnumerator MoveEnemy(){
 					MakeItem ();
 				}
 
-				// A physics step passes before the ITEM_E lookup below, so an item made just now
-				// is included.
+				// A physics step passes before the item in the hand, perhaps made just now, is
+				// thrown.
 				yield return new WaitForFixedUpdate ();
-				if (GameCtrl.instance.isesc ==false && GameObject.FindGameObjectWithTag ("ITEM_E") != null) {
+				if (GameCtrl.instance.isesc ==false && bullet != null) {
 				//ITEM_E=ITEM THROW가 활성화되었다면
 
-                        if (GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<test_E>() != null)
+                        if (bullet.GetComponent<test_E>() != null)
                         {
-                            test_E.instance.ismove = true;
+                            bullet.GetComponent<test_E>().ismove = true;
                         }
-                        if (GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<StoneCtrl_E>() != null)
+                        if (bullet.GetComponent<StoneCtrl_E>() != null)
                         {
-                            StoneCtrl_E.instance.ismove = true;
+                            bullet.GetComponent<StoneCtrl_E>().ismove = true;
 
                         }
-                        if (GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<KnifeCtrl_E>() != null)
+                        if (bullet.GetComponent<KnifeCtrl_E>() != null)
                         {
 
-                            KnifeCtrl_E.instance.ismove = true;
+                            bullet.GetComponent<KnifeCtrl_E>().ismove = true;
 
                         }
                         {
@@ -661,7 +661,7 @@ IEnumerator MoveEnemy(){
                             bullet.transform.parent = null;
                             bullet.AddComponent<Rigidbody2D>();
                             bullet.GetComponent<Rigidbody2D> ().gravityScale = 0f;
-                            if (GameObject.FindGameObjectWithTag ("ITEM_E").GetComponent<test_E> () != null) {
+                            if (bullet.GetComponent<test_E> () != null) {
                                 // Speed per item type scales with level. Stage ending in 8 is 35
                                 // for test_E, otherwise 7. Stage ending in 9 is 200 for knives,
                                 // otherwise 17. Stones are always 35.
@@ -672,14 +672,14 @@ IEnumerator MoveEnemy(){
                                 }
 
                             }
-                            if (GameObject.FindGameObjectWithTag ("ITEM_E").GetComponent<KnifeCtrl_E> () != null) {
+                            if (bullet.GetComponent<KnifeCtrl_E> () != null) {
                                 if (stage % 10 == 9) {
                                     bullet.GetComponent<Rigidbody2D> ().velocity = dir * 200f * level;
                                 } else {
                                     bullet.GetComponent<Rigidbody2D> ().velocity = dir * 17f * level;
                                 }	
                             }
-                            if (GameObject.FindGameObjectWithTag ("ITEM_E").GetComponent<StoneCtrl_E> () != null) {
+                            if (bullet.GetComponent<StoneCtrl_E> () != null) {
                                 bullet.GetComponent<Rigidbody2D> ().velocity = dir * 35f * level;
                             }
 

@@ -206,6 +206,31 @@ public class FightTests : Scene
 		Assert.Equal(player.enegy, player.img.fillAmount);
 	}
 
+	// A thrown weapon moves and flies at its own type's speed; one still in a hand doesn't move.
+	static void Thrown(GameObject weapon, bool ismove, float speed)
+	{
+		Rigidbody2D body = weapon.GetComponent<Rigidbody2D>();
+		Assert.Equal(body != null, ismove);
+		if (body != null) Assert.Equal(speed, body.velocity.magnitude, 3);
+	}
+
+	[Fact]
+	public void EachEnemyThrowsItsOwnWeaponAtItsOwnSpeed()
+	{
+		EncryptedPlayerPrefs.SetInt("STAGE", 1);
+		Spawn(G.Man);
+		Spawn(EG.Emenmy_Boss[1]);
+		Spawn(EG.Emenmy_Boss[1]);
+		Spawn(EG.Minions[1]);
+		Spawn(EG.Minions[0]);
+		Host.Seconds(8);
+		// at stage 1 a boss throws at 10*1.2, a minion a knife at 17 and a stone at 25
+		Assert.True(Host.All<test_E2>().FindAll(w => w.ismove).Count >= 4);
+		foreach (test_E2 w in Host.All<test_E2>()) Thrown(w.gameObject, w.ismove, 12);
+		foreach (KnifeCtrl_E w in Host.All<KnifeCtrl_E>()) Thrown(w.gameObject, w.ismove, 17);
+		foreach (StoneCtrl_E w in Host.All<StoneCtrl_E>()) Thrown(w.gameObject, w.ismove, 25);
+	}
+
 	[Fact]
 	public void SkillsSpendTheirCountAndHealStormAndSpeedTheReload()
 	{
