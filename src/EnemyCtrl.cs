@@ -83,10 +83,12 @@ public class EnemyCtrl : MonoBehaviour {
 		//레벨에 따른 시간변수 조절
 		SetLevel();
 		
-		// Start makes a weapon only if Pos holds none, so a hand never holds two.
+		// Start makes a weapon only if Pos holds none, so a hand never holds two; one it already
+		// holds is the one thrown.
 		if(Pos.GetComponentInChildren<test_E>() == null && Pos.GetComponentInChildren<KnifeCtrl_E>() == null && Pos.GetComponentInChildren<StoneCtrl_E>() == null) {
 			MakeItem();
 		}
+		else bullet = Pos.GetComponentInChildren<PolygonCollider2D>().gameObject;
 		//무기 공격 코루틴
 		StartCoroutine("Attack");
 	}

@@ -95,9 +95,10 @@ public class EnemyCtrl2 : MonoBehaviour
 		SetLevel();
 
 		// A weapon is spawned only if none is already held under Pos, so a restart does not stack
-		// two weapons in the hand.
+		// two weapons in the hand; one already held is the one thrown.
 		if(Pos.GetComponentInChildren<test_E2>() == null)
 		MakeItem();
+		else bullet = Pos.GetComponentInChildren<test_E2>().gameObject;
 
 		StartCoroutine("Attack");
 	}

@@ -92,9 +92,11 @@ public class EnemyCtrl_3head : MonoBehaviour
 		Pos = GameObject.FindGameObjectWithTag ("ITEMPOS_E");
         SetLevel ();
 		// A throwable may already be sitting under Pos. A new one is made only when none of the
-		// three item types is there, so there is at most one.
+		// three item types is there, so there is at most one; one already there is thrown.
 		if (Pos.GetComponentInChildren<test_E> () == null && Pos.GetComponentInChildren<KnifeCtrl_E> () == null && Pos.GetComponentInChildren<StoneCtrl_E> () == null) {
 			MakeItem ();
+		} else {
+			bullet = Pos.GetComponentInChildren<PolygonCollider2D> ().gameObject;
 		}
 		StartCoroutine ("Attack");
 	}

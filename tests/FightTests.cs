@@ -146,6 +146,19 @@ public class FightTests : Scene
 	}
 
 	[Fact]
+	public void TheThreeHeadedBossThrowsAWeaponAlreadyInItsHand()
+	{
+		EncryptedPlayerPrefs.SetInt("STAGE", 10);
+		Spawn(G.Man);
+		GameObject boss = Object.Instantiate(EG.Emenmy_Boss[0]);
+		GameObject held = Object.Instantiate(boss.GetComponent<EnemyCtrl_3head>().Item);
+		held.transform.parent = GameObject.FindGameObjectWithTag("ITEMPOS_E").transform;
+		Host.Seconds(5);
+		Assert.Null(held.transform.parent);
+		Assert.Equal(7 * 1.1f, held.GetComponent<Rigidbody2D>().velocity.magnitude, 3);
+	}
+
+	[Fact]
 	public void DeathEndsTheRunAndTenDiamondsBuyOneContinue()
 	{
 		StartStageOne();
