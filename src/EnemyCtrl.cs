@@ -246,9 +246,10 @@ public class EnemyCtrl : MonoBehaviour {
 		if(!GameCtrl.instance.isepisode) enegy -= GameCtrl.instance.charac_power * 0.03f * (1f/((stage)*powerconst+body_offset));
 		else enegy -= GameCtrl.instance.charac_power * 0.03f * (1f/((70+EpiCtrl.instance.epinum * 10)*powerconst+body_offset));
 
-		// Below 0.3 the danger line plays, but only if no line is already showing. isment stays
-		// true for the 2 seconds a line is shown.
-		if (enegy < 0.3f && !isment)
+		// Below 0.3 the danger line plays, but only if no line is already showing and the hit
+		// doesn't finish the enemy, which gets the defeat line. isment stays true for the 2
+		// seconds a line is shown.
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 			StartCoroutine(MentTime(2));
 
 		// A bar at 0.04 or less counts as defeated, so the last hit doesn't have to bring it
@@ -280,7 +281,7 @@ public class EnemyCtrl : MonoBehaviour {
 		if(!GameCtrl.instance.isepisode) enegy -= GameCtrl.instance.charac_power * 0.1f * (1f/((stage)*powerconst+head_offset));
 		else enegy -= GameCtrl.instance.charac_power * 0.1f * (1f/((70+EpiCtrl.instance.epinum * 10)*powerconst+head_offset));
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 			StartCoroutine(MentTime(2));
 
 		if(enegy <= 0.04) {
@@ -305,7 +306,7 @@ public class EnemyCtrl : MonoBehaviour {
 		if(!GameCtrl.instance.isepisode) enegy -= GameCtrl.instance.charac_power * 0.05f * (1f/((stage)*powerconst+body_offset));
 		else enegy -= GameCtrl.instance.charac_power * 0.05f * (1f/((70+EpiCtrl.instance.epinum * 10)*powerconst+body_offset));
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 			StartCoroutine(MentTime(2));
 
 		if(enegy <= 0.04) {
@@ -335,7 +336,7 @@ public class EnemyCtrl : MonoBehaviour {
 		if(!GameCtrl.instance.isepisode) enegy -= GameCtrl.instance.charac_power * 0.2f * (1f/((stage)*powerconst+head_offset));
 		else enegy -= GameCtrl.instance.charac_power * 0.2f * (1f/((70+EpiCtrl.instance.epinum * 10)*powerconst+head_offset));
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 			StartCoroutine(MentTime(2));
 
 		if(enegy <= 0.04) {
@@ -357,7 +358,7 @@ public class EnemyCtrl : MonoBehaviour {
 		if(!GameCtrl.instance.isepisode) enegy -= GameCtrl.instance.charac_power * 0.1f * (1f/((stage)*powerconst+body_offset));
 		else enegy -= GameCtrl.instance.charac_power * 0.1f * (1f/((70+EpiCtrl.instance.epinum * 10) * powerconst+body_offset));
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 			StartCoroutine(MentTime(2));
 
 		if(enegy <= 0.04) {
@@ -389,7 +390,7 @@ public class EnemyCtrl : MonoBehaviour {
 
 	//Head_Eff 맞았을 때 이펙트 처리
 	IEnumerator ShotEffect_HEAD() {
-		renderer = HEADObj.GetComponent<SpriteRenderer>();
+		SpriteRenderer renderer = HEADObj.GetComponent<SpriteRenderer>();
 		renderer.color = new Color(1f, 1f, 1f, 0.6f);
 		// The hit sprite stays at 0.6 alpha for a single frame, then goes back to full.
 		yield return new WaitForEndOfFrame();
@@ -398,7 +399,7 @@ public class EnemyCtrl : MonoBehaviour {
 
 	//Body_Eff 맞았을 때 이펙트 처리
 	IEnumerator ShotEffect_BODY() {
-		renderer = BODYObj.GetComponent<SpriteRenderer>();
+		SpriteRenderer renderer = BODYObj.GetComponent<SpriteRenderer>();
 		renderer.color = new Color(1f, 1f, 1f, 0.6f);
 		yield return new WaitForEndOfFrame();
 		renderer.color = new Color(1f, 1f, 1f, 1);
@@ -480,8 +481,9 @@ public class EnemyCtrl : MonoBehaviour {
 	}
 	//적의 머리를 날릴 때 구현되는 기능들
 	public void HeadShotStart() {
-		// isBossFinish makes sure one defeat counts only once, even if more hits land after the
-		// finishing one. HEADINDEX goes up by one with each head finish.
+		// isBossFinish makes sure one defeat counts and plays only once, even if more hits land
+		// after the finishing one. HEADINDEX goes up by one with each head finish.
+		if(isBossFinish) return;
 		if(!isBossFinish) {
 			isBossFinish = true;
 			int index = EncryptedPlayerPrefs.GetInt("HEADINDEX", 0);
@@ -498,12 +500,12 @@ public class EnemyCtrl : MonoBehaviour {
 		Shadow.SetActive(false);
 		//적이 풀 이벤트를 생성
 		EnemyGen.instance.GenManyItem();
-		// Shadow, item burst and fall all happen even if isBossFinish was already set.
 		StartCoroutine(HeadShot());
 	}
 
 	//적의 몸체를 날릴 때 구현되는 기능들
 	public void BodyShotStart() {
+		if(isBossFinish) return;
 		if(!isBossFinish) {
 			isBossFinish = true;
 
@@ -543,7 +545,7 @@ public class EnemyCtrl : MonoBehaviour {
 			// is used.
 			test = GetAngle(Player.transform.position, HandPos);
 		}
-		else if(GameObject.FindGameObjectWithTag("PLAYER") != null) {
+		else if(GameObject.FindGameObjectWithTag("PLAYER_HEAD") != null) {
 			Player = GameObject.FindGameObjectWithTag("PLAYER_HEAD");
 			test = GetAngle(Player.transform.position, HandPos);
 		}

@@ -242,8 +242,9 @@ public class EnemyCtrl2 : MonoBehaviour
 		}
 
 		// The danger taunt runs only when no taunt is showing, because MentTime clears isment
-		// after its wait and overlapping runs would blank each other's text early.
-		if (enegy < 0.3f && !isment)
+		// after its wait and overlapping runs would blank each other's text early; a killing hit
+		// gets the defeat taunt instead.
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 		{
 			StartCoroutine(MentTime(2));
 		}
@@ -309,7 +310,7 @@ public class EnemyCtrl2 : MonoBehaviour
 			enegy -= GameCtrl.instance.charac_power * 0.1f * (1 / ((70 + (EpiCtrl.instance.epinum * 5)) * powerconst + head_offset));
 		}
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 		{
 			StartCoroutine(MentTime(2));
 		}
@@ -363,7 +364,7 @@ public class EnemyCtrl2 : MonoBehaviour
 			enegy -= GameCtrl.instance.charac_power * 0.1f * (1 / ((70 + (EpiCtrl.instance.epinum * 5)) * powerconst + body_offset));
 		}
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 		{
 			StartCoroutine(MentTime(2));
 		}
@@ -426,7 +427,7 @@ public class EnemyCtrl2 : MonoBehaviour
 			enegy -= GameCtrl.instance.charac_power * 0.2f * (1 / ((70 + (EpiCtrl.instance.epinum * 5)) * powerconst + head_offset));
 		}
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 		{
 			StartCoroutine(MentTime(2));
 		}
@@ -481,7 +482,7 @@ public class EnemyCtrl2 : MonoBehaviour
 			enegy -= GameCtrl.instance.charac_power * 0.2f * (1 / ((70 + (EpiCtrl.instance.epinum * 5)) * powerconst + body_offset));
 		}
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 		{
 			StartCoroutine(MentTime(2));
 		}
@@ -529,7 +530,7 @@ public class EnemyCtrl2 : MonoBehaviour
     }
     IEnumerator ShotEffect_HEAD()
     {
-        renderer = HEADObj.GetComponent<SpriteRenderer>();
+        SpriteRenderer renderer = HEADObj.GetComponent<SpriteRenderer>();
         renderer.color = new Color(1f, 1f, 1f, 0.6f);    // Alpha값을 감소시킨다.
 
         yield return new WaitForSeconds(0.01f);
@@ -537,7 +538,7 @@ public class EnemyCtrl2 : MonoBehaviour
     }
     IEnumerator ShotEffect_BODY()
     {
-        renderer = BODYObj.GetComponent<SpriteRenderer>();
+        SpriteRenderer renderer = BODYObj.GetComponent<SpriteRenderer>();
         renderer.color = new Color(1f, 1f, 1f, 0.6f);    // Alpha값을 감소시킨다.
 
         yield return new WaitForSeconds(0.01f);
@@ -639,8 +640,9 @@ public class EnemyCtrl2 : MonoBehaviour
 	public void HeadShotStart()
 	{
 
-		// isBossFinish makes the streak update run once per enemy even if several killing hits
-		// land before the enemy is destroyed.
+		// isBossFinish makes the streak update and the fall run once per enemy even if several
+		// killing hits land before the enemy is destroyed.
+		if (isBossFinish) return;
 		if (!isBossFinish)
 		{
 			isBossFinish = true;
@@ -668,6 +670,7 @@ public class EnemyCtrl2 : MonoBehaviour
 
 	public void BodyShotStart()
 	{
+		if (isBossFinish) return;
 		if (!isBossFinish)
 		{
 			isBossFinish = true;

@@ -233,7 +233,7 @@ public class EnemyCtrl2_BK : MonoBehaviour
 
 	IEnumerator ShotEffect_HEAD()
 	{
-		renderer = GameObject.FindGameObjectWithTag("ENEMY_HEAD2").GetComponent<SpriteRenderer>();
+		SpriteRenderer renderer = GameObject.FindGameObjectWithTag("ENEMY_HEAD2").GetComponent<SpriteRenderer>();
 		renderer.color = new Color(1, 1, 1, 0.6f);
 		// The half-transparent flash lasts about one frame, then full opacity is restored.
 		yield return new WaitForSeconds(0.01f);
@@ -242,7 +242,7 @@ public class EnemyCtrl2_BK : MonoBehaviour
 
 	IEnumerator ShotEffect_BODY()
 	{
-		renderer = GameObject.FindGameObjectWithTag("ENEMY_BODY2").GetComponent<SpriteRenderer>();
+		SpriteRenderer renderer = GameObject.FindGameObjectWithTag("ENEMY_BODY2").GetComponent<SpriteRenderer>();
 		renderer.color = new Color(1, 1, 1, 0.6f);
 		yield return new WaitForSeconds(0.01f);
 		renderer.color = new Color(1, 1, 1, 1);
@@ -331,8 +331,12 @@ public class EnemyCtrl2_BK : MonoBehaviour
 
 	public void HeadShotStart()
 	{
-		// The flag makes HeadnumCheck run only once, however many more headshots arrive after
-		// death has begun. BodyShotStart has no such guard.
+		// The flag makes the death, and HeadnumCheck, run only once, however many more hits
+		// arrive after death has begun.
+		if(isBossFinish == true)
+		{
+			return;
+		}
 		if(isBossFinish == false)
 		{
 			isBossFinish = true;
@@ -344,6 +348,11 @@ public class EnemyCtrl2_BK : MonoBehaviour
 
 	public void BodyShotStart()
 	{
+		if(isBossFinish == true)
+		{
+			return;
+		}
+		isBossFinish = true;
 		this.Shadow.SetActive(false);
 		StartCoroutine(this.BodyShot());
 	}

@@ -54,7 +54,7 @@ public class EnemyCtrl_3head : MonoBehaviour
 	public GameObject HP;
 	public float test;
 	/// <summary>
-	/// Makes HeadShotStart and BodyShotStart save progress once per boss.
+	/// Makes HeadShotStart and BodyShotStart run, and save progress, once per boss.
 	/// </summary>
 	public bool isBossFinish;
 
@@ -345,6 +345,7 @@ IEnumerator MoveEnemy(){
 	/// first, then the variant tagged 3.
 	/// </summary>
 	IEnumerator ShotEffect_HEAD(){
+		SpriteRenderer renderer = null;
 		if (GameObject.FindGameObjectWithTag ("ENEMY_HEAD") != null) {
 			renderer = GameObject.FindGameObjectWithTag ("ENEMY_HEAD").GetComponent<SpriteRenderer> ();
 		} else if (GameObject.FindGameObjectWithTag ("ENEMY_HEAD3") != null) {
@@ -356,6 +357,7 @@ IEnumerator MoveEnemy(){
 	}
 
 	IEnumerator ShotEffect_BODY(){
+		SpriteRenderer renderer = null;
 		if (GameObject.FindGameObjectWithTag ("ENEMY_BODY") != null) {
 			renderer = GameObject.FindGameObjectWithTag ("ENEMY_BODY").GetComponent<SpriteRenderer> ();
 		} else if (GameObject.FindGameObjectWithTag ("ENEMY_BODY3") != null) {
@@ -499,10 +501,14 @@ IEnumerator MoveEnemy(){
 	}
 
 	/// <summary>
-	/// Head kill. On the first call it adds one to the HEADINDEX streak and saves the episode.
+	/// Head kill. Only the first call acts: it adds one to the HEADINDEX streak and saves the
+	/// episode.
 	/// </summary>
 	public void HeadShotStart()
 	{
+		if (isBossFinish == true) {
+			return;
+		}
 		if (isBossFinish == false) {
 			isBossFinish = true;
 			int Index = EncryptedPlayerPrefs.GetInt ("HEADINDEX", 0);
@@ -531,6 +537,9 @@ IEnumerator MoveEnemy(){
 	/// </summary>
 	public void BodyShotStart()
 	{
+		if (isBossFinish == true) {
+			return;
+		}
 		if (isBossFinish == false) {
 			isBossFinish = true;
 			EncryptedPlayerPrefs.SetInt ("HEADINDEX",0);
@@ -568,7 +577,7 @@ IEnumerator MoveEnemy(){
 		Player = GameObject.FindGameObjectWithTag ("PLAYER");
 		if (Player != null) {
 			test = GetAngle(Player.transform.position, HandPos); //발딛은 위치 , 손 위치
-		}else if (GameObject.FindGameObjectWithTag ("PLAYER") != null) {
+		}else if (GameObject.FindGameObjectWithTag ("PLAYER_HEAD") != null) {
 			Player = GameObject.FindGameObjectWithTag ("PLAYER_HEAD");
 			test = GetAngle(Player.transform.position, HandPos); //발딛은 위치 , 손 위치
 		} else {
@@ -750,7 +759,7 @@ IEnumerator MoveEnemy(){
 	/// Slides the head into place over 2 seconds and shows the health bar only after it arrives.
 	/// </summary>
 	IEnumerator ShowHead(){
-		iTween.MoveTo (Headobj, iTween.Hash ("x", HeadPos.transform.position.x,"y", HeadPos.transform.position.y,"z", HeadPos.transform.position.x, "time", 2f,"delay",0f, "easetype", iTween.EaseType.easeInOutExpo));
+		iTween.MoveTo (Headobj, iTween.Hash ("x", HeadPos.transform.position.x,"y", HeadPos.transform.position.y,"z", HeadPos.transform.position.z, "time", 2f,"delay",0f, "easetype", iTween.EaseType.easeInOutExpo));
 		yield return new WaitForSecondsRealtime (2f);
 		HP.SetActive (true);
 	}

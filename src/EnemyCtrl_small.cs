@@ -15,6 +15,8 @@ public class EnemyCtrl_small : MonoBehaviour
     public GameObject Hand;
     public int rnd;
     public int hpcount;
+    // True while Punch2 throws, so a second throw doesn't start over it.
+    public bool ispunching;
     public static EnemyCtrl_small instance;
     SpriteRenderer renderer;
 
@@ -137,7 +139,9 @@ public class EnemyCtrl_small : MonoBehaviour
 
     IEnumerator Punch2()
     {
-        test_E.instance.ismove = true;
+        if (ispunching) yield break;
+        ispunching = true;
+        bullet.GetComponent<test_E>().ismove = true;
 
         JointMotor2D motor = Hand.GetComponent<HingeJoint2D>().motor;
         motor.motorSpeed = -500f;
@@ -158,6 +162,7 @@ public class EnemyCtrl_small : MonoBehaviour
         // The next projectile is made only after the 1-second swing, so a projectile always waits
         // for the next throw.
         MakeItem();
+        ispunching = false;
 
     }
 
@@ -174,8 +179,7 @@ public class EnemyCtrl_small : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Space))
         {
-            // Space fires an extra throw outside the timer; the previous projectile is dropped and
-            // a second one is made.
+            // Space fires an extra throw outside the timer, unless a throw is already under way.
             StartCoroutine(Punch2());
         }
 
