@@ -83,10 +83,12 @@ public class EnemyCtrl : MonoBehaviour {
 		//레벨에 따른 시간변수 조절
 		SetLevel();
 		
-		// Start makes a weapon only if Pos holds none, so a hand never holds two.
+		// Start makes a weapon only if Pos holds none, so a hand never holds two; one it already
+		// holds is the one thrown.
 		if(Pos.GetComponentInChildren<test_E>() == null && Pos.GetComponentInChildren<KnifeCtrl_E>() == null && Pos.GetComponentInChildren<StoneCtrl_E>() == null) {
 			MakeItem();
 		}
+		else bullet = Pos.GetComponentInChildren<PolygonCollider2D>().gameObject;
 		//무기 공격 코루틴
 		StartCoroutine("Attack");
 	}
@@ -244,9 +246,10 @@ public class EnemyCtrl : MonoBehaviour {
 		if(!GameCtrl.instance.isepisode) enegy -= GameCtrl.instance.charac_power * 0.03f * (1f/((stage)*powerconst+body_offset));
 		else enegy -= GameCtrl.instance.charac_power * 0.03f * (1f/((70+EpiCtrl.instance.epinum * 10)*powerconst+body_offset));
 
-		// Below 0.3 the danger line plays, but only if no line is already showing. isment stays
-		// true for the 2 seconds a line is shown.
-		if (enegy < 0.3f && !isment)
+		// Below 0.3 the danger line plays, but only if no line is already showing and the hit
+		// doesn't finish the enemy, which gets the defeat line. isment stays true for the 2
+		// seconds a line is shown.
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 			StartCoroutine(MentTime(2));
 
 		// A bar at 0.04 or less counts as defeated, so the last hit doesn't have to bring it
@@ -278,7 +281,7 @@ public class EnemyCtrl : MonoBehaviour {
 		if(!GameCtrl.instance.isepisode) enegy -= GameCtrl.instance.charac_power * 0.1f * (1f/((stage)*powerconst+head_offset));
 		else enegy -= GameCtrl.instance.charac_power * 0.1f * (1f/((70+EpiCtrl.instance.epinum * 10)*powerconst+head_offset));
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 			StartCoroutine(MentTime(2));
 
 		if(enegy <= 0.04) {
@@ -303,7 +306,7 @@ public class EnemyCtrl : MonoBehaviour {
 		if(!GameCtrl.instance.isepisode) enegy -= GameCtrl.instance.charac_power * 0.05f * (1f/((stage)*powerconst+body_offset));
 		else enegy -= GameCtrl.instance.charac_power * 0.05f * (1f/((70+EpiCtrl.instance.epinum * 10)*powerconst+body_offset));
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 			StartCoroutine(MentTime(2));
 
 		if(enegy <= 0.04) {
@@ -333,7 +336,7 @@ public class EnemyCtrl : MonoBehaviour {
 		if(!GameCtrl.instance.isepisode) enegy -= GameCtrl.instance.charac_power * 0.2f * (1f/((stage)*powerconst+head_offset));
 		else enegy -= GameCtrl.instance.charac_power * 0.2f * (1f/((70+EpiCtrl.instance.epinum * 10)*powerconst+head_offset));
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 			StartCoroutine(MentTime(2));
 
 		if(enegy <= 0.04) {
@@ -353,9 +356,9 @@ public class EnemyCtrl : MonoBehaviour {
 		if(sound == 1) sfx.Play();
 
 		if(!GameCtrl.instance.isepisode) enegy -= GameCtrl.instance.charac_power * 0.1f * (1f/((stage)*powerconst+body_offset));
-		else enegy -= GameCtrl.instance.charac_power * 0.1f * (1f/((70+EpiCtrl.instance.epinum * 2) * powerconst+body_offset));
+		else enegy -= GameCtrl.instance.charac_power * 0.1f * (1f/((70+EpiCtrl.instance.epinum * 10) * powerconst+body_offset));
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 			StartCoroutine(MentTime(2));
 
 		if(enegy <= 0.04) {
@@ -387,7 +390,7 @@ public class EnemyCtrl : MonoBehaviour {
 
 	//Head_Eff 맞았을 때 이펙트 처리
 	IEnumerator ShotEffect_HEAD() {
-		renderer = HEADObj.GetComponent<SpriteRenderer>();
+		SpriteRenderer renderer = HEADObj.GetComponent<SpriteRenderer>();
 		renderer.color = new Color(1f, 1f, 1f, 0.6f);
 		// The hit sprite stays at 0.6 alpha for a single frame, then goes back to full.
 		yield return new WaitForEndOfFrame();
@@ -396,7 +399,7 @@ public class EnemyCtrl : MonoBehaviour {
 
 	//Body_Eff 맞았을 때 이펙트 처리
 	IEnumerator ShotEffect_BODY() {
-		renderer = BODYObj.GetComponent<SpriteRenderer>();
+		SpriteRenderer renderer = BODYObj.GetComponent<SpriteRenderer>();
 		renderer.color = new Color(1f, 1f, 1f, 0.6f);
 		yield return new WaitForEndOfFrame();
 		renderer.color = new Color(1f, 1f, 1f, 1);
@@ -478,8 +481,9 @@ public class EnemyCtrl : MonoBehaviour {
 	}
 	//적의 머리를 날릴 때 구현되는 기능들
 	public void HeadShotStart() {
-		// isBossFinish makes sure one defeat counts only once, even if more hits land after the
-		// finishing one. HEADINDEX goes up by one with each head finish.
+		// isBossFinish makes sure one defeat counts and plays only once, even if more hits land
+		// after the finishing one. HEADINDEX goes up by one with each head finish.
+		if(isBossFinish) return;
 		if(!isBossFinish) {
 			isBossFinish = true;
 			int index = EncryptedPlayerPrefs.GetInt("HEADINDEX", 0);
@@ -496,12 +500,12 @@ public class EnemyCtrl : MonoBehaviour {
 		Shadow.SetActive(false);
 		//적이 풀 이벤트를 생성
 		EnemyGen.instance.GenManyItem();
-		// Shadow, item burst and fall all happen even if isBossFinish was already set.
 		StartCoroutine(HeadShot());
 	}
 
 	//적의 몸체를 날릴 때 구현되는 기능들
 	public void BodyShotStart() {
+		if(isBossFinish) return;
 		if(!isBossFinish) {
 			isBossFinish = true;
 
@@ -541,7 +545,7 @@ public class EnemyCtrl : MonoBehaviour {
 			// is used.
 			test = GetAngle(Player.transform.position, HandPos);
 		}
-		else if(GameObject.FindGameObjectWithTag("PLAYER") != null) {
+		else if(GameObject.FindGameObjectWithTag("PLAYER_HEAD") != null) {
 			Player = GameObject.FindGameObjectWithTag("PLAYER_HEAD");
 			test = GetAngle(Player.transform.position, HandPos);
 		}
@@ -602,15 +606,15 @@ public class EnemyCtrl : MonoBehaviour {
 					StartCoroutine(MentTime(1));
 				}
 				if(GameCtrl.instance.isesc == false) {
-					if(GameObject.FindGameObjectWithTag("ITEM_E") != null) {
-						if(GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<test_E>() != null) {
-							test_E.instance.ismove = true;
+					if(bullet != null) {
+						if(bullet.GetComponent<test_E>() != null) {
+							bullet.GetComponent<test_E>().ismove = true;
 						}
-						if(GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<StoneCtrl_E>() != null) {
-							StoneCtrl_E.instance.ismove = true;
+						if(bullet.GetComponent<StoneCtrl_E>() != null) {
+							bullet.GetComponent<StoneCtrl_E>().ismove = true;
 						}
-						if(GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<KnifeCtrl_E>() != null) {
-							KnifeCtrl_E.instance.ismove = true;
+						if(bullet.GetComponent<KnifeCtrl_E>() != null) {
+							bullet.GetComponent<KnifeCtrl_E>().ismove = true;
 						}
 						Debug.Log("Hand");
 						//무기를 던지기 전에 적의 손을 먼저 회전시켜야 할 각도
@@ -640,7 +644,7 @@ public class EnemyCtrl : MonoBehaviour {
 						//무기에 중력 효과 제거
 						bullet.GetComponent<Rigidbody2D>().gravityScale = 0;
 						//위에 설정한 방향과 레벨에 따라서 속도의 크기가 달라지도록 설정
-						if(GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<test_E>() != null) {
+						if(bullet.GetComponent<test_E>() != null) {
 							if(stage % 10 == 8) {
 								// Stages ending in 8 throw this weapon more than three times
 								// faster, 25 against 7.
@@ -650,7 +654,7 @@ public class EnemyCtrl : MonoBehaviour {
 								bullet.GetComponent<Rigidbody2D>().velocity = dir * 7 * level;
 							}
 						}
-						if(GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<KnifeCtrl_E>() != null) {
+						if(bullet.GetComponent<KnifeCtrl_E>() != null) {
 							// Knives in stages ending in 9 fly at 190 times dir, against 17
 							// elsewhere.
 							if(stage % 10 == 9) {
@@ -660,7 +664,7 @@ public class EnemyCtrl : MonoBehaviour {
 								bullet.GetComponent<Rigidbody2D>().velocity = dir * 17 * level;
 							}
 						}
-						if(GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<StoneCtrl_E>() != null) {
+						if(bullet.GetComponent<StoneCtrl_E>() != null) {
 
 							bullet.GetComponent<Rigidbody2D>().velocity = dir * 25 * level;
 						}

@@ -95,9 +95,10 @@ public class EnemyCtrl2 : MonoBehaviour
 		SetLevel();
 
 		// A weapon is spawned only if none is already held under Pos, so a restart does not stack
-		// two weapons in the hand.
+		// two weapons in the hand; one already held is the one thrown.
 		if(Pos.GetComponentInChildren<test_E2>() == null)
 		MakeItem();
+		else bullet = Pos.GetComponentInChildren<test_E2>().gameObject;
 
 		StartCoroutine("Attack");
 	}
@@ -241,8 +242,9 @@ public class EnemyCtrl2 : MonoBehaviour
 		}
 
 		// The danger taunt runs only when no taunt is showing, because MentTime clears isment
-		// after its wait and overlapping runs would blank each other's text early.
-		if (enegy < 0.3f && !isment)
+		// after its wait and overlapping runs would blank each other's text early; a killing hit
+		// gets the defeat taunt instead.
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 		{
 			StartCoroutine(MentTime(2));
 		}
@@ -308,7 +310,7 @@ public class EnemyCtrl2 : MonoBehaviour
 			enegy -= GameCtrl.instance.charac_power * 0.1f * (1 / ((70 + (EpiCtrl.instance.epinum * 5)) * powerconst + head_offset));
 		}
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 		{
 			StartCoroutine(MentTime(2));
 		}
@@ -362,7 +364,7 @@ public class EnemyCtrl2 : MonoBehaviour
 			enegy -= GameCtrl.instance.charac_power * 0.1f * (1 / ((70 + (EpiCtrl.instance.epinum * 5)) * powerconst + body_offset));
 		}
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 		{
 			StartCoroutine(MentTime(2));
 		}
@@ -425,7 +427,7 @@ public class EnemyCtrl2 : MonoBehaviour
 			enegy -= GameCtrl.instance.charac_power * 0.2f * (1 / ((70 + (EpiCtrl.instance.epinum * 5)) * powerconst + head_offset));
 		}
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 		{
 			StartCoroutine(MentTime(2));
 		}
@@ -480,7 +482,7 @@ public class EnemyCtrl2 : MonoBehaviour
 			enegy -= GameCtrl.instance.charac_power * 0.2f * (1 / ((70 + (EpiCtrl.instance.epinum * 5)) * powerconst + body_offset));
 		}
 
-		if (enegy < 0.3f && !isment)
+		if (enegy < 0.3f && enegy > 0.04 && !isment)
 		{
 			StartCoroutine(MentTime(2));
 		}
@@ -528,7 +530,7 @@ public class EnemyCtrl2 : MonoBehaviour
     }
     IEnumerator ShotEffect_HEAD()
     {
-        renderer = HEADObj.GetComponent<SpriteRenderer>();
+        SpriteRenderer renderer = HEADObj.GetComponent<SpriteRenderer>();
         renderer.color = new Color(1f, 1f, 1f, 0.6f);    // Alpha값을 감소시킨다.
 
         yield return new WaitForSeconds(0.01f);
@@ -536,7 +538,7 @@ public class EnemyCtrl2 : MonoBehaviour
     }
     IEnumerator ShotEffect_BODY()
     {
-        renderer = BODYObj.GetComponent<SpriteRenderer>();
+        SpriteRenderer renderer = BODYObj.GetComponent<SpriteRenderer>();
         renderer.color = new Color(1f, 1f, 1f, 0.6f);    // Alpha값을 감소시킨다.
 
         yield return new WaitForSeconds(0.01f);
@@ -638,8 +640,9 @@ public class EnemyCtrl2 : MonoBehaviour
 	public void HeadShotStart()
 	{
 
-		// isBossFinish makes the streak update run once per enemy even if several killing hits
-		// land before the enemy is destroyed.
+		// isBossFinish makes the streak update and the fall run once per enemy even if several
+		// killing hits land before the enemy is destroyed.
+		if (isBossFinish) return;
 		if (!isBossFinish)
 		{
 			isBossFinish = true;
@@ -667,6 +670,7 @@ public class EnemyCtrl2 : MonoBehaviour
 
 	public void BodyShotStart()
 	{
+		if (isBossFinish) return;
 		if (!isBossFinish)
 		{
 			isBossFinish = true;
@@ -780,8 +784,8 @@ public class EnemyCtrl2 : MonoBehaviour
 				if (Pos.GetComponentInChildren<test_E2>() == null)
 					MakeItem();
 				
-                // Waiting one physics step lets a freshly spawned weapon exist before it is found
-                // by tag and launched.
+                // Waiting one physics step lets a freshly spawned weapon exist before it is
+                // launched.
                 yield return new WaitForFixedUpdate();
 
                 int rnd = UnityEngine.Random.Range(0, 2);
@@ -790,18 +794,17 @@ public class EnemyCtrl2 : MonoBehaviour
                     StartCoroutine(MentTime(1));
                 }
 
-                // Only the first object tagged ITEM_E2 is inspected, and the matching controller's
-                // static instance is set moving rather than that object's component.
-                if (!GameCtrl.instance.isesc && GameObject.FindGameObjectWithTag("ITEM_E2")!=null)
+                // The weapon in this enemy's hand is set moving, whatever other weapons are about.
+                if (!GameCtrl.instance.isesc && bullet != null)
 				{
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<test_E2>() != null)
-						test_E2.instance.ismove = true;
+					if (bullet.GetComponent<test_E2>() != null)
+						bullet.GetComponent<test_E2>().ismove = true;
 
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<KnifeCtrl_E>() != null)
-						KnifeCtrl_E.instance.ismove = true;
+					if (bullet.GetComponent<KnifeCtrl_E>() != null)
+						bullet.GetComponent<KnifeCtrl_E>().ismove = true;
 
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<StoneCtrl_E>() != null)
-						StoneCtrl_E.instance.ismove = true;
+					if (bullet.GetComponent<StoneCtrl_E>() != null)
+						bullet.GetComponent<StoneCtrl_E>().ismove = true;
 
 					JointMotor2D motor = Hand.GetComponent<HingeJoint2D>().motor;
 					motor.motorSpeed = -500;           // 모터 스피드
@@ -831,11 +834,11 @@ public class EnemyCtrl2 : MonoBehaviour
 
 					// Speed factor depends on weapon type: 10 for test_E2, 20 for KnifeCtrl_E, 16
 					// for StoneCtrl_E, each scaled by level.
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<test_E2>() != null)
+					if (bullet.GetComponent<test_E2>() != null)
 						bullet.GetComponent<Rigidbody2D>().velocity = dir * 10 * level;
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<KnifeCtrl_E>() != null)
+					if (bullet.GetComponent<KnifeCtrl_E>() != null)
 						bullet.GetComponent<Rigidbody2D>().velocity = dir * 20 * level;
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<StoneCtrl_E>() != null)
+					if (bullet.GetComponent<StoneCtrl_E>() != null)
 						bullet.GetComponent<Rigidbody2D>().velocity = dir * 16 * level;
 
 					yield return new WaitForSecondsRealtime(1f);

@@ -233,7 +233,7 @@ public class EnemyCtrl2_BK : MonoBehaviour
 
 	IEnumerator ShotEffect_HEAD()
 	{
-		renderer = GameObject.FindGameObjectWithTag("ENEMY_HEAD2").GetComponent<SpriteRenderer>();
+		SpriteRenderer renderer = GameObject.FindGameObjectWithTag("ENEMY_HEAD2").GetComponent<SpriteRenderer>();
 		renderer.color = new Color(1, 1, 1, 0.6f);
 		// The half-transparent flash lasts about one frame, then full opacity is restored.
 		yield return new WaitForSeconds(0.01f);
@@ -242,7 +242,7 @@ public class EnemyCtrl2_BK : MonoBehaviour
 
 	IEnumerator ShotEffect_BODY()
 	{
-		renderer = GameObject.FindGameObjectWithTag("ENEMY_BODY2").GetComponent<SpriteRenderer>();
+		SpriteRenderer renderer = GameObject.FindGameObjectWithTag("ENEMY_BODY2").GetComponent<SpriteRenderer>();
 		renderer.color = new Color(1, 1, 1, 0.6f);
 		yield return new WaitForSeconds(0.01f);
 		renderer.color = new Color(1, 1, 1, 1);
@@ -331,8 +331,12 @@ public class EnemyCtrl2_BK : MonoBehaviour
 
 	public void HeadShotStart()
 	{
-		// The flag makes HeadnumCheck run only once, however many more headshots arrive after
-		// death has begun. BodyShotStart has no such guard.
+		// The flag makes the death, and HeadnumCheck, run only once, however many more hits
+		// arrive after death has begun.
+		if(isBossFinish == true)
+		{
+			return;
+		}
 		if(isBossFinish == false)
 		{
 			isBossFinish = true;
@@ -344,6 +348,11 @@ public class EnemyCtrl2_BK : MonoBehaviour
 
 	public void BodyShotStart()
 	{
+		if(isBossFinish == true)
+		{
+			return;
+		}
+		isBossFinish = true;
 		this.Shadow.SetActive(false);
 		StartCoroutine(this.BodyShot());
 	}
@@ -400,17 +409,17 @@ public class EnemyCtrl2_BK : MonoBehaviour
 				yield return new WaitForSecondsRealtime(0.5f);
 				if (!GameCtrl.instance.isesc && GameObject.FindGameObjectWithTag("ITEM_E2") != null)
 				{
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<test_E2>() != null)
+					if (bullet.GetComponent<test_E2>() != null)
 					{
-						test_E2.instance.ismove = true;
+						bullet.GetComponent<test_E2>().ismove = true;
 					}
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<KnifeCtrl_E>() != null)
+					if (bullet.GetComponent<KnifeCtrl_E>() != null)
 					{
-						KnifeCtrl_E.instance.ismove = true;
+						bullet.GetComponent<KnifeCtrl_E>().ismove = true;
 					}
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<StoneCtrl_E>() != null)
+					if (bullet.GetComponent<StoneCtrl_E>() != null)
 					{
-						StoneCtrl_E.instance.ismove = true;
+						bullet.GetComponent<StoneCtrl_E>().ismove = true;
 					}
 					
 					JointMotor2D motor = Hand.GetComponent<HingeJoint2D>().motor;
@@ -431,18 +440,18 @@ public class EnemyCtrl2_BK : MonoBehaviour
 					{
 						sfx.Play();
 					}
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<test_E2>() != null)
+					if (bullet.GetComponent<test_E2>() != null)
 					{
 						// Each projectile type has its own base speed: 7 for test_E2, 15 for
 						// KnifeCtrl_E and 10 for StoneCtrl_E, each scaled by level. At level 2.0,
 						// a knife moves at dir * 30.
 						bullet.GetComponent<Rigidbody2D>().velocity = dir * 7f * level;
 					}
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<KnifeCtrl_E>() != null)
+					if (bullet.GetComponent<KnifeCtrl_E>() != null)
 					{
 						bullet.GetComponent<Rigidbody2D>().velocity = dir * 15f * level;
 					}
-					if (GameObject.FindGameObjectWithTag("ITEM_E2").GetComponent<StoneCtrl_E>() != null)
+					if (bullet.GetComponent<StoneCtrl_E>() != null)
 					{
 						bullet.GetComponent<Rigidbody2D>().velocity = dir * 10f * level;
 					}

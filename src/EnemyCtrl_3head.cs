@@ -54,7 +54,7 @@ public class EnemyCtrl_3head : MonoBehaviour
 	public GameObject HP;
 	public float test;
 	/// <summary>
-	/// Makes HeadShotStart and BodyShotStart save progress once per boss.
+	/// Makes HeadShotStart and BodyShotStart run, and save progress, once per boss.
 	/// </summary>
 	public bool isBossFinish;
 
@@ -92,9 +92,11 @@ public class EnemyCtrl_3head : MonoBehaviour
 		Pos = GameObject.FindGameObjectWithTag ("ITEMPOS_E");
         SetLevel ();
 		// A throwable may already be sitting under Pos. A new one is made only when none of the
-		// three item types is there, so there is at most one.
+		// three item types is there, so there is at most one; one already there is thrown.
 		if (Pos.GetComponentInChildren<test_E> () == null && Pos.GetComponentInChildren<KnifeCtrl_E> () == null && Pos.GetComponentInChildren<StoneCtrl_E> () == null) {
 			MakeItem ();
+		} else {
+			bullet = Pos.GetComponentInChildren<PolygonCollider2D> ().gameObject;
 		}
 		StartCoroutine ("Attack");
 	}
@@ -343,6 +345,7 @@ IEnumerator MoveEnemy(){
 	/// first, then the variant tagged 3.
 	/// </summary>
 	IEnumerator ShotEffect_HEAD(){
+		SpriteRenderer renderer = null;
 		if (GameObject.FindGameObjectWithTag ("ENEMY_HEAD") != null) {
 			renderer = GameObject.FindGameObjectWithTag ("ENEMY_HEAD").GetComponent<SpriteRenderer> ();
 		} else if (GameObject.FindGameObjectWithTag ("ENEMY_HEAD3") != null) {
@@ -354,6 +357,7 @@ IEnumerator MoveEnemy(){
 	}
 
 	IEnumerator ShotEffect_BODY(){
+		SpriteRenderer renderer = null;
 		if (GameObject.FindGameObjectWithTag ("ENEMY_BODY") != null) {
 			renderer = GameObject.FindGameObjectWithTag ("ENEMY_BODY").GetComponent<SpriteRenderer> ();
 		} else if (GameObject.FindGameObjectWithTag ("ENEMY_BODY3") != null) {
@@ -497,10 +501,14 @@ IEnumerator MoveEnemy(){
 	}
 
 	/// <summary>
-	/// Head kill. On the first call it adds one to the HEADINDEX streak and saves the episode.
+	/// Head kill. Only the first call acts: it adds one to the HEADINDEX streak and saves the
+	/// episode.
 	/// </summary>
 	public void HeadShotStart()
 	{
+		if (isBossFinish == true) {
+			return;
+		}
 		if (isBossFinish == false) {
 			isBossFinish = true;
 			int Index = EncryptedPlayerPrefs.GetInt ("HEADINDEX", 0);
@@ -529,6 +537,9 @@ IEnumerator MoveEnemy(){
 	/// </summary>
 	public void BodyShotStart()
 	{
+		if (isBossFinish == true) {
+			return;
+		}
 		if (isBossFinish == false) {
 			isBossFinish = true;
 			EncryptedPlayerPrefs.SetInt ("HEADINDEX",0);
@@ -566,7 +577,7 @@ IEnumerator MoveEnemy(){
 		Player = GameObject.FindGameObjectWithTag ("PLAYER");
 		if (Player != null) {
 			test = GetAngle(Player.transform.position, HandPos); //발딛은 위치 , 손 위치
-		}else if (GameObject.FindGameObjectWithTag ("PLAYER") != null) {
+		}else if (GameObject.FindGameObjectWithTag ("PLAYER_HEAD") != null) {
 			Player = GameObject.FindGameObjectWithTag ("PLAYER_HEAD");
 			test = GetAngle(Player.transform.position, HandPos); //발딛은 위치 , 손 위치
 		} else {
@@ -613,25 +624,25 @@ IEnumerator MoveEnemy(){
 					MakeItem ();
 				}
 
-				// A physics step passes before the ITEM_E lookup below, so an item made just now
-				// is included.
+				// A physics step passes before the item in the hand, perhaps made just now, is
+				// thrown.
 				yield return new WaitForFixedUpdate ();
-				if (GameCtrl.instance.isesc ==false && GameObject.FindGameObjectWithTag ("ITEM_E") != null) {
+				if (GameCtrl.instance.isesc ==false && bullet != null) {
 				//ITEM_E=ITEM THROW가 활성화되었다면
 
-                        if (GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<test_E>() != null)
+                        if (bullet.GetComponent<test_E>() != null)
                         {
-                            test_E.instance.ismove = true;
+                            bullet.GetComponent<test_E>().ismove = true;
                         }
-                        if (GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<StoneCtrl_E>() != null)
+                        if (bullet.GetComponent<StoneCtrl_E>() != null)
                         {
-                            StoneCtrl_E.instance.ismove = true;
+                            bullet.GetComponent<StoneCtrl_E>().ismove = true;
 
                         }
-                        if (GameObject.FindGameObjectWithTag("ITEM_E").GetComponent<KnifeCtrl_E>() != null)
+                        if (bullet.GetComponent<KnifeCtrl_E>() != null)
                         {
 
-                            KnifeCtrl_E.instance.ismove = true;
+                            bullet.GetComponent<KnifeCtrl_E>().ismove = true;
 
                         }
                         {
@@ -661,7 +672,7 @@ IEnumerator MoveEnemy(){
                             bullet.transform.parent = null;
                             bullet.AddComponent<Rigidbody2D>();
                             bullet.GetComponent<Rigidbody2D> ().gravityScale = 0f;
-                            if (GameObject.FindGameObjectWithTag ("ITEM_E").GetComponent<test_E> () != null) {
+                            if (bullet.GetComponent<test_E> () != null) {
                                 // Speed per item type scales with level. Stage ending in 8 is 35
                                 // for test_E, otherwise 7. Stage ending in 9 is 200 for knives,
                                 // otherwise 17. Stones are always 35.
@@ -672,14 +683,14 @@ IEnumerator MoveEnemy(){
                                 }
 
                             }
-                            if (GameObject.FindGameObjectWithTag ("ITEM_E").GetComponent<KnifeCtrl_E> () != null) {
+                            if (bullet.GetComponent<KnifeCtrl_E> () != null) {
                                 if (stage % 10 == 9) {
                                     bullet.GetComponent<Rigidbody2D> ().velocity = dir * 200f * level;
                                 } else {
                                     bullet.GetComponent<Rigidbody2D> ().velocity = dir * 17f * level;
                                 }	
                             }
-                            if (GameObject.FindGameObjectWithTag ("ITEM_E").GetComponent<StoneCtrl_E> () != null) {
+                            if (bullet.GetComponent<StoneCtrl_E> () != null) {
                                 bullet.GetComponent<Rigidbody2D> ().velocity = dir * 35f * level;
                             }
 
@@ -748,7 +759,7 @@ IEnumerator MoveEnemy(){
 	/// Slides the head into place over 2 seconds and shows the health bar only after it arrives.
 	/// </summary>
 	IEnumerator ShowHead(){
-		iTween.MoveTo (Headobj, iTween.Hash ("x", HeadPos.transform.position.x,"y", HeadPos.transform.position.y,"z", HeadPos.transform.position.x, "time", 2f,"delay",0f, "easetype", iTween.EaseType.easeInOutExpo));
+		iTween.MoveTo (Headobj, iTween.Hash ("x", HeadPos.transform.position.x,"y", HeadPos.transform.position.y,"z", HeadPos.transform.position.z, "time", 2f,"delay",0f, "easetype", iTween.EaseType.easeInOutExpo));
 		yield return new WaitForSecondsRealtime (2f);
 		HP.SetActive (true);
 	}

@@ -166,6 +166,19 @@ public class FightTests : Scene
 	}
 
 	[Fact]
+	public void TheThreeHeadedBossThrowsAWeaponAlreadyInItsHand()
+	{
+		EncryptedPlayerPrefs.SetInt("STAGE", 10);
+		Spawn(G.Man);
+		GameObject boss = Object.Instantiate(EG.Emenmy_Boss[0]);
+		GameObject held = Object.Instantiate(boss.GetComponent<EnemyCtrl_3head>().Item);
+		held.transform.parent = GameObject.FindGameObjectWithTag("ITEMPOS_E").transform;
+		Host.Seconds(5);
+		Assert.Null(held.transform.parent);
+		Assert.Equal(7 * 1.1f, held.GetComponent<Rigidbody2D>().velocity.magnitude, 3);
+	}
+
+	[Fact]
 	public void DeathEndsTheRunAndTenDiamondsBuyOneContinue()
 	{
 		StartStageOne();
@@ -266,6 +279,31 @@ public class FightTests : Scene
 		Land("PLAYER_HEAD");
 		Assert.Equal(1 - 7f / 325 - 7f / 130 - 7f / 65, player.enegy, 4);
 		Assert.Equal(player.enegy, player.img.fillAmount);
+	}
+
+	// A thrown weapon moves and flies at its own type's speed; one still in a hand doesn't move.
+	static void Thrown(GameObject weapon, bool ismove, float speed)
+	{
+		Rigidbody2D body = weapon.GetComponent<Rigidbody2D>();
+		Assert.Equal(body != null, ismove);
+		if (body != null) Assert.Equal(speed, body.velocity.magnitude, 3);
+	}
+
+	[Fact]
+	public void EachEnemyThrowsItsOwnWeaponAtItsOwnSpeed()
+	{
+		EncryptedPlayerPrefs.SetInt("STAGE", 1);
+		Spawn(G.Man);
+		Spawn(EG.Emenmy_Boss[1]);
+		Spawn(EG.Emenmy_Boss[1]);
+		Spawn(EG.Minions[1]);
+		Spawn(EG.Minions[0]);
+		Host.Seconds(8);
+		// at stage 1 a boss throws at 10*1.2, a minion a knife at 17 and a stone at 25
+		Assert.True(Host.All<test_E2>().FindAll(w => w.ismove).Count >= 4);
+		foreach (test_E2 w in Host.All<test_E2>()) Thrown(w.gameObject, w.ismove, 12);
+		foreach (KnifeCtrl_E w in Host.All<KnifeCtrl_E>()) Thrown(w.gameObject, w.ismove, 17);
+		foreach (StoneCtrl_E w in Host.All<StoneCtrl_E>()) Thrown(w.gameObject, w.ismove, 25);
 	}
 
 	[Fact]
@@ -393,6 +431,12 @@ public class FightTests : Scene
 		G.StartGamePopup();
 		Host.Seconds(5);
 		Assert.False(G.GameOverobj.activeSelf);
+		// a critical body hit on a minion in episode 1 takes P*0.1/((70+1*10)*3+2), P = 10
+		var minion = GameObject.FindGameObjectWithTag("ENEMY_BODY").GetComponentInParent<EnemyCtrl>();
+		float energy = minion.enegy;
+		CharacCtrl1.instance.isCri = true;
+		Throw(G.Man.GetComponent<CharacCtrl1>().Item[0], "ENEMY_BODY");
+		Assert.Equal(energy - 1f / 242, minion.enegy, 4);
 		KillAll();
 		Host.Seconds(1);
 		Assert.Equal("2030", G.CoinTxt.text);
