@@ -483,7 +483,6 @@ public class EnemyCtrl : MonoBehaviour {
 	public void HeadShotStart() {
 		// isBossFinish makes sure one defeat counts and plays only once, even if more hits land
 		// after the finishing one. HEADINDEX goes up by one with each head finish.
-		if(isBossFinish) return;
 		if(!isBossFinish) {
 			isBossFinish = true;
 			int index = EncryptedPlayerPrefs.GetInt("HEADINDEX", 0);
@@ -491,7 +490,7 @@ public class EnemyCtrl : MonoBehaviour {
 			EncryptedPlayerPrefs.SetInt("HEADINDEX", index);
 
 			GameCtrl.instance.HeadnumCheck();
-		}
+		} else return;
 		// The timer is stopped only when this is the last object tagged YOU.
 		if(GameObject.FindGameObjectsWithTag("YOU").Length == 1) {
 			EnemyGen.instance.StopTimer();
@@ -505,7 +504,6 @@ public class EnemyCtrl : MonoBehaviour {
 
 	//적의 몸체를 날릴 때 구현되는 기능들
 	public void BodyShotStart() {
-		if(isBossFinish) return;
 		if(!isBossFinish) {
 			isBossFinish = true;
 
@@ -517,7 +515,7 @@ public class EnemyCtrl : MonoBehaviour {
 			}
 
 			GameCtrl.instance.HeadnumCheck();
-		}
+		} else return;
 		// 그림자 제거
 		Shadow.SetActive(false);
 		//적이 풀 이벤트를 생성

@@ -642,7 +642,6 @@ public class EnemyCtrl2 : MonoBehaviour
 
 		// isBossFinish makes the streak update and the fall run once per enemy even if several
 		// killing hits land before the enemy is destroyed.
-		if (isBossFinish) return;
 		if (!isBossFinish)
 		{
 			isBossFinish = true;
@@ -654,6 +653,7 @@ public class EnemyCtrl2 : MonoBehaviour
 
 			GameCtrl.instance.HeadnumCheck();
 		}
+		else return;
 
 
 		// The timer stops only when this is the last object tagged YOU, so other live enemies keep
@@ -670,13 +670,13 @@ public class EnemyCtrl2 : MonoBehaviour
 
 	public void BodyShotStart()
 	{
-		if (isBossFinish) return;
 		if (!isBossFinish)
 		{
 			isBossFinish = true;
 
 			EncryptedPlayerPrefs.SetInt("HEADINDEX", 0);
 		}
+		else return;
 
 
 		if (GameObject.FindGameObjectsWithTag("YOU").Length == 1)

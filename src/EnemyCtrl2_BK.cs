@@ -333,14 +333,14 @@ public class EnemyCtrl2_BK : MonoBehaviour
 	{
 		// The flag makes the death, and HeadnumCheck, run only once, however many more hits
 		// arrive after death has begun.
-		if(isBossFinish == true)
-		{
-			return;
-		}
 		if(isBossFinish == false)
 		{
 			isBossFinish = true;
 			GameCtrl.instance.HeadnumCheck();
+		}
+		else
+		{
+			return;
 		}
 		this.Shadow.SetActive(false);
 		StartCoroutine(this.HeadShot());

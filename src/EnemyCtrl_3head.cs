@@ -506,9 +506,6 @@ IEnumerator MoveEnemy(){
 	/// </summary>
 	public void HeadShotStart()
 	{
-		if (isBossFinish == true) {
-			return;
-		}
 		if (isBossFinish == false) {
 			isBossFinish = true;
 			int Index = EncryptedPlayerPrefs.GetInt ("HEADINDEX", 0);
@@ -520,6 +517,8 @@ IEnumerator MoveEnemy(){
 				EncryptedPlayerPrefs.SetInt ("EPISODE", EpiCtrl.instance.epinum++);
 			}
 			GameCtrl.instance.HeadnumCheck ();
+		} else {
+			return;
 		}
 		// The spawn timer stops only when this is the last object tagged YOU.
 		if (GameObject.FindGameObjectsWithTag ("YOU").Length == 1) {
@@ -537,9 +536,6 @@ IEnumerator MoveEnemy(){
 	/// </summary>
 	public void BodyShotStart()
 	{
-		if (isBossFinish == true) {
-			return;
-		}
 		if (isBossFinish == false) {
 			isBossFinish = true;
 			EncryptedPlayerPrefs.SetInt ("HEADINDEX",0);
@@ -547,6 +543,8 @@ IEnumerator MoveEnemy(){
 				EncryptedPlayerPrefs.SetInt ("EPISODE", EpiCtrl.instance.epinum++);
 			}
 			GameCtrl.instance.HeadnumCheck ();
+		} else {
+			return;
 		}
 
 		if (GameObject.FindGameObjectsWithTag ("YOU").Length == 1) {
