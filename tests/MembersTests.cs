@@ -4,7 +4,7 @@ using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
-// The game's own members added in GameCtrl.10.cs and the enemy "test" weapons, each through the callers that join them.
+// The game's own members added in GameCtrl.ItemSpecs.cs and the enemy "test" weapons, each through the callers that join them.
 public class MembersTests : Scene
 {
 	[Fact]
