@@ -159,7 +159,7 @@ public partial class GameCtrl : MonoBehaviour
 
 	public void HeadShotTxt()
 	{
-		GameObject effect = Instantiate (HeadShot) as GameObject;
+		GameObject effect = Instantiate (HeadShot);
 	}
 
 	/// <summary>
@@ -254,7 +254,7 @@ public partial class GameCtrl : MonoBehaviour
 
 	private IEnumerator SpecialSkillIE_Storm()
 	{
-		GameObject skill = Instantiate (Special) as GameObject;
+		GameObject skill = Instantiate (Special);
 		yield return new WaitForEndOfFrame();
 	}
 

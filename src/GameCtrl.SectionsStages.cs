@@ -755,7 +755,7 @@ public partial class GameCtrl : MonoBehaviour {
 	private IEnumerator AgainIE(){
 		// This is a scaled wait, so it takes longer while timeScale is below 1.
 		yield return new WaitForSeconds (0.7f);
-		GameObject man = Instantiate (Man) as GameObject;
+		GameObject man = Instantiate (Man);
 		if (EnemyGen.instance.isTimemode == true) {
 			EnemyGen.instance.StopTimer ();
 			// Stopping the timer before starting it again restarts time mode from the beginning

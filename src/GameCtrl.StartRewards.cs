@@ -394,8 +394,8 @@ StartGame();
          SkillObj.SetActive(false);
          StageBottom.SetActive(true);
   
-        GameObject man_enemy = (GameObject) Instantiate(Man_pvp_enemy);
-        GameObject man = (GameObject) Instantiate(Man_pvp);
+        GameObject man_enemy = Instantiate(Man_pvp_enemy);
+        GameObject man = Instantiate(Man_pvp);
 
     readytxt.text = "READY";
     yield return new  WaitForSeconds(1.0f);
@@ -427,8 +427,8 @@ IEnumerator StartPvpAgainIE()
    
    ispvpstart = false;
  
-    GameObject man_enemy = (GameObject) Instantiate(Man_pvp_enemy);
-    GameObject man = (GameObject) Instantiate(Man_pvp);
+    GameObject man_enemy = Instantiate(Man_pvp_enemy);
+    GameObject man = Instantiate(Man_pvp);
 
     readytxt.text = "READY";
     yield return new  WaitForSeconds(1.0f);
@@ -498,7 +498,7 @@ IEnumerator StartPvpAgainIE()
          StageBottom.SetActive(true);
         
         
-        GameObject man = (GameObject) Instantiate(Man);
+        GameObject man = Instantiate(Man);
         yield return new  WaitForSeconds(1.0f);
         ResetCoolTime();
         isgetreward = false;
