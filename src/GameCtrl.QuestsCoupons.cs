@@ -244,13 +244,13 @@ public partial class GameCtrl : MonoBehaviour
     {
         float barfill = 0f;
 
-        int pvp = EncryptedPlayerPrefs.GetInt ("WIN", 0);
+        int win = EncryptedPlayerPrefs.GetInt ("WIN", 0);
         int total = EncryptedPlayerPrefs.GetInt ("QUESTPVP", 10);
         int reward = total * 150;
 
         // 10-win window with 0.1 per win. Target 20 with 15 wins gives (10-5)*0.1 = 0.5.
-        if (total - pvp >= 0) {
-            int forbar = 10 - (total - pvp);
+        if (total - win >= 0) {
+            int forbar = 10 - (total - win);
             barfill = forbar * 0.1f;
         }
         else {
@@ -267,9 +267,9 @@ public partial class GameCtrl : MonoBehaviour
         SoundCtrl.instance.SFX_button ();
 
         float barfill = 0f;
-        int pvp = EncryptedPlayerPrefs.GetInt ("WIN", 0);
+        int win = EncryptedPlayerPrefs.GetInt ("WIN", 0);
         int total = EncryptedPlayerPrefs.GetInt ("QUESTPVP", 10);
-        barfill = (float)pvp / (float)total;
+        barfill = (float)win / (float)total;
 
         // Pays total*150 stars, so 1500 at target 10. The target then rises by 10.
         if (barfill >= 1f)
@@ -289,13 +289,13 @@ public partial class GameCtrl : MonoBehaviour
     {
         float barfill = 0f;
 
-        int pvp = EncryptedPlayerPrefs.GetInt ("LOSE", 0);
+        int lose = EncryptedPlayerPrefs.GetInt ("LOSE", 0);
         int total = EncryptedPlayerPrefs.GetInt ("QUESTPVP2", 10);
         int reward = total*10;
 
         // Counts losses in the same 10-step window as wins. Target 10 with 4 losses gives 0.4.
-        if (total - pvp >= 0) {
-            int forbar = 10 - (total - pvp);
+        if (total - lose >= 0) {
+            int forbar = 10 - (total - lose);
             barfill = forbar * 0.1f;
         }
         else {
@@ -312,9 +312,9 @@ public partial class GameCtrl : MonoBehaviour
         SoundCtrl.instance.SFX_button ();
 
         float barfill = 0f;
-        int pvp = EncryptedPlayerPrefs.GetInt ("LOSE", 0);
+        int lose = EncryptedPlayerPrefs.GetInt ("LOSE", 0);
         int total = EncryptedPlayerPrefs.GetInt ("QUESTPVP2", 10);
-        barfill = (float)pvp / (float)total;
+        barfill = (float)lose / (float)total;
 
         // Pays total*10 stars, so 100 at target 10. The target then rises by 10.
         if (barfill >= 1f)
@@ -988,7 +988,7 @@ public partial class GameCtrl : MonoBehaviour
     /// Also reached through GetDiamondByCoupon from outside the coupon box, and it still closes
     /// CouponBox after 1 s.
     /// </summary>
-    IEnumerator GetDiamondByCouponIE (int _num)
+    IEnumerator GetDiamondByCouponIE (int _diamond)
     {
         if (!isKor) {
             ShowInfo ("SUCCESS");
@@ -996,7 +996,7 @@ public partial class GameCtrl : MonoBehaviour
             ShowInfo ("쿠폰 적용완료");
         }
         int diamond = EncryptedPlayerPrefs.GetInt ("DIAMOND", 10);
-        diamond += _num;
+        diamond += _diamond;
         EncryptedPlayerPrefs.SetInt ("DIAMOND", diamond);
         SetDiamondTxt ();
         yield return new WaitForSecondsRealtime (1f);
@@ -1055,14 +1055,14 @@ public partial class GameCtrl : MonoBehaviour
 
     public void DisableSample()
     {
-        int zero = EncryptedPlayerPrefs.GetInt ("STAGE", 0);
-        int buy = EncryptedPlayerPrefs.GetInt ("WEAPONSET", 0);
+        int stage = EncryptedPlayerPrefs.GetInt ("STAGE", 0);
+        int weaponset = EncryptedPlayerPrefs.GetInt ("WEAPONSET", 0);
         int weapons = EncryptedPlayerPrefs.GetInt ("WEAPONS", 0);
 
         // Trial items are taken back only when neither WEAPONSET nor WEAPONS is set. Items 3 to 43
         // are cleared. ITEM2 set by SetSample stays.
-        if (buy == 0 && weapons == 0) {
-            if (zero == 0) {
+        if (weaponset == 0 && weapons == 0) {
+            if (stage == 0) {
                 for (int i = 3; i <= 43; i++) {
                     EncryptedPlayerPrefs.SetInt ("ITEM" + (i), 0);
                 }
