@@ -561,8 +561,8 @@ public partial class GameCtrl : MonoBehaviour
             rnd_helmet = 45;
             rnd_armor = 62;
             int rnd = Random.Range(0, 100);
-            // Armor comes only from rolls 95, 85 and 75, so 3 of 100; 85 is taken here before the
-            // helmet range can see it.
+            // Armor comes only from rolls 95, 85 and 75, so 3 of 100; the helmet from rolls 86 to
+            // 90, so 5 of 100.
             if (rnd == 95 || rnd == 85 || rnd == 75) {
                 randomitem = rnd_armor;
             }

@@ -20,8 +20,8 @@ public partial class GameCtrl : MonoBehaviour {
 
 		// 아이템 소지 여부
 		int Itemcheck = EncryptedPlayerPrefs.GetInt ("ITEM" + itemnum, 0);
-		// This is the highest stage cleared. It defaults to 0 here, so on a new save every
-		// stage-locked item stays locked.
+		// This is the highest stage unlocked, one above the highest cleared. It defaults to 0
+		// here, so on a new save every stage-locked item stays locked.
 		int stageclear = EncryptedPlayerPrefs.GetInt ("MAXSTAGE", 0);
 
 		SetItemSpec();
@@ -505,7 +505,7 @@ public partial class GameCtrl : MonoBehaviour {
 
 		helmetnum = EncryptedPlayerPrefs.GetInt ("HELMET", 0);
 		// Helmets are stored as an offset into the item list. For example, HELMET 1 gives item 45,
-		// the first one the limits allow.
+		// and Charac_left still steps down to 44, HELMET 0.
 		itemnum = helmetnum+44;
 		leftlimit = 45;
 		rightlimit = 57;
@@ -925,7 +925,7 @@ public partial class GameCtrl : MonoBehaviour {
 		if (stagenum % 10 != 0) {
 			stagenum++;
 			setStageTxt ();
-			// A stage above the highest cleared one is shown with the lock image.
+			// A stage above MAXSTAGE, the highest unlocked one, is shown with the lock image.
 			if (stagenum <= StageClear) {
 				StageLockimg.SetActive (false);
 			} else {

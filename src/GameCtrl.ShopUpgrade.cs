@@ -949,7 +949,7 @@ public partial class GameCtrl : MonoBehaviour
 
         itemsection = 0;
 
-        // The shop always opens on the weapon section, and browsing is limited to items 1 to 43.
+        // The shop always opens on the weapon section, and browsing reaches items 0 to 43.
         leftlimit = 1;
         rightlimit = 43;
 

@@ -1252,8 +1252,8 @@ else
 
                     else if(MakeIDPopup.active == true)
                 {
-// The double-press exit works only in Korean, and only if InfoObj is already showing from the
-// first press.
+// The back key quits here only in Korean, and at the first press: ShowInfo has just shown
+// InfoObj, so the check below is always true.
 if(isKor == true)
                     {
                         ShowInfo("한번 더 누르면 종료됩니다");
