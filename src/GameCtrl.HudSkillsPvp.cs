@@ -27,7 +27,6 @@ public partial class GameCtrl : MonoBehaviour
 		if (eventcount2 >= 100) 
 		{
 			int eventitem1 = EncryptedPlayerPrefs.GetInt ("EVENT1", 0);
-			int _stage = EncryptedPlayerPrefs.GetInt ("STAGE", 0);
 			if (eventitem1 == 0) 
 			{
 				if (!isKor) {
@@ -50,9 +49,8 @@ public partial class GameCtrl : MonoBehaviour
 		eventcount3++;
 		if (eventcount3 >= 100) 
 		{
-			int eventitem1 = EncryptedPlayerPrefs.GetInt ("EVENT2", 0);
-			int _stage = EncryptedPlayerPrefs.GetInt ("STAGE", 0);
-			if (eventitem1 == 0) 
+			int eventitem2 = EncryptedPlayerPrefs.GetInt ("EVENT2", 0);
+			if (eventitem2 == 0) 
 			{
 
 				if (!isKor) {
@@ -80,9 +78,8 @@ public partial class GameCtrl : MonoBehaviour
 		eventcount4++;
 		if (eventcount4 >= 100) 
 		{
-			int eventitem1 = EncryptedPlayerPrefs.GetInt ("EVENT3", 0);
-			int _stage = EncryptedPlayerPrefs.GetInt ("STAGE", 0);
-			if (eventitem1 == 0) 
+			int eventitem3 = EncryptedPlayerPrefs.GetInt ("EVENT3", 0);
+			if (eventitem3 == 0) 
 			{
 
 				if (!isKor) {
@@ -112,9 +109,8 @@ public partial class GameCtrl : MonoBehaviour
 		eventcount5++;
 		if (eventcount5 >= 100) 
 		{
-			int eventitem1 = EncryptedPlayerPrefs.GetInt ("EVENT4", 0);
-			int _stage = EncryptedPlayerPrefs.GetInt ("STAGE", 0);
-			if (eventitem1 == 0) 
+			int eventitem4 = EncryptedPlayerPrefs.GetInt ("EVENT4", 0);
+			if (eventitem4 == 0) 
 			{
 
 				if (!isKor) {
@@ -584,10 +580,10 @@ public partial class GameCtrl : MonoBehaviour
 				LoadMyInfo ();
 				int rank = EncryptedPlayerPrefs.GetInt ("RANK", 0);
 
-				int f6 = EncryptedPlayerPrefs.GetInt ("FIELD6", 0);
-				int f7 = EncryptedPlayerPrefs.GetInt ("FIELD12", 0);
+				int field6 = EncryptedPlayerPrefs.GetInt ("FIELD6", 0);
+				int field12 = EncryptedPlayerPrefs.GetInt ("FIELD12", 0);
 
-				if(f6 == 1 && f7 == 1)
+				if(field6 == 1 && field12 == 1)
 				{
 					if (rank == 1) 
 					{
@@ -607,7 +603,7 @@ public partial class GameCtrl : MonoBehaviour
 					}
 
 				}
-				else if(f6 == 1 && f7 == 0)
+				else if(field6 == 1 && field12 == 0)
 				{
 					if (rank == 1) 
 					{
@@ -627,7 +623,7 @@ public partial class GameCtrl : MonoBehaviour
 					}
 
 				}
-				else if(f6 == 0 && f7 == 1)
+				else if(field6 == 0 && field12 == 1)
 				{
 					if (rank == 1) 
 					{
