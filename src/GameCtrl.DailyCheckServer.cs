@@ -799,8 +799,6 @@ public partial class GameCtrl : MonoBehaviour
 
 	public IEnumerator LoadServeCouponIE()
 	{
-		int pre_win = EncryptedPlayerPrefs.GetInt ("WIN", 0);
-		
 		string _id = EncryptedPlayerPrefs.GetString ("ID", "DEFAULT");
 		
 		WWWForm form = new WWWForm();
@@ -926,20 +924,20 @@ public partial class GameCtrl : MonoBehaviour
 
 		if (PVPPopup.active) {
 
-			int reward = after_win - pre_win;
+			int wins = after_win - pre_win;
 
-			if (reward > 0) {
+			if (wins > 0) {
 
-				int _reward = reward * 100;
+				int reward = wins * 100;
 
 				int coin = EncryptedPlayerPrefs.GetInt("COIN", 30);
-				coin += _reward;
+				coin += reward;
 				EncryptedPlayerPrefs.SetInt ("COIN", coin);
 
 				if (isKor) {
-					ShowInfo ("쉬는동안 " + reward + " 승리!!! ( 보상 : " + _reward + " STAR )");
+					ShowInfo ("쉬는동안 " + wins + " 승리!!! ( 보상 : " + reward + " STAR )");
 				} else {
-					ShowInfo ("DURING OFFLINE " + reward + " WIN!!! ( REWARD : " + _reward + " STAR )");
+					ShowInfo ("DURING OFFLINE " + wins + " WIN!!! ( REWARD : " + reward + " STAR )");
 				}
 
 				SetCoinTxt();
