@@ -224,16 +224,16 @@ public partial class GameCtrl : MonoBehaviour
        
         SoundCtrl.instance.SFX_button();
 
-        int _val = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        int music = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
 
-        if (_val == 0)
+        if (music == 0)
         {
             EncryptedPlayerPrefs.SetInt("MUSIC", 1);
             soundtxt.text = "ON";
 
             PlayMusic();
         }
-        else if (_val == 1)
+        else if (music == 1)
         {
             EncryptedPlayerPrefs.SetInt("MUSIC", 0);
             soundtxt.text = "OFF";
@@ -247,9 +247,9 @@ public partial class GameCtrl : MonoBehaviour
     /// </summary>
     public void PlayMusic()
     {
-        int _val = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        int music = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
 
-        if (_val == 1)
+        if (music == 1)
         {
             sfx.Stop();
             sfx.Play();
@@ -357,37 +357,37 @@ public partial class GameCtrl : MonoBehaviour
         // Each of the three field flags gives a discount, and more flags give a larger one. All
         // three pay 40%, and none pays the full fee. For example, 450 with FIELD1 and FIELD4 set
         // becomes 225.
-        int _slot1 = EncryptedPlayerPrefs.GetInt("FIELD1", 0);
-        int _slot4 = EncryptedPlayerPrefs.GetInt("FIELD4", 0);
-        int _slot10 = EncryptedPlayerPrefs.GetInt("FIELD10", 0);
+        int _field1 = EncryptedPlayerPrefs.GetInt("FIELD1", 0);
+        int _field4 = EncryptedPlayerPrefs.GetInt("FIELD4", 0);
+        int _field10 = EncryptedPlayerPrefs.GetInt("FIELD10", 0);
 
-        if(_slot1 == 1 && _slot4 == 1 && _slot10 == 1)
+        if(_field1 == 1 && _field4 == 1 && _field10 == 1)
         {
             // Rounding to two decimals and then casting to int drops the fraction, so 112.5
             // becomes 112.
             upgradefee = (int)(Mathf.Round((upgradefee * (0.4f)) / 0.01f) * 0.01f);
         }
-        else if(_slot1 == 1 && _slot4 == 1 && _slot10 == 0)
+        else if(_field1 == 1 && _field4 == 1 && _field10 == 0)
         {
             upgradefee = (int)(Mathf.Round((upgradefee * (0.5f)) / 0.01f) * 0.01f);
         }
-        else if (_slot1 == 1 && _slot4 == 0 && _slot10 == 1)
+        else if (_field1 == 1 && _field4 == 0 && _field10 == 1)
         {
             upgradefee = (int)(Mathf.Round((upgradefee * (0.6f)) / 0.01f) * 0.01f);
         }
-        else if (_slot1 == 0 && _slot4 == 1 && _slot10 == 1)
+        else if (_field1 == 0 && _field4 == 1 && _field10 == 1)
         {
             upgradefee = (int)(Mathf.Round((upgradefee * (0.7f)) / 0.01f) * 0.01f);
         }
-        else if (_slot1 == 1 && _slot4 == 0 && _slot10 == 0)
+        else if (_field1 == 1 && _field4 == 0 && _field10 == 0)
         {
             upgradefee = (int)(Mathf.Round((upgradefee * (0.7f)) / 0.01f) * 0.01f);
         }
-        else if (_slot1 == 0 && _slot4 == 1 && _slot10 == 0)
+        else if (_field1 == 0 && _field4 == 1 && _field10 == 0)
         {
             upgradefee = (int)(Mathf.Round((upgradefee * (0.8f)) / 0.01f) * 0.01f);
         }
-        else if (_slot1 == 0 && _slot4 == 0 && _slot10 == 1)
+        else if (_field1 == 0 && _field4 == 0 && _field10 == 1)
         {
             upgradefee = (int)(Mathf.Round((upgradefee * (0.9f)) / 0.01f) * 0.01f);
         }
@@ -747,9 +747,9 @@ public partial class GameCtrl : MonoBehaviour
 
         int _coin = EncryptedPlayerPrefs.GetInt("COIN", 30);
 
-        int tmpup = EncryptedPlayerPrefs.GetInt("ITEMUP" + itemnum, 0);
+        int up = EncryptedPlayerPrefs.GetInt("ITEMUP" + itemnum, 0);
 
-        if (_coin >= upgradefee && tmpup < 10)
+        if (_coin >= upgradefee && up < 10)
         {
 
             _coin -= upgradefee;
@@ -765,7 +765,7 @@ public partial class GameCtrl : MonoBehaviour
             SetUpgrade();
             SetItemSpec();
         }
-        else if(_coin >= upgradefee && tmpup >= 10 && tmpup < 50)
+        else if(_coin >= upgradefee && up >= 10 && up < 50)
         {
             if (InfoObj.active == true)
             {
@@ -791,9 +791,9 @@ public partial class GameCtrl : MonoBehaviour
 
                 // This repeats the chance formula from the roll coroutines so the shown percentage
                 // matches the normal roll. It does not match the video roll, which doubles it.
-                if (tmpup >= 10 && tmpup <= 25)
+                if (up >= 10 && up <= 25)
                 {
-                    int statitic = 80 - ((tmpup - 10) * 5);
+                    int statitic = 80 - ((up - 10) * 5);
 
                     int _field3 = EncryptedPlayerPrefs.GetInt("FIELD3", 0);
                     int _field7 = EncryptedPlayerPrefs.GetInt("FIELD7", 0);
@@ -895,7 +895,7 @@ public partial class GameCtrl : MonoBehaviour
             else
                 ShowInfo("STAR가 부족 합니다");
         }
-        else if(tmpup >= 50)
+        else if(up >= 50)
         {
             if(isKor != true)
             {
@@ -927,9 +927,9 @@ public partial class GameCtrl : MonoBehaviour
             InfoObj.SetActive(false);
         }
 
-        int ch = EncryptedPlayerPrefs.GetInt("MAKEID", 0);
+        int makeid = EncryptedPlayerPrefs.GetInt("MAKEID", 0);
 
-        if(ch == 1)
+        if(makeid == 1)
         {
             yield return StartCoroutine(LoadFieldBossListIE());
         }
@@ -1013,7 +1013,6 @@ public partial class GameCtrl : MonoBehaviour
     {
 
         EncryptedPlayerPrefs.SetFloat("SENS", sensval);
-        int headnumbest = EncryptedPlayerPrefs.GetInt("HEADNUMBEST", 0);
 
         int headtotal = EncryptedPlayerPrefs.GetInt("HEADTOTAL", 0);
         headtotal += headnum;
