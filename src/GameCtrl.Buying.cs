@@ -101,9 +101,9 @@ public partial class GameCtrl : MonoBehaviour {
 					diamond -= Item_Price [itemnum];
 					EncryptedPlayerPrefs.SetInt ("DIAMOND", diamond);
 					SetDiamondTxt ();
-					int healItem = EncryptedPlayerPrefs.GetInt ("STORM", 5);
-					healItem++;
-					EncryptedPlayerPrefs.SetInt ("STORM", healItem);
+					int stormItem = EncryptedPlayerPrefs.GetInt ("STORM", 5);
+					stormItem++;
+					EncryptedPlayerPrefs.SetInt ("STORM", stormItem);
 					SetItemnumtxt ();
 				} else {
 					if(isKor == false)
@@ -121,9 +121,9 @@ public partial class GameCtrl : MonoBehaviour {
 					diamond -= Item_Price [itemnum];
 					EncryptedPlayerPrefs.SetInt ("DIAMOND", diamond);
 					SetDiamondTxt ();
-					int healItem = EncryptedPlayerPrefs.GetInt ("DELAY", 5);
-					healItem++;
-					EncryptedPlayerPrefs.SetInt ("DELAY", healItem);
+					int delayItem = EncryptedPlayerPrefs.GetInt ("DELAY", 5);
+					delayItem++;
+					EncryptedPlayerPrefs.SetInt ("DELAY", delayItem);
 					SetItemnumtxt ();
 				} else {
 					if(isKor == false)
@@ -531,8 +531,8 @@ public partial class GameCtrl : MonoBehaviour {
                 }
             }
             else if (itemnum >= 61 && itemnum <= 77) {
-				int charidx = itemnum - 61;
-				EncryptedPlayerPrefs.SetInt ("BODY", charidx);
+				int bodyNum = itemnum - 61;
+				EncryptedPlayerPrefs.SetInt ("BODY", bodyNum);
                 if (GameObject.FindGameObjectWithTag ("PLAYER_BODY") != null) {
 					if (ispvp == false) {
 						CharacCtrl1.instance.ChangeBody ();
@@ -671,22 +671,22 @@ public partial class GameCtrl : MonoBehaviour {
 		InappBuyTxt.text = "" + (float)Item_Price[itemnum];
 		if (itemnum <= 43) {
 			float power = Item_Power [itemnum];
-			int downgrade = EncryptedPlayerPrefs.GetInt ("ITEMUP" + itemnum, 0);
+			int powerUp = EncryptedPlayerPrefs.GetInt ("ITEMUP" + itemnum, 0);
 			// Weapons gain 10% of base power per upgrade level. For example, base 50 at +3 gives
 			// 50 + 50*0.1*3 = 65.
-			float downratio = power * 0.1f * downgrade;
-			float downapply = power + downratio;
-			Powertxt.text = "" + downapply;
+			float gain = power * 0.1f * powerUp;
+			float powerresult = power + gain;
+			Powertxt.text = "" + powerresult;
 		}
 		else
 		{
-			float helmetdef = Item_Defense[itemnum];
-			int helmetUp = EncryptedPlayerPrefs.GetInt ("ITEMUP" + itemnum, 0);
+			float def = Item_Defense[itemnum];
+			int defUp = EncryptedPlayerPrefs.GetInt ("ITEMUP" + itemnum, 0);
 			// Non-weapons gain 80% of base defence per level. For example, base 10 at +2 gives 10
 			// + 10*0.8*2 = 26.
-			float gap = helmetdef * 0.8f * helmetUp;
-			float helmetresult = helmetdef + gap;
-			Defensetxt.text = "" + helmetresult;
+			float gain = def * 0.8f * defUp;
+			float defresult = def + gain;
+			Defensetxt.text = "" + defresult;
 		}
 		
 		if(itemnum <= 43)
