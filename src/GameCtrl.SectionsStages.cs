@@ -736,9 +736,8 @@ public partial class GameCtrl : MonoBehaviour {
 		// game time. The value can end a little below zero.
 		if (CoolTimeCtrl_timeitem.leftTime > 0) {
 			CoolTimeCtrl_timeitem.leftTime -= Time.deltaTime;
-			var tmpLeftTime = CoolTimeCtrl_timeitem.leftTime;
 			// Saved on every tick so the remaining time survives a restart.
-			EncryptedPlayerPrefs.SetFloat ("LEFTTIME", tmpLeftTime);
+			EncryptedPlayerPrefs.SetFloat ("LEFTTIME", CoolTimeCtrl_timeitem.leftTime);
 		}
 	}
 
@@ -846,8 +845,8 @@ public partial class GameCtrl : MonoBehaviour {
 		}
 		if (GameObject.FindGameObjectsWithTag ("PLAYER") != null) {
 			// Only the first PLAYER-tagged object is destroyed.
-			GameObject Obj = GameObject.FindGameObjectWithTag ("PLAYER");
-			Destroy (Obj);
+			GameObject player = GameObject.FindGameObjectWithTag ("PLAYER");
+			Destroy (player);
 		}
 
 		yield return new WaitForSeconds (0.2f);
@@ -881,8 +880,8 @@ public partial class GameCtrl : MonoBehaviour {
 			InfoObj.SetActive (false);
 		}
 		// With STAGE at 0 the game starts directly and the mode picker is skipped.
-		int epinum = EncryptedPlayerPrefs.GetInt ("STAGE", 0);
-		if (epinum == 0) {
+		int stage = EncryptedPlayerPrefs.GetInt ("STAGE", 0);
+		if (stage == 0) {
 			StartGame ();
 		} else {
 			SelectObj.SetActive (true);
@@ -919,14 +918,14 @@ public partial class GameCtrl : MonoBehaviour {
 	public void Stage_Right(){
 		SoundCtrl.instance.SFX_button ();
 		// MAXSTAGE defaults to 1 here, so stage 1 is unlocked on a new save.
-		int StageClear = EncryptedPlayerPrefs.GetInt ("MAXSTAGE", 1);
+		int maxstage = EncryptedPlayerPrefs.GetInt ("MAXSTAGE", 1);
 		// Paging stays inside one block of ten. For example, from stage 7 you can go right up to
 		// 10 but no further. Stages 11 to 20 are another block.
 		if (stagenum % 10 != 0) {
 			stagenum++;
 			setStageTxt ();
 			// A stage above MAXSTAGE, the highest unlocked one, is shown with the lock image.
-			if (stagenum <= StageClear) {
+			if (stagenum <= maxstage) {
 				StageLockimg.SetActive (false);
 			} else {
 				StageLockimg.SetActive (true);
@@ -936,7 +935,7 @@ public partial class GameCtrl : MonoBehaviour {
 
 	public void Stage_Left(){
 		SoundCtrl.instance.SFX_button ();
-		int StageClear = EncryptedPlayerPrefs.GetInt ("MAXSTAGE", 1);
+		int maxstage = EncryptedPlayerPrefs.GetInt ("MAXSTAGE", 1);
 		// The lock is hidden first. It is only shown again if the stage being moved to is above
 		// MAXSTAGE.
 		StageLockimg.SetActive (false);
@@ -944,7 +943,7 @@ public partial class GameCtrl : MonoBehaviour {
 		if (stagenum % 10 != 1) {
 			stagenum--;
 			setStageTxt ();
-			if (stagenum <= StageClear) {
+			if (stagenum <= maxstage) {
 				StageLockimg.SetActive (false);
 			} else {
 				StageLockimg.SetActive (true);
