@@ -470,8 +470,8 @@ IEnumerator StartPvpAgainIE()
             DoubleTimeObj.SetActive(false);
         }
         
-        int ch =  EncryptedPlayerPrefs.GetInt("COOLTIME",0);
-        if(ch == 1)
+        int cooltime =  EncryptedPlayerPrefs.GetInt("COOLTIME",0);
+        if(cooltime == 1)
         {
  CoolTimeItemObj.SetActive(false);
         }
@@ -992,28 +992,28 @@ if(isepisode == true)
         GameObject man = GameObject.FindGameObjectWithTag("PLAYER");
         Destroy(man);
         
-        GameObject [] man2 = GameObject.FindGameObjectsWithTag("YOU");
-        foreach(var man_2 in man2)
+        GameObject [] enemies = GameObject.FindGameObjectsWithTag("YOU");
+        foreach(var enemy in enemies)
         {
-            Destroy(man_2);
+            Destroy(enemy);
         }
         
-        GameObject [] man3 = GameObject.FindGameObjectsWithTag("ITEM");
-        foreach(var man_3 in man3)
+        GameObject [] weapons = GameObject.FindGameObjectsWithTag("ITEM");
+        foreach(var weapon in weapons)
         {
-            Destroy(man_3);
+            Destroy(weapon);
         }
         
-        GameObject [] man4 = GameObject.FindGameObjectsWithTag("ITEM_E");
-        foreach(var man_4 in man4)
+        GameObject [] enemyWeapons = GameObject.FindGameObjectsWithTag("ITEM_E");
+        foreach(var enemyWeapon in enemyWeapons)
         {
-            Destroy(man_4);
+            Destroy(enemyWeapon);
         }
         
-        GameObject [] man5 = GameObject.FindGameObjectsWithTag("ITEM_E2");
-        foreach(var man_5 in man5)
+        GameObject [] enemyWeapons2 = GameObject.FindGameObjectsWithTag("ITEM_E2");
+        foreach(var enemyWeapon2 in enemyWeapons2)
         {
-            Destroy(man_5);
+            Destroy(enemyWeapon2);
         }
    }
    
