@@ -379,7 +379,7 @@ public partial class GameCtrl : MonoBehaviour {
 			// throws.
 			FieldChracHelmet_img.GetComponent<SpriteRenderer> ().sprite = Item_clip [pvp_helmetnum + 44];
 			FieldChracArmor_img.GetComponent<SpriteRenderer> ().sprite = Item_clip [pvp_bodynum + 61];
-			FieldChracItem_img.GetComponent<SpriteRenderer> ().sprite = Item_clip [pvp_itemnum - 0];
+			FieldChracItem_img.GetComponent<SpriteRenderer> ().sprite = Item_clip [pvp_itemnum];
 
 			if (InfoObj.active) {
 				InfoObj.SetActive (false);
