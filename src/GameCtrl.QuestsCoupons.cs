@@ -1032,8 +1032,8 @@ public partial class GameCtrl : MonoBehaviour
         // ITEM43 as owned for the trial. The trial panel shows only when the held item number is
         // above 1.
         int sampleitem = EncryptedPlayerPrefs.GetInt ("SAMPLE", 0);
-        int sample = EncryptedPlayerPrefs.GetInt ("SAMPLEUSE", 0);
-        if (sampleitem == 0 && sample < sampleuselimit) {
+        int sampleuse = EncryptedPlayerPrefs.GetInt ("SAMPLEUSE", 0);
+        if (sampleitem == 0 && sampleuse < sampleuselimit) {
             if (itemnum > 1) {
                 SampleItemObj.SetActive (true);
             } else {
