@@ -144,7 +144,7 @@ public partial class GameCtrl : MonoBehaviour {
 			// Unlock rule for an unowned item: MAXSTAGE must reach the number in the check, and
 			// the label names the stage one lower. For example, item 45 needs MAXSTAGE of at least
 			// 2 and shows "CLEAR STAGE 1". isbuy records the result.
-			if (itemnum == 45) { // 선라이트 스테이지 2 클리어 시
+			if (itemnum == 45) { // 선라이트 스테이지 1 클리어 시
 				if (stageclear < 2) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 1";
@@ -155,7 +155,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 46) { // 레이포스 스테이지 3 클리어 시
+			} else if (itemnum == 46) { // 레이포스 스테이지 2 클리어 시
 				if (stageclear < 3) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 2";
@@ -166,7 +166,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 47) { // 메타리 스테이지 6 클리어 시
+			} else if (itemnum == 47) { // 메타리 스테이지 5 클리어 시
 				if (stageclear < 6) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 5";
@@ -177,7 +177,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 48) { // 스파크50 스테이지 11 클리어 시
+			} else if (itemnum == 48) { // 스파크50 스테이지 10 클리어 시
 				if (stageclear < 11) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 10";
@@ -188,7 +188,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 49) { // 클러스터 스테이지 16 클리어 시
+			} else if (itemnum == 49) { // 클러스터 스테이지 15 클리어 시
 				if (stageclear < 16) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 15";
@@ -199,7 +199,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 50) { // 마즈멜로 스테이지 21 클리어 시
+			} else if (itemnum == 50) { // 마즈멜로 스테이지 20 클리어 시
 				if (stageclear < 21) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 20";
@@ -210,7 +210,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 51) { // 퀘이사 스테이지 26 클리어 시
+			} else if (itemnum == 51) { // 퀘이사 스테이지 25 클리어 시
 				if (stageclear < 26) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 25";
@@ -221,7 +221,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 52) { // 스위치 스테이지 34 클리어 시
+			} else if (itemnum == 52) { // 스위치 스테이지 33 클리어 시
 				if (stageclear < 34) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 33";
@@ -232,7 +232,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 53) { // 피즈짓 스테이지 41 클리어 시
+			} else if (itemnum == 53) { // 피즈짓 스테이지 40 클리어 시
 				if (stageclear < 41) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 40";
@@ -243,7 +243,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 54) { // 에어스 스테이지 48 클리어 시
+			} else if (itemnum == 54) { // 에어스 스테이지 47 클리어 시
 				if (stageclear < 48) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 47";
@@ -254,7 +254,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 55) { // 클라이오드 스테이지 51 클리어 시
+			} else if (itemnum == 55) { // 클라이오드 스테이지 50 클리어 시
 				if (stageclear < 51) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 50";
@@ -265,7 +265,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 56) { // DX 스테이지 56 클리어 시
+			} else if (itemnum == 56) { // DX 스테이지 55 클리어 시
 				if (stageclear < 56) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 55";
@@ -276,7 +276,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 57) { // 이디스 스테이지 61 클리어 시
+			} else if (itemnum == 57) { // 이디스 스테이지 60 클리어 시
 				if (stageclear < 61) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 60";
@@ -321,7 +321,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 65) { // PF-CL20(방어구) - 21스테이지 클리어 시
+			} else if (itemnum == 65) { // PF-CL20(방어구) - 20스테이지 클리어 시
 				if (stageclear < 21) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 20";
@@ -332,7 +332,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 66) { // PF-QS30(방어구) - 31스테이지 클리어 시
+			} else if (itemnum == 66) { // PF-QS30(방어구) - 30스테이지 클리어 시
 				if (stageclear < 31) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 30";
@@ -343,7 +343,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 67) { // PF-SSW38(방어구) - 38스테이지 클리어 시
+			} else if (itemnum == 67) { // PF-SSW38(방어구) - 37스테이지 클리어 시
 				if (stageclear < 38) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 37";
@@ -376,7 +376,7 @@ public partial class GameCtrl : MonoBehaviour {
 					BuyBtn.SetActive (true);
 					CheckBuy.SetActive (false);
 				}
-			} else if (itemnum == 70) { // PF-AC61(방어구) - 61스테이지 클리어 시
+			} else if (itemnum == 70) { // PF-AC61(방어구) - 60스테이지 클리어 시
 				if (stageclear < 61) {
 					isbuy = false;
 					contxt.text = "CLEAR STAGE 60";
