@@ -67,12 +67,12 @@ public class CoolTimeCtrl : MonoBehaviour {
 					if (btn) btn.enabled = true;
 				}
 				float amount = 1 - leftTime / cooltime;
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 			}
 			else
 			{
 				float amount = 1 - leftTime / cooltime;
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 				
 				leftTime = 0.0f;
 				if (btn) btn.enabled = true;

@@ -68,12 +68,12 @@ public class CoolTimeCtrl_delay : MonoBehaviour {
 				// Reads the multiplier every frame, so changing it mid-cooldown makes the fill
 				// jump.
 				float amount = 1 - leftTime / (cooltime * GameCtrl.instance.cooltimeconst_delay);
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 			}
 			else
 			{
 				float amount = 1 - leftTime / (cooltime * GameCtrl.instance.cooltimeconst_delay);
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 				
 				leftTime = 0.0f;
 				if (btn)btn.enabled = true;

@@ -68,12 +68,12 @@ public class CoolTimeCtrl_healing : MonoBehaviour {
 				// Divides by the current product each frame, so a multiplier change mid-cooldown
 				// moves the fill at once.
 				float amount = 1 - leftTime / (cooltime * GameCtrl.instance.cooltimeconst_healing);
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 			}
 			else
 			{
 				float amount = 1 - leftTime / (cooltime * GameCtrl.instance.cooltimeconst_healing);
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 				
 				leftTime = 0.0f;
 				if (btn)btn.enabled = true;

@@ -65,12 +65,12 @@ public class CoolTimeCtrl_punch : MonoBehaviour {
 				}
 				// An Item_Delay entry of 5 with 2 seconds left gives 1 - 2/5 = 0.6.
 				float amount = 1 - leftTime / cooltime;
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 			}
 			else
 			{
 				float amount = 1 - leftTime / cooltime;
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 				
 				leftTime = 0.0f;
 				if (btn) btn.enabled = true;

@@ -65,12 +65,12 @@ public class CoolTimeCtrl_punch1 : MonoBehaviour {
 				}
 				// A delay of 4 with 1 second left gives a fill of 1 - 1/4 = 0.75.
 				float amount = 1 - leftTime / cooltime;
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 			}
 			else
 			{
 				float amount = 1 - leftTime / cooltime;
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 				
 				leftTime = 0.0f;
 				if (btn) btn.enabled = true;

@@ -68,12 +68,12 @@ public class CoolTimeCtrl_storm : MonoBehaviour {
 				// Divides by the product read this frame, so the fill follows multiplier changes
 				// immediately.
 				float amount = 1 - leftTime / (cooltime * GameCtrl.instance.cooltimeconst_storm);
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 			}
 			else
 			{
 				float amount = 1 - leftTime / (cooltime * GameCtrl.instance.cooltimeconst_storm);
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 				
 				leftTime = 0.0f;
 				if (btn)btn.enabled = true;

@@ -82,12 +82,12 @@ public class CoolTimeCtrl_timeitem : MonoBehaviour {
 				}
 				// 120 of 300 seconds left gives 0.6.
 				float amount = 1 - leftTime / cooltime;
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 			}
 			else
 			{
 				float amount = 1 - leftTime / cooltime;
-				if (img) img.fillAmount = (float)amount;
+				if (img) img.fillAmount = amount;
 				
 				leftTime = 0.0f;
 				EncryptedPlayerPrefs.SetFloat("LEFTTIME", leftTime);
