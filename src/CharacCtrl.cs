@@ -111,7 +111,7 @@ public class CharacCtrl : MonoBehaviour
         // coroutines. It must be a valid index into Item, whose declared size of 6 is replaced by
         // the array set in the Inspector.
         itemnum = EncryptedPlayerPrefs.GetInt("ITEM", 0);
-        bullet = Instantiate(Item[itemnum], HandPos, Quaternion.identity) as GameObject;
+        bullet = Instantiate(Item[itemnum], HandPos, Quaternion.identity);
 
         isitemmade = true;
     }

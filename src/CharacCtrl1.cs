@@ -267,7 +267,7 @@ public class CharacCtrl1 : MonoBehaviour {
         // effect on the next weapon made.
         this.itemnum = EncryptedPlayerPrefs.GetInt("ITEM", 0);
        
-        bullet = Instantiate(this.Item[itemnum], HandPos, Quaternion.identity) as GameObject;
+        bullet = Instantiate(this.Item[itemnum], HandPos, Quaternion.identity);
         // isitemmade opens the drag and release handling in Update. It is cleared on release.
         this.isitemmade = true;
         this.ismaking = false;

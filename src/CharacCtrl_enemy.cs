@@ -206,9 +206,9 @@ public class CharacCtrl_enemy : MonoBehaviour {
 			if (pvp_exact == 1) {
 				// The 180 degree X rotation flips the weapon to face the player side. The Z
 				// rotation is the angle from this object to the player's head.
-				bullet = Instantiate (Item [itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle + rnd)) as GameObject;
+				bullet = Instantiate (Item [itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle + rnd));
 			} else {
-				bullet = Instantiate (Item [itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle - 1.5f)) as GameObject;
+				bullet = Instantiate (Item [itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle - 1.5f));
 			}
 			isitemmade = true;
 			isfindTarget = true;
@@ -386,9 +386,9 @@ public class CharacCtrl_enemy : MonoBehaviour {
 		if (Target != null) {
 			itemangle = GetAngle (transform.position, Target.transform.position);
 			if (pvp_exact == 1) {
-				bullet = Instantiate (Item [pvp_itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle + rnd)) as GameObject;
+				bullet = Instantiate (Item [pvp_itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle + rnd));
 			} else {
-				bullet = Instantiate (Item [pvp_itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle - 1.5f)) as GameObject;
+				bullet = Instantiate (Item [pvp_itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle - 1.5f));
 			}
 		}
 		// isitemmade is set even when Target is null, so Attack may throw the old bullet

@@ -337,14 +337,12 @@ public class CharacCtrl_pvp : MonoBehaviour {
 		// and is aimed by dragging.
 		if (GameCtrl.instance.isauto) {
 			if (charac_exact == 1) {
-			bullet = Instantiate (Item[itemnum], HandPos, Quaternion.Euler (0, 0, itemangle + randomangle)) 
-				as GameObject;
+			bullet = Instantiate (Item[itemnum], HandPos, Quaternion.Euler (0, 0, itemangle + randomangle));
 			} else {
-			bullet = Instantiate (Item[itemnum], HandPos, Quaternion.Euler (0, 0, itemangle - 1.5f)) 
-				as GameObject;
+			bullet = Instantiate (Item[itemnum], HandPos, Quaternion.Euler (0, 0, itemangle - 1.5f));
 			}
 		} else {
-			bullet= Instantiate (Item[itemnum], HandPos, Quaternion.identity) as GameObject;
+			bullet= Instantiate (Item[itemnum], HandPos, Quaternion.identity);
 		}
 		isitemmade = true;
 			
@@ -388,14 +386,12 @@ public class CharacCtrl_pvp : MonoBehaviour {
 		}
 		if (GameCtrl.instance.isauto) {
 			if (charac_exact == 1) {
-				bullet = Instantiate (Item[itemnum], HandPos, Quaternion.Euler (0, 0, itemangle + randomangle)) 
-				as GameObject;}
+				bullet = Instantiate (Item[itemnum], HandPos, Quaternion.Euler (0, 0, itemangle + randomangle));}
 			else {
-				bullet = Instantiate(Item[itemnum],HandPos, Quaternion.Euler (0,0, itemangle - 1.5f)) 
-				as GameObject;
+				bullet = Instantiate(Item[itemnum],HandPos, Quaternion.Euler (0,0, itemangle - 1.5f));
 			}
 		} else {
-			bullet= Instantiate (Item[itemnum], HandPos, Quaternion.identity) as GameObject;
+			bullet= Instantiate (Item[itemnum], HandPos, Quaternion.identity);
 		}
 		isitemmade = true;
 		// ismaking is cleared a frame after the spawn, so a MakeItem call in the same frame cannot
