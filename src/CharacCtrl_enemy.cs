@@ -162,8 +162,8 @@ public class CharacCtrl_enemy : MonoBehaviour {
 
 		if (GameObject.Find ("IMG_E") != null) {
 			isfindimg = true;
-			GameObject Tempobj = GameObject.Find ("IMG_E");
-			img = Tempobj.GetComponentInChildren<Image> ();
+			GameObject imageObj = GameObject.Find ("IMG_E");
+			img = imageObj.GetComponentInChildren<Image> ();
 			img.fillAmount = enegy;
 		}
 
@@ -186,7 +186,7 @@ public class CharacCtrl_enemy : MonoBehaviour {
 
 
 
-		float left =  Mathf.Clamp (HeadObj.transform.eulerAngles.z, 0f, 30f);
+		float headAngle =  Mathf.Clamp (HeadObj.transform.eulerAngles.z, 0f, 30f);
 		StartCheckHP ();
 
 
@@ -198,7 +198,7 @@ public class CharacCtrl_enemy : MonoBehaviour {
 		// The integer overload of Random.Range excludes the upper bound, so the aim offset is a
 		// whole number from -10 to 6 degrees. It is used only when pvp_exact is 1; otherwise the
 		// aim is a fixed 1.5 degrees below the target.
-		float rnd = Random.Range (-10, 7);
+		float randomangle = Random.Range (-10, 7);
 		itemnum = pvp_itemnum;
 		Target = GameObject.FindGameObjectWithTag ("PLAYER_HEAD");
 		if (Target != null) {
@@ -206,7 +206,7 @@ public class CharacCtrl_enemy : MonoBehaviour {
 			if (pvp_exact == 1) {
 				// The 180 degree X rotation flips the weapon to face the player side. The Z
 				// rotation is the angle from this object to the player's head.
-				bullet = Instantiate (Item [itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle + rnd));
+				bullet = Instantiate (Item [itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle + randomangle));
 			} else {
 				bullet = Instantiate (Item [itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle - 1.5f));
 			}
@@ -244,8 +244,8 @@ public class CharacCtrl_enemy : MonoBehaviour {
 
         for (int i = 0; i <= 6; i++) {
             Debug.Log("Data : " + arrJewels[i]);
-            int num = int.Parse (arrJewels [i]);
-            if (num == 1) {
+            int jewelFlag = int.Parse (arrJewels [i]);
+            if (jewelFlag == 1) {
                 GameCtrl.instance.YouJewel[i].SetActive(true);
             }
         }
@@ -376,7 +376,7 @@ public class CharacCtrl_enemy : MonoBehaviour {
 		
 		ismaking = true;
 		isweaponcrash = false;
-		float rnd = Random.Range (-10, 7);
+		float randomangle = Random.Range (-10, 7);
 		// The cooldown display is reset to the same delay the enemy waits before its next weapon
 		// appears.
 		CoolTimeCtrl_punch1.instance.cooltime = pvp_delay;
@@ -386,7 +386,7 @@ public class CharacCtrl_enemy : MonoBehaviour {
 		if (Target != null) {
 			itemangle = GetAngle (transform.position, Target.transform.position);
 			if (pvp_exact == 1) {
-				bullet = Instantiate (Item [pvp_itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle + rnd));
+				bullet = Instantiate (Item [pvp_itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle + randomangle));
 			} else {
 				bullet = Instantiate (Item [pvp_itemnum], HandPos, Quaternion.Euler (180, 0f, itemangle - 1.5f));
 			}
@@ -983,8 +983,8 @@ public class CharacCtrl_enemy : MonoBehaviour {
 
 
 			isfindimg = true;
-			GameObject Tempobj = GameObject.Find ("IMG_E");
-			img = Tempobj.GetComponentInChildren<Image> ();
+			GameObject imageObj = GameObject.Find ("IMG_E");
+			img = imageObj.GetComponentInChildren<Image> ();
 			img.fillAmount = enegy;
 		}
     }
