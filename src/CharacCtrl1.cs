@@ -128,7 +128,7 @@ public class CharacCtrl1 : MonoBehaviour {
         // The hand's start position is captured before MakeItem, because every new weapon is
         // spawned at HandPos.
         this.HandPos = Hand.transform.position;
-        float a = Mathf.Clamp(HeadObj.transform.eulerAngles.z, 0, 30);
+        float headAngle = Mathf.Clamp(HeadObj.transform.eulerAngles.z, 0, 30);
         // This starts the 5.5-second item-drop loop. It is stopped by name, so the string must
         // match the method name.
         this.StartCheckHP();

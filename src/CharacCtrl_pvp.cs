@@ -139,9 +139,9 @@ public class CharacCtrl_pvp : MonoBehaviour {
 		// Field battles resume with the health saved from the previous fight instead of a full
 		// bar.
 		if (GameCtrl.instance.isfieldbattle) {
-			float change = 1f ;
-			change = EncryptedPlayerPrefs.GetFloat ("FIELDENEGY",1f);
-			enegy = change ;
+			float savedEnegy = 1f ;
+			savedEnegy = EncryptedPlayerPrefs.GetFloat ("FIELDENEGY",1f);
+			enegy = savedEnegy ;
 		}
 			if (GameObject.Find ("IMG") != null) {
 
