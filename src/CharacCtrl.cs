@@ -286,8 +286,8 @@ public class CharacCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call adds 0.3 but only while the bar is below 1, so the value can go past full. For
-    /// example, 0.9 becomes 1.2.
+    /// Each call adds 0.3 but only while the bar is below 1, and the result is clamped at full. For
+    /// example, 0.9 becomes 1.
     /// </summary>
     public void HP()
     {

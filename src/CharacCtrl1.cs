@@ -101,8 +101,8 @@ public class CharacCtrl1 : MonoBehaviour {
         this.isitemmade = false;
         this.isonetouch = false;
         this.istwotouch = false;
-        // Helmet and body are set first, because SetHelmet assigns HeadObj, which is read on line
-        // 129, and SetBody rebuilds the collider before StartPos is sampled.
+        // Helmet and body are set first, because SetHelmet assigns HeadObj, which is read below,
+        // and SetBody rebuilds the collider before StartPos is sampled.
         this.SetHelmet();
         this.SetBody();
 
@@ -260,7 +260,7 @@ public class CharacCtrl1 : MonoBehaviour {
         CoolTimeCtrl_punch.instance.ResetCooltime();
         this.ismaking = true;
         // The wait must use the same expression as the cooldown above, so the on-screen cooldown
-        // and the actual respawn end together. It uses itemnum before line 241 re-reads ITEM, so
+        // and the actual respawn end together. It uses itemnum before ITEM is read again below, so
         // the delay comes from the weapon held until now.
         yield return new WaitForSeconds(delayskill * GameCtrl.instance.Item_Delay[itemnum] * (1 - (GameCtrl.instance.Item_Delay[helmet+44] + GameCtrl.instance.Item_Delay[body + 61]) * 0.01f) / GameCtrl.instance.delayconst);
         // The equipped weapon is read again at every respawn, so a change made in the shop takes
@@ -354,8 +354,8 @@ public class CharacCtrl1 : MonoBehaviour {
             // affects how far the weapon flies.
             this.dir = new Vector2((bullet.gameObject.transform.FindChild("StartPos").transform.position.x - bullet.gameObject.transform.FindChild("EndPos").transform.position.x), (bullet.gameObject.transform.FindChild("StartPos").transform.position.y - bullet.gameObject.transform.FindChild("EndPos").transform.position.y));
             JointMotor2D motor = Hand.GetComponent<HingeJoint2D>().motor;
-            // The hand motor spins forward for the swing. Line 414 reverses it after 0.2 seconds
-            // to bring the arm back.
+            // The hand motor spins forward for the swing. The end of Punch reverses it after 0.2
+            // seconds to bring the arm back.
             motor.motorSpeed = 600;
             motor.maxMotorTorque = 300;
             Hand.GetComponent<HingeJoint2D>().motor = motor;

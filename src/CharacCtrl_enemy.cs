@@ -463,8 +463,8 @@ public class CharacCtrl_enemy : MonoBehaviour {
             // children.
             dir = new Vector2(bullet.gameObject.transform.FindChild("StartPos").transform.position.x - bullet.gameObject.transform.FindChild("EndPos").transform.position.x, bullet.gameObject.transform.FindChild("StartPos").transform.position.y - bullet.gameObject.transform.FindChild("EndPos").transform.position.y);
             JointMotor2D motor = Hand.GetComponent<HingeJoint2D>().motor;   //jointMotor의 지역변수기 때문에 따로 모터 변수에 담음
-            // The hinge motor spins the hand to show the swing. It is turned off again 0.3 seconds
-            // later.
+            // The hinge motor spins the hand to show the swing. It is turned off again 0.4 seconds
+            // later, after the 0.1 second release wait and the 0.3 second wait that follows.
             motor.motorSpeed = -600f;
             motor.maxMotorTorque = 300f;
             Hand.GetComponent<HingeJoint2D>().motor = motor;

@@ -1118,8 +1118,8 @@ public class CharacCtrl_pvp : MonoBehaviour {
 	void FixedUpdate () {
 		
 		// The limb angles are forced every physics step while the player aims, so the ragdoll
-		// joints cannot drift out of the pose. A limb is set only while its hinge still exists, so
-		// a body that has gone limp is left alone.
+		// joints cannot drift out of the pose. A right limb is set only while its hinge still
+		// exists, so a limb that has gone limp is left alone.
 		if(isTouchbegan && !istwotouch)
 		{
 			if(RightLegObj.GetComponent<HingeJoint2D>() !=null)
@@ -1227,9 +1227,6 @@ public class CharacCtrl_pvp : MonoBehaviour {
 									}
 									if(RightLegLowObj.GetComponent<HingeJoint2D>() !=null)
 									{
-										// Releasing the drag restores limits, motors and heavier
-										// gravity on the limbs, so the ragdoll settles back into
-										// its normal stance before the throw.
 										RightLegLowObj.GetComponent<HingeJoint2D>().useLimits = false;
 										RightLegLowObj.GetComponent<HingeJoint2D>().useMotor = false;
 										
@@ -1350,6 +1347,9 @@ public class CharacCtrl_pvp : MonoBehaviour {
 										BodyObj.transform.Rotate(new Vector3(0,0,1) * 0) ;
 										
 										
+										// Releasing the drag restores limits, motors and heavier
+										// gravity on the limbs, so the ragdoll settles back into
+										// its normal stance before the throw.
 										RightLegLowObj.GetComponent<Rigidbody2D>().gravityScale = 2;
 										if(RightLegObj.GetComponent<HingeJoint2D>() !=null)
 										{

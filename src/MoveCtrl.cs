@@ -22,8 +22,8 @@ public class MoveCtrl : MonoBehaviour
             {
                 this.gameObject.GetComponent<HingeJoint2D>().useMotor = false;
             }
-            // The realtime wait is scaled by the current timeScale so it tracks game time; at
-            // timeScale 0.5 it waits 2.5 real seconds, and at 0 the loop spins every frame.
+            // The realtime wait is multiplied by the current timeScale, so it shortens as the game
+            // slows: at timeScale 0.5 it waits 2.5 real seconds, and at 0 the loop spins every frame.
             yield return new WaitForSecondsRealtime(5 * Time.timeScale);
             if (this.gameObject.GetComponent<HingeJoint2D>() != null)
             {
