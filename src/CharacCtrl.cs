@@ -111,7 +111,7 @@ public class CharacCtrl : MonoBehaviour
         // coroutines. It must be a valid index into Item, whose declared size of 6 is replaced by
         // the array set in the Inspector.
         itemnum = EncryptedPlayerPrefs.GetInt("ITEM", 0);
-        bullet = Instantiate(Item[itemnum], HandPos, Quaternion.identity) as GameObject;
+        bullet = Instantiate(Item[itemnum], HandPos, Quaternion.identity);
 
         isitemmade = true;
     }
@@ -286,8 +286,8 @@ public class CharacCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call adds 0.3 but only while the bar is below 1, so the value can go past full. For
-    /// example, 0.9 becomes 1.2.
+    /// Each call adds 0.3 but only while the bar is below 1, and the result is clamped at full. For
+    /// example, 0.9 becomes 1.
     /// </summary>
     public void HP()
     {

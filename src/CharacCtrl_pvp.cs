@@ -139,9 +139,9 @@ public class CharacCtrl_pvp : MonoBehaviour {
 		// Field battles resume with the health saved from the previous fight instead of a full
 		// bar.
 		if (GameCtrl.instance.isfieldbattle) {
-			float change = 1f ;
-			change = EncryptedPlayerPrefs.GetFloat ("FIELDENEGY",1f);
-			enegy = change ;
+			float savedEnegy = 1f ;
+			savedEnegy = EncryptedPlayerPrefs.GetFloat ("FIELDENEGY",1f);
+			enegy = savedEnegy ;
 		}
 			if (GameObject.Find ("IMG") != null) {
 
@@ -337,14 +337,12 @@ public class CharacCtrl_pvp : MonoBehaviour {
 		// and is aimed by dragging.
 		if (GameCtrl.instance.isauto) {
 			if (charac_exact == 1) {
-			bullet = Instantiate (Item[itemnum], HandPos, Quaternion.Euler (0, 0, itemangle + randomangle)) 
-				as GameObject;
+			bullet = Instantiate (Item[itemnum], HandPos, Quaternion.Euler (0, 0, itemangle + randomangle));
 			} else {
-			bullet = Instantiate (Item[itemnum], HandPos, Quaternion.Euler (0, 0, itemangle - 1.5f)) 
-				as GameObject;
+			bullet = Instantiate (Item[itemnum], HandPos, Quaternion.Euler (0, 0, itemangle - 1.5f));
 			}
 		} else {
-			bullet= Instantiate (Item[itemnum], HandPos, Quaternion.identity) as GameObject;
+			bullet= Instantiate (Item[itemnum], HandPos, Quaternion.identity);
 		}
 		isitemmade = true;
 			
@@ -388,14 +386,12 @@ public class CharacCtrl_pvp : MonoBehaviour {
 		}
 		if (GameCtrl.instance.isauto) {
 			if (charac_exact == 1) {
-				bullet = Instantiate (Item[itemnum], HandPos, Quaternion.Euler (0, 0, itemangle + randomangle)) 
-				as GameObject;}
+				bullet = Instantiate (Item[itemnum], HandPos, Quaternion.Euler (0, 0, itemangle + randomangle));}
 			else {
-				bullet = Instantiate(Item[itemnum],HandPos, Quaternion.Euler (0,0, itemangle - 1.5f)) 
-				as GameObject;
+				bullet = Instantiate(Item[itemnum],HandPos, Quaternion.Euler (0,0, itemangle - 1.5f));
 			}
 		} else {
-			bullet= Instantiate (Item[itemnum], HandPos, Quaternion.identity) as GameObject;
+			bullet= Instantiate (Item[itemnum], HandPos, Quaternion.identity);
 		}
 		isitemmade = true;
 		// ismaking is cleared a frame after the spawn, so a MakeItem call in the same frame cannot
@@ -1122,8 +1118,8 @@ public class CharacCtrl_pvp : MonoBehaviour {
 	void FixedUpdate () {
 		
 		// The limb angles are forced every physics step while the player aims, so the ragdoll
-		// joints cannot drift out of the pose. A limb is set only while its hinge still exists, so
-		// a body that has gone limp is left alone.
+		// joints cannot drift out of the pose. A right limb is set only while its hinge still
+		// exists, so a limb that has gone limp is left alone.
 		if(isTouchbegan && !istwotouch)
 		{
 			if(RightLegObj.GetComponent<HingeJoint2D>() !=null)
@@ -1231,9 +1227,6 @@ public class CharacCtrl_pvp : MonoBehaviour {
 									}
 									if(RightLegLowObj.GetComponent<HingeJoint2D>() !=null)
 									{
-										// Releasing the drag restores limits, motors and heavier
-										// gravity on the limbs, so the ragdoll settles back into
-										// its normal stance before the throw.
 										RightLegLowObj.GetComponent<HingeJoint2D>().useLimits = false;
 										RightLegLowObj.GetComponent<HingeJoint2D>().useMotor = false;
 										
@@ -1354,6 +1347,9 @@ public class CharacCtrl_pvp : MonoBehaviour {
 										BodyObj.transform.Rotate(new Vector3(0,0,1) * 0) ;
 										
 										
+										// Releasing the drag restores limits, motors and heavier
+										// gravity on the limbs, so the ragdoll settles back into
+										// its normal stance before the throw.
 										RightLegLowObj.GetComponent<Rigidbody2D>().gravityScale = 2;
 										if(RightLegObj.GetComponent<HingeJoint2D>() !=null)
 										{
