@@ -51,8 +51,8 @@ public class DummyCtrl : MonoBehaviour {
     {
         sfx.clip = ad[0];
         // Sound plays only when the stored "MUSIC" value is 1; a missing key counts as 1.
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }
@@ -77,8 +77,8 @@ public class DummyCtrl : MonoBehaviour {
     public void Damege()
     {
         sfx.clip = ad[0];
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }
@@ -99,8 +99,8 @@ public class DummyCtrl : MonoBehaviour {
     public void Damege_Body()
     {
         sfx.clip = ad[0];
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }
@@ -120,8 +120,8 @@ public class DummyCtrl : MonoBehaviour {
     public void Damege_Cri()
     {
         sfx.clip = ad[0];
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }
@@ -143,8 +143,8 @@ public class DummyCtrl : MonoBehaviour {
     {
         sfx.clip = ad[0];
 
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }

@@ -46,8 +46,8 @@ public class DummyCtrl1 : MonoBehaviour
     public void Damege_Etc()
     {
         sfx.clip = ad[0];
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }
@@ -69,8 +69,8 @@ public class DummyCtrl1 : MonoBehaviour
     public void Damege()
     {
         sfx.clip = ad[0];
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }
@@ -91,8 +91,8 @@ public class DummyCtrl1 : MonoBehaviour
     {
         // Uses the third clip, so the ad array needs at least three entries.
         sfx.clip = ad[2];
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }
@@ -112,8 +112,8 @@ public class DummyCtrl1 : MonoBehaviour
     public void Damege_Cri()
     {
         sfx.clip = ad[0];
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }
@@ -135,8 +135,8 @@ public class DummyCtrl1 : MonoBehaviour
     {
         sfx.clip = ad[2];
 
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }

@@ -43,8 +43,8 @@ public class DummyCtrl2 : MonoBehaviour {
     public void Damege_Etc()
     {
         sfx.clip = ad[0];
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }
@@ -65,8 +65,8 @@ public class DummyCtrl2 : MonoBehaviour {
     public void Damege()
     {
         sfx.clip = ad[0];
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }
@@ -87,8 +87,8 @@ public class DummyCtrl2 : MonoBehaviour {
     public void Damege_Body()
     {
         sfx.clip = ad[2];
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }
@@ -108,8 +108,8 @@ public class DummyCtrl2 : MonoBehaviour {
     public void Damege_Cri()
     {
         sfx.clip = ad[0];
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }
@@ -131,8 +131,8 @@ public class DummyCtrl2 : MonoBehaviour {
     {
         sfx.clip = ad[2];
 
-        var MUTE = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
-        if (MUTE == 1)
+        var sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+        if (sound == 1)
         {
             sfx.Play();
         }
