@@ -40,8 +40,8 @@ public class DummyBossCtrl : MonoBehaviour {
 	{
 		sfx.clip = ad[0];
 		// Sound plays only when the MUSIC pref is 1, which is its default.
-		int num = EncryptedPlayerPrefs.GetInt("MUSIC",1);
-		if (num == 1)
+		int sound = EncryptedPlayerPrefs.GetInt("MUSIC",1);
+		if (sound == 1)
 		{
 			sfx.Play();
 		}
@@ -62,8 +62,8 @@ public class DummyBossCtrl : MonoBehaviour {
 	public void Damege()
 	{
 		sfx.clip = ad[0];
-		int num = EncryptedPlayerPrefs.GetInt("MUSIC",1);
-		if (num == 1)
+		int sound = EncryptedPlayerPrefs.GetInt("MUSIC",1);
+		if (sound == 1)
 		{
 			sfx.Play();
 		}
@@ -85,8 +85,8 @@ public class DummyBossCtrl : MonoBehaviour {
 	{
 		// ad needs at least three clips, because body hits use index 2.
 		sfx.clip = ad[2];
-		int num = EncryptedPlayerPrefs.GetInt("MUSIC",1);
-		if (num == 1)
+		int sound = EncryptedPlayerPrefs.GetInt("MUSIC",1);
+		if (sound == 1)
 		{
 			sfx.Play();
 		}
@@ -106,8 +106,8 @@ public class DummyBossCtrl : MonoBehaviour {
 	public void Damege_Cri()
 	{
 		sfx.clip = ad[0];
-		int num = EncryptedPlayerPrefs.GetInt("MUSIC",1);
-		if (num == 1)
+		int sound = EncryptedPlayerPrefs.GetInt("MUSIC",1);
+		if (sound == 1)
 		{
 			sfx.Play();
 		}
@@ -127,8 +127,8 @@ public class DummyBossCtrl : MonoBehaviour {
 	public void Damege_Cri_Body()
 	{
 		sfx.clip = ad[2];
-		int num = EncryptedPlayerPrefs.GetInt("MUSIC",1);
-		if (num == 1)
+		int sound = EncryptedPlayerPrefs.GetInt("MUSIC",1);
+		if (sound == 1)
 		{
 			sfx.Play();
 		}
