@@ -414,9 +414,9 @@ public class KnifeCtrl : MonoBehaviour
 					sfx.clip=ad[2];
 					// Sound plays only when the stored MUSIC setting is exactly 1. The default is
 					// 1, so a missing key means sound is on.
-					int aa= EncryptedPlayerPrefs.GetInt("MUSIC",1);	
+					int sound= EncryptedPlayerPrefs.GetInt("MUSIC",1);	
 					
-					if(aa==1)
+					if(sound==1)
 					{
 						sfx.Play();	
 					}	
@@ -427,9 +427,9 @@ public class KnifeCtrl : MonoBehaviour
 					gameObject.tag ="COLL_ITEM";
 					
 					sfx.clip=ad[1];
-					int bb= EncryptedPlayerPrefs.GetInt("MUSIC",1);	
+					int sound= EncryptedPlayerPrefs.GetInt("MUSIC",1);	
 					
-					if(bb==1)
+					if(sound==1)
 					{
 						sfx.Play();	
 					}	
@@ -705,9 +705,9 @@ public class KnifeCtrl : MonoBehaviour
 					this.gameObject.layer = LayerMask.NameToLayer("COLL_ITEM");
 					gameObject.tag ="COLL_ITEM";
 					sfx.clip=ad[2];
-					int aaa= EncryptedPlayerPrefs.GetInt("MUSIC",1);	
+					int sound= EncryptedPlayerPrefs.GetInt("MUSIC",1);	
 					
-					if(aaa==1)
+					if(sound==1)
 					{
 						sfx.Play();	
 					}	
@@ -722,9 +722,9 @@ public class KnifeCtrl : MonoBehaviour
 					
 					sfx.clip=ad[1];
 					
-					int eee= EncryptedPlayerPrefs.GetInt("MUSIC",1);	
+					int sound= EncryptedPlayerPrefs.GetInt("MUSIC",1);	
 					
-					if(eee==1)
+					if(sound==1)
 					{
 						sfx.Play();	
 					}

@@ -440,10 +440,10 @@ public class stoneCtrl : MonoBehaviour
                             // the setting.
                             sfx.clip = ad[2];
 
-                            int Sound1 = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+                            int Sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
                             // Sound plays only when the stored "MUSIC" value is exactly 1, and 1
                             // is the default when no value has been saved.
-                            if (Sound1 == 1)
+                            if (Sound == 1)
                             {
                                 sfx.Play();
                             }
