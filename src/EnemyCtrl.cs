@@ -552,7 +552,7 @@ public class EnemyCtrl : MonoBehaviour {
 		// The int overload returns only -2 or -1, so the weapon is tilted 1 or 2 degrees more than
 		// the aim angle.
 		float rand = Random.Range(-2, 0);
-		bullet = Instantiate(Item, Pos.transform.position, Quaternion.Euler(0, 0, (test - rand))) as GameObject;
+		bullet = Instantiate(Item, Pos.transform.position, Quaternion.Euler(0, 0, (test - rand)));
 		// The weapon is parented to Pos so it follows the hand until it is thrown. As a trigger it
 		// doesn't collide while it is held.
 		bullet.transform.parent = Pos.transform;

@@ -722,7 +722,7 @@ public class EnemyCtrl2 : MonoBehaviour
 		// Integer Range excludes the max, so rndpos is -3, -2 or -1 and the rotation is always
 		// tilted 1 to 3 degrees above test.
 		rndpos = UnityEngine.Random.Range(-3, 0);
-		bullet = Instantiate(Item, Pos.transform.position, Quaternion.Euler(0, 0, test-rndpos)) as GameObject;
+		bullet = Instantiate(Item, Pos.transform.position, Quaternion.Euler(0, 0, test-rndpos));
 
 
 		// Stages up to 10 and 31 to 50 keep the prefab scale.

@@ -383,7 +383,7 @@ public class EnemyCtrl2_BK : MonoBehaviour
 		// With integer arguments the upper bound is excluded, so the offset is 0 to -4.
 		// Subtracting it tilts the aim by 0 to 4 degrees.
 		float angle = (Random.Range(0, -5));
-		bullet = Instantiate(Item, Pos.transform.position, Quaternion.Euler(0, 0, test - angle)) as GameObject;
+		bullet = Instantiate(Item, Pos.transform.position, Quaternion.Euler(0, 0, test - angle));
 		// The projectile stays a trigger while held, so it does not collide with the hand. Attack
 		// makes it solid when it is thrown.
 		bullet.GetComponent<BoxCollider2D>().isTrigger = true;

@@ -585,7 +585,7 @@ IEnumerator MoveEnemy(){
 		// Random.Range with ints excludes 0, so v is -2 or -1 and the item turns by 1 or 2 more
 		// degrees.
 		int v = UnityEngine.Random.Range (-2, 0);
-		bullet = Instantiate (Item, Pos.transform.position,Quaternion.Euler(0,0,test-v)) as GameObject;
+		bullet = Instantiate (Item, Pos.transform.position,Quaternion.Euler(0,0,test-v));
         // Parented to Pos, so the item follows the hand until it is thrown. It is a trigger while
         // held.
         bullet.transform.parent = Pos.transform;
