@@ -750,10 +750,10 @@ public class EnemyGen : MonoBehaviour {
             // nothing when no dummies remain.
             if (GameObject.FindGameObjectsWithTag("DUMMY") != null)
             {
-                GameObject[] obj = GameObject.FindGameObjectsWithTag("DUMMY");
-                foreach (GameObject o in obj)
+                GameObject[] dummies = GameObject.FindGameObjectsWithTag("DUMMY");
+                foreach (GameObject dummy in dummies)
                 {
-                    Destroy(o);
+                    Destroy(dummy);
                 }
             }
             CheckGen();
