@@ -582,10 +582,10 @@ IEnumerator MoveEnemy(){
 			// Angle used when no player object is found.
 			test = -2f;
 		}
-		// Random.Range with ints excludes 0, so v is -2 or -1 and the item turns by 1 or 2 more
+		// Random.Range with ints excludes 0, so tilt is -2 or -1 and the item turns by 1 or 2 more
 		// degrees.
-		int v = UnityEngine.Random.Range (-2, 0);
-		bullet = Instantiate (Item, Pos.transform.position,Quaternion.Euler(0,0,test-v));
+		int tilt = UnityEngine.Random.Range (-2, 0);
+		bullet = Instantiate (Item, Pos.transform.position,Quaternion.Euler(0,0,test-tilt));
         // Parented to Pos, so the item follows the hand until it is thrown. It is a trigger while
         // held.
         bullet.transform.parent = Pos.transform;

@@ -121,8 +121,8 @@ public class EnemyCtrl_small : MonoBehaviour
 
         // Random tilt of up to ±20 degrees changes the throw direction, because dir comes from the
         // projectile's own child markers.
-        float rnd = Random.Range(-20f, 20f);
-        bullet.transform.Rotate(new Vector3(0, 0, rnd), Space.Self);
+        float tilt = Random.Range(-20f, 20f);
+        bullet.transform.Rotate(new Vector3(0, 0, tilt), Space.Self);
 
     }
 
