@@ -83,7 +83,7 @@ public class Axe_E : MonoBehaviour {
 			}
 
 			Debug.Log ("ITEM_E Coll");
-			// Retagged as COLL_ITEM so an AxeCtrl1 touching it destroys itself.
+			// Retagged as COLL_ITEM, so a player's weapon touching it takes its clash branch.
 			this.gameObject.tag = "COLL_ITEM";
 			this.gameObject.layer = LayerMask.NameToLayer ("COLL_ITEM_E");
 			CharacCtrl.instance.Shake ();

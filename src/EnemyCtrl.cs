@@ -539,8 +539,8 @@ public class EnemyCtrl : MonoBehaviour {
 		Player = GameObject.FindGameObjectWithTag("PLAYER");
 
 		if(Player != null) {
-			// The angle points from the player toward the hand. If no player is found, -2 degrees
-			// is used.
+			// The angle points from the player toward the hand. If neither PLAYER nor PLAYER_HEAD
+			// is found, -2 degrees is used.
 			test = GetAngle(Player.transform.position, HandPos);
 		}
 		else if(GameObject.FindGameObjectWithTag("PLAYER_HEAD") != null) {

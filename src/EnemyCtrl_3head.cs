@@ -520,7 +520,7 @@ IEnumerator MoveEnemy(){
 		} else {
 			return;
 		}
-		// The spawn timer stops only when this is the last object tagged YOU.
+		// The time-limit countdown stops only when this is the last object tagged YOU.
 		if (GameObject.FindGameObjectsWithTag ("YOU").Length == 1) {
 			EnemyGen.instance.StopTimer ();
 		}

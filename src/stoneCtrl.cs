@@ -178,7 +178,7 @@ public class stoneCtrl : MonoBehaviour
                             Particle.SetActive(true);
 
                             gameObject.layer = LayerMask.NameToLayer("COLL_ITEM");
-                            // Changing the tag away from "ITEM" means the check at 125 fails on
+                            // Changing the tag away from "ITEM" means the ITEM check above fails on
                             // every later collision, so each weapon deals damage at most once. The
                             // same retagging is repeated in every hit branch below, and keeping
                             // the one-hit rule depends on it.

@@ -37,7 +37,7 @@ public class test : MonoBehaviour {
 		ismove = false;
 		iscoll = false;
 		iscollbyenemy = false;
-		// The stored item count is read here but not used anywhere in this class.
+		// The equipped weapon's number is read here but not used anywhere in this class.
 		itemnum = EncryptedPlayerPrefs.GetInt("ITEM", 0);
 		setgravity = false;
 		Pos = GameObject.FindGameObjectWithTag("ITEMPOS");
