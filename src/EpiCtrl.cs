@@ -192,8 +192,8 @@ public class EpiCtrl : MonoBehaviour
 
     public void CheckGameStart()
     {
-        // For episodes 1 to 8 play starts once the third line of the block has been shown, index
-        // == epinum*3; episode 2 ends at 6.
+        // For episodes 1 to 8 play starts on the tap after the block's third line, when index
+        // reaches epinum*3; episode 2 ends at 6.
         if(epinum <= 8)
         {
             if (index == epinum * 3)
@@ -228,8 +228,8 @@ public class EpiCtrl : MonoBehaviour
             //다음 대사가 있는지 인덱스로 확인
             index++;
             ment.text = ments[index];
-            // The check runs after the line is shown, so the episode's last line appears in the
-            // same frame play starts.
+            // The check runs after the line is set, so the tap that starts play has already
+            // written the next block's first line.
             CheckGameStart();
         }
 
