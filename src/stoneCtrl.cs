@@ -178,7 +178,7 @@ public class stoneCtrl : MonoBehaviour
                             Particle.SetActive(true);
 
                             gameObject.layer = LayerMask.NameToLayer("COLL_ITEM");
-                            // Changing the tag away from "ITEM" means the check at 125 fails on
+                            // Changing the tag away from "ITEM" means the ITEM check above fails on
                             // every later collision, so each weapon deals damage at most once. The
                             // same retagging is repeated in every hit branch below, and keeping
                             // the one-hit rule depends on it.
@@ -440,10 +440,10 @@ public class stoneCtrl : MonoBehaviour
                             // the setting.
                             sfx.clip = ad[2];
 
-                            int Sound1 = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
+                            int Sound = EncryptedPlayerPrefs.GetInt("MUSIC", 1);
                             // Sound plays only when the stored "MUSIC" value is exactly 1, and 1
                             // is the default when no value has been saved.
-                            if (Sound1 == 1)
+                            if (Sound == 1)
                             {
                                 sfx.Play();
                             }
