@@ -16,7 +16,7 @@ public class CanvasCtrl : MonoBehaviour {
 	void Start () {
 		Canvas canvas = this.gameObject.GetComponent<Canvas> ();
 
-		// Throws if no object named "Main Camera" exists or it lacks a Camera.
+		// Throws if no active object is named "Main Camera".
 		cam = GameObject.Find ("Main Camera").GetComponent<Camera> ();
 
 		if (canvas != null) {
