@@ -24,9 +24,9 @@ public class CanvasCtrl_head : MonoBehaviour {
 		}
 
 		// Defaults to 0, so a fresh save shows "0 COMBO"; later changes aren't shown.
-		int index = EncryptedPlayerPrefs.GetInt ("HEADINDEX", 0);
+		int combo = EncryptedPlayerPrefs.GetInt ("HEADINDEX", 0);
 
-		Ment.text = index + " COMBO";
+		Ment.text = combo + " COMBO";
 	}
 
 	// Update is called once per frame
