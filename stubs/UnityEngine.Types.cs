@@ -209,39 +209,26 @@ namespace UnityEngine
     {
         class Store
         {
-            public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
         }
         static Store s;
-        static readonly JsonSerializerOptions json = new JsonSerializerOptions { WriteIndented = true, NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowNamedFloatingPointLiterals };
+        static readonly JsonSerializerOptions json = new JsonSerializerOptions { WriteIndented = true };
         static Store S { get { if (s == null) Load(); return s; } }
-        static string File_ { get { return Environment.GetEnvironmentVariable("PLAYERPREFS"); } }
+        static string FilePath { get { return Environment.GetEnvironmentVariable("PLAYERPREFS"); } }
 
         internal static void Load()
         {
-            string f = File_;
+            string f = FilePath;
             s = !string.IsNullOrEmpty(f) && File.Exists(f) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(f), json) : new Store();
         }
         public static void Save()
         {
-            string f = File_;
+            string f = FilePath;
             if (!string.IsNullOrEmpty(f)) File.WriteAllText(f, JsonSerializer.Serialize(S, json));
         }
-        static void Remove(string key) { S.ints.Remove(key); S.floats.Remove(key); S.strings.Remove(key); }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { int v; return S.ints.TryGetValue(key, out v) ? v : defaultValue; }
-        public static void SetInt(string key, int value) { Remove(key); S.ints[key] = value; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { float v; return S.floats.TryGetValue(key, out v) ? v : defaultValue; }
-        public static void SetFloat(string key, float value) { Remove(key); S.floats[key] = value; }
-        public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { string v; return S.strings.TryGetValue(key, out v) ? v : defaultValue; }
-        public static void SetString(string key, string value) { Remove(key); S.strings[key] = value; }
-        public static bool HasKey(string key) { return S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key); }
-        public static void DeleteKey(string key) { Remove(key); }
-        public static void DeleteAll() { s = new Store(); }
+        public static void SetString(string key, string value) { S.strings[key] = value; }
     }
 
     public sealed class WWWForm
