@@ -25,7 +25,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
         public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
         internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
@@ -98,7 +97,6 @@ namespace UnityEngine
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public Color(float r, float g, float b) : this(r, g, b, 1f) { }
         public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
         public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
@@ -239,13 +237,12 @@ namespace UnityEngine
     }
 
     [Obsolete("Use UnityWebRequest, a fully featured replacement which is more efficient and has additional features")]
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public string url { get; private set; }
         public string text { get; private set; }
         public string error { get; private set; }
-        public bool isDone { get; private set; }
 
         public WWW(string url, WWWForm form)
         {
@@ -260,7 +257,6 @@ namespace UnityEngine
                 }
             }
             catch (Exception e) { text = ""; error = e.Message; }
-            isDone = true;
         }
 
         static string Rewrite(string url)
@@ -271,7 +267,6 @@ namespace UnityEngine
             var u = new UriBuilder(url) { Scheme = s.Scheme, Host = s.Host, Port = s.Port };
             return u.Uri.ToString();
         }
-        public void Dispose() { }
     }
 
     // ---- 2D physics, rendering, audio, camera: values only ----

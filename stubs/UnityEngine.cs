@@ -211,10 +211,6 @@ namespace UnityEngine
         {
             foreach (Coroutine c in Host.routines) if (c.owner == this && c.name == methodName) c.done = true;
         }
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in Host.routines) if (c.owner == this) c.done = true;
-        }
     }
 
     public class YieldInstruction { }
@@ -238,10 +234,8 @@ namespace UnityEngine
     {
         public static float time { get { return (float)Host.time; } }
         public static float deltaTime { get { return Host.inFixed ? fixedDeltaTime : Host.delta; } }
-        public static float unscaledDeltaTime { get { return Host.unscaledDelta; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
-        public static float realtimeSinceStartup { get { return (float)Host.realTime; } }
     }
 
     /// <summary>Stand-in only: the host's handle on the engine (frame loop, scene creation, input, inspection).</summary>
@@ -259,7 +253,7 @@ namespace UnityEngine
         internal static List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
         internal static bool inFrame, inFixed, sceneLoad;
         internal static double time, realTime;
-        internal static float delta, unscaledDelta;
+        internal static float delta;
         internal static long frame;
 
         // ---- frame loop ----
@@ -272,7 +266,6 @@ namespace UnityEngine
             {
                 frame++;
                 delta = step * Time.timeScale;
-                unscaledDelta = step;
                 time += delta;
                 realTime += step;
                 Input.NextFrame();
@@ -294,8 +287,6 @@ namespace UnityEngine
             }
             finally { inFrame = false; inFixed = false; }
         }
-
-        public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
 
         // The app goes to the background (true) or comes back (false): OnApplicationPause to every live script.
         public static void Pause(bool paused)
@@ -525,8 +516,7 @@ namespace UnityEngine
             var g = original as GameObject ?? (comp != null ? comp.go : null);
             if (g == null)
             {
-                var o = (Object)MemberwiseCopy(original);
-                return o;
+                return (Object)MemberwiseCopy(original);
             }
             var map = new Dictionary<Object, Object>();
             GameObject copy = CloneTree(g, map, true);
@@ -626,7 +616,7 @@ namespace UnityEngine
             sceneLoad = false;
             inFrame = inFixed = false;
             time = realTime = 0;
-            delta = unscaledDelta = 0f;
+            delta = 0f;
             frame = 0;
             Time.timeScale = 1f;
             Time.fixedDeltaTime = 0.02f;
