@@ -5,7 +5,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// The jobs that talk to the game server stand-in: make ID, daily check, server coupon, PvP, field battle,
+// What talks to the game server stand-in: make ID, daily check, server coupon, PvP, field battle,
 // the free time item and the rank titles.
 public class ServerTests : Scene
 {
