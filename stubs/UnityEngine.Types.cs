@@ -25,7 +25,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
         public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
         internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
@@ -98,7 +97,6 @@ namespace UnityEngine
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public Color(float r, float g, float b) : this(r, g, b, 1f) { }
         public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
         public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
@@ -209,39 +207,26 @@ namespace UnityEngine
     {
         class Store
         {
-            public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
         }
         static Store s;
-        static readonly JsonSerializerOptions json = new JsonSerializerOptions { WriteIndented = true, NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowNamedFloatingPointLiterals };
+        static readonly JsonSerializerOptions json = new JsonSerializerOptions { WriteIndented = true };
         static Store S { get { if (s == null) Load(); return s; } }
-        static string File_ { get { return Environment.GetEnvironmentVariable("PLAYERPREFS"); } }
+        static string FilePath { get { return Environment.GetEnvironmentVariable("PLAYERPREFS"); } }
 
         internal static void Load()
         {
-            string f = File_;
+            string f = FilePath;
             s = !string.IsNullOrEmpty(f) && File.Exists(f) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(f), json) : new Store();
         }
         public static void Save()
         {
-            string f = File_;
+            string f = FilePath;
             if (!string.IsNullOrEmpty(f)) File.WriteAllText(f, JsonSerializer.Serialize(S, json));
         }
-        static void Remove(string key) { S.ints.Remove(key); S.floats.Remove(key); S.strings.Remove(key); }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { int v; return S.ints.TryGetValue(key, out v) ? v : defaultValue; }
-        public static void SetInt(string key, int value) { Remove(key); S.ints[key] = value; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { float v; return S.floats.TryGetValue(key, out v) ? v : defaultValue; }
-        public static void SetFloat(string key, float value) { Remove(key); S.floats[key] = value; }
-        public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { string v; return S.strings.TryGetValue(key, out v) ? v : defaultValue; }
-        public static void SetString(string key, string value) { Remove(key); S.strings[key] = value; }
-        public static bool HasKey(string key) { return S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key); }
-        public static void DeleteKey(string key) { Remove(key); }
-        public static void DeleteAll() { s = new Store(); }
+        public static void SetString(string key, string value) { S.strings[key] = value; }
     }
 
     public sealed class WWWForm
@@ -252,13 +237,12 @@ namespace UnityEngine
     }
 
     [Obsolete("Use UnityWebRequest, a fully featured replacement which is more efficient and has additional features")]
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public string url { get; private set; }
         public string text { get; private set; }
         public string error { get; private set; }
-        public bool isDone { get; private set; }
 
         public WWW(string url, WWWForm form)
         {
@@ -273,7 +257,6 @@ namespace UnityEngine
                 }
             }
             catch (Exception e) { text = ""; error = e.Message; }
-            isDone = true;
         }
 
         static string Rewrite(string url)
@@ -284,7 +267,6 @@ namespace UnityEngine
             var u = new UriBuilder(url) { Scheme = s.Scheme, Host = s.Host, Port = s.Port };
             return u.Uri.ToString();
         }
-        public void Dispose() { }
     }
 
     // ---- 2D physics, rendering, audio, camera: values only ----
