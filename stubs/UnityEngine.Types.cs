@@ -443,7 +443,7 @@ namespace UnityEngine
                     Type t = ComponentType(p.Name);
                     Component c = t == typeof(Transform) ? g.tr : Host.AddComponent(g, t, false);
                     GameObject r = root;
-                    fill.Add(() => Set(c, v, r));
+                    fill.Add(() => Set(c, v, null, null, c.go, r));
                 }
             }
             return g;
@@ -459,8 +459,8 @@ namespace UnityEngine
             throw new InvalidOperationException("Inspector.json: no component type " + name);
         }
 
-        // A component's public fields or properties from the JSON object of its values.
-        static void Set(Component c, JsonElement values, GameObject root)
+        // A component's public fields or properties from the JSON object of its values (see Value for the other arguments).
+        static void Set(Component c, JsonElement values, List<MonoBehaviour> scene, List<GameObject> later, GameObject owner, GameObject root)
         {
             Type t = c.GetType();
             foreach (JsonProperty p in values.EnumerateObject())
@@ -470,7 +470,7 @@ namespace UnityEngine
                 if (f == null && pr == null) throw new InvalidOperationException("Inspector.json: " + t.Name + " has no public field " + p.Name);
                 try
                 {
-                    object o = Value(f != null ? f.FieldType : pr.PropertyType, p.Name, p.Value, null, null, c.go, root);
+                    object o = Value(f != null ? f.FieldType : pr.PropertyType, p.Name, p.Value, scene, later, owner, root);
                     if (f != null) f.SetValue(c, o); else pr.SetValue(c, o);
                 }
                 catch (Exception e) when (!(e is InvalidOperationException))
@@ -482,15 +482,7 @@ namespace UnityEngine
         {
             Type t = mb.GetType();
             JsonElement values;
-            if (root.HasValue && root.Value.TryGetProperty(t.Name, out values))
-                foreach (JsonProperty p in values.EnumerateObject())
-                {
-                    var f = t.GetField(p.Name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
-                    if (f == null) throw new InvalidOperationException("Inspector.json: " + t.Name + " has no public field " + p.Name);
-                    try { f.SetValue(mb, Value(f.FieldType, f.Name, p.Value, scene, later, null, null)); }
-                    catch (Exception e) when (!(e is InvalidOperationException))
-                    { throw new InvalidOperationException("Inspector.json: " + t.Name + "." + p.Name + ": " + e.Message, e); }
-                }
+            if (root.HasValue && root.Value.TryGetProperty(t.Name, out values)) Set(mb, values, scene, later, null, null);
             foreach (var f in t.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
                 if (typeof(Object).IsAssignableFrom(f.FieldType) && ReferenceEquals(f.GetValue(mb), null))
                     f.SetValue(mb, Blank(f.FieldType, f.Name, scene, false));
